@@ -1,0 +1,58 @@
+using System;
+using PMU.Core;
+
+internal sealed class DrawableLoader {
+	static DrawableTable drawables;
+	static StoryBlock current;
+
+	public DrawableLoader() {
+	}
+
+	static int progress = 0;
+
+	public static int Progress() {
+		return progress;
+	}
+
+	public static DrawableTable Drawables() {
+		return drawables;
+	}
+
+	public static StoryBlock Current() {
+		return current;
+	}
+
+	public static void SetCurrent(StoryBlock block) {
+		current = block;
+	}
+
+	/// <summary>
+	/// Holds Config.cng + 1 entries because the load loop runs up to and including Config.cng.
+	/// </summary>
+	public static void InitDrawables() {
+		drawables = new DrawableTable(Config.cng + 1);
+	}
+
+	/// <summary>
+	/// Reads one field per block, starting at data index one.
+	/// </summary>
+	public static void Load(string[] data) {
+		try {
+			int position = 1;
+
+			for (int i = 0; i <= Config.cng; i++) {
+				// Held at 99 during the loop; it reaches 100 only when every block has loaded.
+				progress = Math.Min(99, MathHelper.cms(i, Config.cng));
+				drawables.SetDrawable(i, new StoryBlock());
+				drawables.GetDrawable(i).bhn(data[position]);
+				position++;
+				((Logger)GameHost2.fvb(@"gui/MainMenu/LoadingPanel")).gbt(@"Загрузка графических ресурсов... " + Clock.ajp().ToString() + @"%");
+			}
+
+			progress = 100;
+		} catch (Exception ex) {
+			// After a failure progress stays below 100 and the rest of the blocks stay null.
+			ErrorReporter.bwt(ex);
+		}
+	}
+}

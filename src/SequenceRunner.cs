@@ -1,0 +1,112 @@
+using System;
+using System.Threading;
+using System.Collections.Generic;
+using System.Drawing;
+using PMU.Core;
+using SdlDotNet.Widgets;
+
+/// <summary>
+/// Runs one story block at a time on a worker thread; current marks a run in progress.
+/// </summary>
+internal sealed class SequenceRunner {
+	static Thread worker;
+	static StoryBlock current;
+	static ManualResetEvent advanceSignal;
+	internal static bool finished;
+
+	public SequenceRunner() {
+	}
+
+	public static StoryBlock Current() {
+		return current;
+	}
+
+	public static void Start(StoryBlock block, int startIndex) {
+		finished = false;
+
+		// While a block is running, new starts are ignored, though finished is still reset.
+		if (current == null) {
+			worker = new Thread(Run);
+			worker.Start(new object[] { block, startIndex });
+		}
+	}
+
+	public static void Stop() {
+		if (current != null) {
+			// Replacing the steps and calling bqn ends the running loop early.
+			current.bhn(new List<SceneStep>());
+			current.gsp().bqn();
+		}
+	}
+
+	public static void Run(object state) {
+		object[] args = state as object[];
+		StoryBlock block = args[0] as StoryBlock;
+		int startIndex = (int)args[1];
+
+		if (current == null) {
+			current = block;
+			// The cursor waits on this event, which OnAdvanceClick sets.
+			advanceSignal = new ManualResetEvent(false);
+			block.bhn(new Cursor(advanceSignal));
+			block.gsp().bql(false);
+			block.gsp().bql(startIndex);
+
+			if (!String.IsNullOrEmpty(block.gsn()) || block.bho()) {
+				try {
+					do {
+						if (!block.bho()) {
+							FrameTimer.bth(block.gsp().gux());
+						}
+
+						SceneStep step = block.gso()[block.gsp().gux()];
+						SceneStep next = NextStep(block, block.gsp().gux());
+						// The cursor gets the next step before the current one runs, so steps can
+						// look ahead.
+						block.gsp().bql(next);
+
+						if (step != null) {
+							step.__nd8910ce26a1cd4a0f8d1c75a(block.gsp());
+						}
+
+						Cursor cursor = block.gsp();
+						// Advancing after each step lets a step move the cursor itself; the loop
+						// stops at the end of the list.
+						cursor.bql(cursor.gux() + 1);
+					} while (block.gsp().gux() < block.gso().Count);
+				} catch (Exception ex) {
+					MessageBox.Show(ex.ToString(), @"Ошибка скриптов");
+				}
+			}
+
+			if (!block.bho()) {
+				FrameTimer.bth();
+			}
+
+			ScreenNavigator.HideIfIdle();
+			// Cleared last so that Start can launch the next block only after cleanup.
+			current = null;
+		}
+	}
+
+	static SceneStep NextStep(StoryBlock block, int index) {
+		if (index < (block.gso().Count - 1)) {
+			return block.gso()[index + 1];
+		}
+
+		return null;
+	}
+
+	static void OnAdvanceClick(object sender, MouseButtonEventArgs e) {
+		advanceSignal.Set();
+	}
+
+	public static string Colorize(string text) {
+		int color;
+		Color yellow = Color.Yellow;
+		color = yellow.ToArgb();
+
+		// Wraps the player name in a yellow tag; the ARGB value is a signed decimal.
+		return text.Replace("[name2]", @"[color=" + color + @"]" + Player.hau().__na0a9f49a0a867c71c0cbefe0() + @"[/color]");
+	}
+}

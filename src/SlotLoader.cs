@@ -1,0 +1,48 @@
+using System;
+using PMU.Core;
+
+internal sealed class SlotLoader {
+	static SlotTable slots;
+
+	public SlotLoader() {
+	}
+
+	static int progress = 0;
+
+	public static int Progress() {
+		return progress;
+	}
+
+	public static SlotTable Slots() {
+		return slots;
+	}
+
+	public static void InitSlots() {
+		slots = new SlotTable(Config.cmw);
+	}
+
+	/// <summary>
+	/// Each record takes three fields, name at offset one and count at offset two from position,
+	/// starting at one.
+	/// </summary>
+	public static void Load(string[] data) {
+		try {
+			int position = 1;
+
+			for (int i = 0; i < Config.cmw; i++) {
+				// Capped at 99 so that 100 is reported only after every slot has loaded.
+				progress = Math.Min(MathHelper.cms(i, Config.cmw), 99);
+				slots.SetSlot(i, new SlotItem());
+				slots.GetSlot(i).Name(data[position + 1]);
+				slots.GetSlot(i).SetCount(data[position + 2].ToInt());
+				position += 3;
+				((Logger)GameHost2.fvb(@"gui/MainMenu/LoadingPanel")).gbt(@"Загрузка графических ресурсов... " + Clock.ajp().ToString() + @"%");
+			}
+
+			// On an exception progress stays below 100 and later slots stay null.
+			progress = 100;
+		} catch (Exception ex) {
+			ErrorReporter.bwt(ex);
+		}
+	}
+}

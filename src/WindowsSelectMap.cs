@@ -1,0 +1,191 @@
+using System;
+using System.Drawing;
+using SdlDotNet.Widgets;
+using SdlDotNet.Graphics;
+using SdlDotNet.Input;
+using MouseButtonEventArgs = SdlDotNet.Widgets.MouseButtonEventArgs;
+
+using PMU.Core;
+using Client.Logic;
+using Client.Logic.Enums;
+
+internal sealed class SlotCollection2
+{
+	private InventorySlot[] slots;
+
+	// Methods
+	internal SlotCollection2(int count)
+	{
+		// One extra element makes indices 1..count usable: a count of 3 gives length 4, so indices
+		// 0..3 are valid. Any other index throws IndexOutOfRangeException.
+		this.slots = new InventorySlot[count + 1];
+	}
+
+	public InventorySlot GetSlot(int index)
+	{
+		return this.slots[index];
+	}
+
+	public void SetSlot(int index, InventorySlot slot)
+	{
+		this.slots[index] = slot;
+	}
+}
+
+internal sealed partial class ChoiceMenuWindow : ContainerBase, IHostedWidget
+{
+	private Label _play;
+	private Label _edit;
+	private ArrowWidget _sm;
+	private ItemHandle _currMap;
+	private MenuKind _menuKind;
+	private bool _isOpen;
+
+	public ChoiceMenuWindow(string windowTitle, ItemHandle selectedMap, MenuKind editMod) : base(windowTitle)
+	{
+		this._currMap = selectedMap;
+		this._menuKind = editMod;
+		this.Size = new Size(185, 125);
+		this.SetAlignment(MenuAlignment.None);
+		this.Location = new Point(335, 40);
+		this._sm = new ArrowWidget(StringTable.Get(1220752442));
+		this._sm.Location = new Point(18, 23);
+		this._play = new Label(StringTable.Get(1220740387));
+		this._play.Font = FontLoader.LoadFont(StringTable.Get(1220747320), 32);
+		this._play.AutoSize = true;
+		// Text is assigned only for Play and Edit; other kinds get no text here.
+		if (editMod == MenuKind.Play)
+		{
+			this._play.Text = StringTable.Get(1220740401);
+		}
+		else if (editMod == MenuKind.Edit)
+		{
+			this._play.Text = StringTable.Get(1220740420);
+		}
+		this._play.Location = new Point(30, 8);
+		this._play.HoverColor = Color.Red;
+		this._play.ForeColor = Color.WhiteSmoke;
+		// The first row runs action 0, and the second row (_edit) runs action 1, which deletes the
+		// item.
+		this._play.Click += new EventHandler<MouseButtonEventArgs>(this.WindowMapSelect_Click_Edit);
+		this._edit = new Label(StringTable.Get(1220740443));
+		this._edit.Font = FontLoader.LoadFont(StringTable.Get(1220747320), 32);
+		this._edit.AutoSize = true;
+		this._edit.Text = StringTable.Get(1220740454);
+		this._edit.Location = new Point(30, 58);
+		this._edit.HoverColor = Color.Red;
+		this._edit.ForeColor = Color.WhiteSmoke;
+		this._edit.Click += new EventHandler<MouseButtonEventArgs>(this.WindowMapSelect_Click_Cancel);
+		base.AddWidget(this._sm);
+		base.AddWidget(this._play);
+		base.AddWidget(this._edit);
+	}
+
+	#region IHostedWidget members
+
+	public bool GetIsOpen()
+	{
+		return this._isOpen;
+	}
+	public void SetIsOpen(bool value)
+	{
+		this._isOpen = value;
+	}
+	public ContainerBase GetContainer()
+	{
+		return this;
+	}
+
+	#endregion
+
+	// Events
+	private void WindowMapSelect_Click_Cancel(object sender, MouseButtonEventArgs e)
+	{
+		this.WindowMapSelect_Click(1);
+	}
+	private void WindowMapSelect_Click_Edit(object sender, MouseButtonEventArgs e)
+	{
+		this.WindowMapSelect_Click(0);
+	}
+
+	// Methods
+	public void MoveCursor(int m)
+	{
+		// The arrow's direction doubles as the selected row. Row 0 sits at Y 23 and row 1 at Y 73,
+		// each 15 px below its label's top (8 and 58).
+		this._sm.Location = new Point(18, 23 + 50 * m);
+		this._sm.SetDirection(m);
+	}
+	public override void OnKeyboardDown(KeyboardEventArgs e)
+	{
+		base.OnKeyboardDown(e);
+		switch (e.Key)
+		{
+			// Up and Down wrap between the two rows, so the direction stays within 0..1.
+			case Key.DownArrow:
+				if (this._sm.GetDirection() == 1)
+				{
+					this.MoveCursor(0);
+				}
+				else
+				{
+					this.MoveCursor(this._sm.GetDirection() + 1);
+				}
+				GameHost.GetInstance().PlaySound(StringTable.Get(1220752673));
+				return;
+			case Key.UpArrow:
+				if (this._sm.GetDirection() == 0)
+				{
+					this.MoveCursor(1);
+				}
+				else
+				{
+					this.MoveCursor(this._sm.GetDirection() - 1);
+				}
+				GameHost.GetInstance().PlaySound(StringTable.Get(1220752673));
+				return;
+			// Enter runs the same action as clicking the row under the arrow.
+			case Key.Return:
+				this.WindowMapSelect_Click(this._sm.GetDirection());
+				return;
+			case Key.Backspace:
+				this.WindowMapSelect_Cancel();
+				GameHost.GetInstance().PlaySound(StringTable.Get(1220753250));
+				break;
+			default:
+				return;
+		}
+	}
+	private void WindowMapSelect_Click(int flag)
+	{
+		// 0 plays or edits depending on the menu kind, and 1 deletes; both then call
+		// ScreenNavigator.HideIfIdle. Any other value does nothing.
+		switch (flag)
+		{
+			case 0:
+				if (this._menuKind == MenuKind.Play)
+				{
+					FrameTimer.PlayItem(this._currMap.GetId());
+				}
+				else if (this._menuKind == MenuKind.Edit)
+				{
+					FrameTimer.EditItem(this._currMap.GetId());
+				}
+				ScreenNavigator.HideIfIdle();
+				return;
+			case 1:
+				FrameTimer.DeleteItem(this._currMap.GetId());
+				ScreenNavigator.HideIfIdle();
+				return;
+			default:
+				return;
+		}
+	}
+	/// <summary>
+	/// Removes this menu from the navigator without acting on the item.
+	/// </summary>
+	private void WindowMapSelect_Cancel()
+	{
+		GameHost2.GetInstance().GetNavigator().RemoveWidget(this);
+	}
+}
