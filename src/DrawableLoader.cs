@@ -42,7 +42,7 @@ internal sealed class DrawableLoader {
 
 			for (int i = 0; i <= Config.cng; i++) {
 				// Held at 99 during the loop; it reaches 100 only when every block has loaded.
-				progress = Math.Min(99, MathHelper.cms(i, Config.cng));
+				progress = Math.Min(99, MathHelper.Percent(i, Config.cng));
 				drawables.SetDrawable(i, new StoryBlock());
 				drawables.GetDrawable(i).bhn(data[position]);
 				position++;

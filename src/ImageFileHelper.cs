@@ -19,7 +19,7 @@ internal sealed partial class ImageFileHelper
 	/// Every encrypted read and write uses this one key, so files written here can be read only
 	/// with the same key.
 	/// </summary>
-	private static string encryptionKey = StringTable.Get(1220750080);
+	private static string encryptionKey = StringTable.GetString(1220750080);
 	private static Dictionary<string, int> extensionIndices;
 	#endregion Fields 
 	#region Methods (10) 
@@ -37,13 +37,13 @@ internal sealed partial class ImageFileHelper
 			if (extensionIndices == null)
 			{
 				Dictionary<string, int> dictionary = new Dictionary<string, int>(7);
-				dictionary.Add(StringTable.Get(1220750149), 0);
-				dictionary.Add(StringTable.Get(1220750168), 1);
-				dictionary.Add(StringTable.Get(1220750163), 2);
-				dictionary.Add(StringTable.Get(1220750182), 3);
-				dictionary.Add(StringTable.Get(1220750202), 4);
-				dictionary.Add(StringTable.Get(1220749453), 5);
-				dictionary.Add(StringTable.Get(1220748760), 6);
+				dictionary.Add(StringTable.GetString(1220750149), 0);
+				dictionary.Add(StringTable.GetString(1220750168), 1);
+				dictionary.Add(StringTable.GetString(1220750163), 2);
+				dictionary.Add(StringTable.GetString(1220750182), 3);
+				dictionary.Add(StringTable.GetString(1220750202), 4);
+				dictionary.Add(StringTable.GetString(1220749453), 5);
+				dictionary.Add(StringTable.GetString(1220748760), 6);
 				extensionIndices = dictionary;
 			}
 			int formatIndex;
@@ -92,10 +92,10 @@ internal sealed partial class ImageFileHelper
 	/// </summary>
 	public static Surface LoadImageConverted(string filename, bool convert)
 	{
-		filename = AppPaths.ResolvePath(filename);
+		filename = StorageHelper.ResolvePath(filename);
 		Surface result;
 		string text;
-		if ((text = Path.GetExtension(filename)) != null && text == StringTable.Get(1220748760))
+		if ((text = Path.GetExtension(filename)) != null && text == StringTable.GetString(1220748760))
 		{
 			if (StorageHelper.FileExists(filename))
 			{

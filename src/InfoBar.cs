@@ -32,48 +32,48 @@ internal sealed class InfoBar : Panel
 	public InfoBar(string name) : base(name)
 	{
 		BackColor = Color.Transparent;
-		firstLabel = new Label(StringTable.bjk(1220769379));
+		firstLabel = new Label(StringTable.GetString(1220769379));
 		((Widget)firstLabel).BackColor = Color.Transparent;
 		firstLabel.ForeColor = Color.WhiteSmoke;
-		firstLabel.Font = FontLoader.egx(StringTable.bjk(1220747331), 12);
+		firstLabel.Font = FontLoader.egx(StringTable.GetString(1220747331), 12);
 		((Widget)firstLabel).Location = new Point(5, 5);
 		firstLabel.AutoSize = true;
-		firstLabel.Text = StringTable.bjk(1220769392);
-		secondLabel = new Label(StringTable.bjk(1220769674));
+		firstLabel.Text = StringTable.GetString(1220769392);
+		secondLabel = new Label(StringTable.GetString(1220769674));
 		((Widget)secondLabel).BackColor = Color.Transparent;
 		secondLabel.ForeColor = Color.WhiteSmoke;
-		secondLabel.Font = FontLoader.egx(StringTable.bjk(1220747331), 12);
+		secondLabel.Font = FontLoader.egx(StringTable.GetString(1220747331), 12);
 		((Widget)secondLabel).Location = new Point(((Widget)firstLabel).X + ((Widget)firstLabel).Width + 5, 5);
 		secondLabel.AutoSize = true;
-		secondLabel.Text = StringTable.bjk(1220769695);
-		thirdLabel = new Label(StringTable.bjk(1220769681));
+		secondLabel.Text = StringTable.GetString(1220769695);
+		thirdLabel = new Label(StringTable.GetString(1220769681));
 		((Widget)thirdLabel).BackColor = Color.Transparent;
 		thirdLabel.ForeColor = Color.WhiteSmoke;
-		thirdLabel.Font = FontLoader.egx(StringTable.bjk(1220747331), 12);
+		thirdLabel.Font = FontLoader.egx(StringTable.GetString(1220747331), 12);
 		((Widget)thirdLabel).Location = new Point(((Widget)secondLabel).X + ((Widget)secondLabel).Width + 5, 5);
 		thirdLabel.AutoSize = true;
-		thirdLabel.Text = StringTable.bjk(1220769702);
-		fourthLabel = new Label(StringTable.bjk(1220769720));
+		thirdLabel.Text = StringTable.GetString(1220769702);
+		fourthLabel = new Label(StringTable.GetString(1220769720));
 		((Widget)fourthLabel).BackColor = Color.Transparent;
 		fourthLabel.ForeColor = Color.WhiteSmoke;
-		fourthLabel.Font = FontLoader.egx(StringTable.bjk(1220747331), 12);
+		fourthLabel.Font = FontLoader.egx(StringTable.GetString(1220747331), 12);
 		((Widget)fourthLabel).Location = new Point(((Widget)thirdLabel).X + ((Widget)thirdLabel).Width + 5, 5);
 		fourthLabel.AutoSize = true;
-		fourthLabel.Text = StringTable.bjk(1220769737);
-		fifthLabel = new Label(StringTable.bjk(1220769759));
+		fourthLabel.Text = StringTable.GetString(1220769737);
+		fifthLabel = new Label(StringTable.GetString(1220769759));
 		((Widget)fifthLabel).BackColor = Color.Transparent;
 		fifthLabel.ForeColor = Color.WhiteSmoke;
-		fifthLabel.Font = FontLoader.egx(StringTable.bjk(1220747331), 12);
+		fifthLabel.Font = FontLoader.egx(StringTable.GetString(1220747331), 12);
 		((Widget)fifthLabel).Location = new Point(((Widget)fourthLabel).X + ((Widget)fourthLabel).Width + 5, 5);
 		fifthLabel.AutoSize = true;
-		fifthLabel.Text = StringTable.bjk(1220769768);
-		summaryLabel = new Label(StringTable.bjk(1220769790));
+		fifthLabel.Text = StringTable.GetString(1220769768);
+		summaryLabel = new Label(StringTable.GetString(1220769790));
 		((Widget)summaryLabel).BackColor = Color.Transparent;
 		summaryLabel.ForeColor = Color.WhiteSmoke;
-		summaryLabel.Font = FontLoader.egx(StringTable.bjk(1220747331), 12);
+		summaryLabel.Font = FontLoader.egx(StringTable.GetString(1220747331), 12);
 		((Widget)summaryLabel).Location = new Point(5, 5);
 		summaryLabel.AutoSize = true;
-		summaryLabel.Text = StringTable.bjk(1220769549);
+		summaryLabel.Text = StringTable.GetString(1220769549);
 		AddWidget(summaryLabel);
 	}
 
@@ -90,7 +90,7 @@ internal sealed class InfoBar : Panel
 		valueFive = fifth;
 		// A value still null is joined as an empty string by string concatenation, so the summary
 		// can be built before all five are set.
-		summaryLabel.Text = StringTable.bjk(1220769537) + first + StringTable.bjk(1220769557) + second + StringTable.bjk(1220769578) + third + StringTable.bjk(1220769599) + fourth + StringTable.bjk(1220769608) + fifth;
+		summaryLabel.Text = StringTable.GetString(1220769537) + first + StringTable.GetString(1220769557) + second + StringTable.GetString(1220769578) + third + StringTable.GetString(1220769599) + fourth + StringTable.GetString(1220769608) + fifth;
 	}
 
 	public void SetValueOne(string first)

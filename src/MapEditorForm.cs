@@ -28,7 +28,7 @@ internal sealed partial class MapEditorForm : BaseScreen
             // Labels use one font resource and the inputs and buttons use another. Both are loaded
             // at size 10 here.
             titleLabel = new SdlDotNet.Widgets.Label("lkmuotnese");
-            titleLabel.Font = FontLoader.LoadFont(StringTable.Get(1220769851), 10);
+            titleLabel.Font = FontLoader.LoadFont(StringTable.GetString(1220769851), 10);
             titleLabel.Text = "Minta betöltése / mentése a Flash memóriába";
             // AutoSize sizes the label to its text, so only the location is fixed.
             titleLabel.AutoSize = true;
@@ -39,7 +39,7 @@ internal sealed partial class MapEditorForm : BaseScreen
             #region Button headerButton
 
             headerButton = new SdlDotNet.Widgets.Button("OKBUTTON");
-            headerButton.Font = FontLoader.LoadFont(StringTable.Get(1220747331), 10);
+            headerButton.Font = FontLoader.LoadFont(StringTable.GetString(1220747331), 10);
             headerButton.Size = new System.Drawing.Size(64, 16);
             // This sits at the top-left corner, under the left part of the title row that starts
             // at x 100.
@@ -55,7 +55,7 @@ internal sealed partial class MapEditorForm : BaseScreen
             // starts at x 80 and the second at x 220.
             firstLabel = new SdlDotNet.Widgets.Label("LIBELLLC");
 
-            firstLabel.Font = FontLoader.LoadFont(StringTable.Get(1220769851), 10);
+            firstLabel.Font = FontLoader.LoadFont(StringTable.GetString(1220769851), 10);
             firstLabel.Text = "Szerv pin kód:";
             firstLabel.AutoSize = true;
             firstLabel.Location = new System.Drawing.Point(10, 24);
@@ -65,7 +65,7 @@ internal sealed partial class MapEditorForm : BaseScreen
             #region Label secondLabel
 
             secondLabel = new SdlDotNet.Widgets.Label("LIBALASSS");
-            secondLabel.Font = FontLoader.LoadFont(StringTable.Get(1220769851), 10);
+            secondLabel.Font = FontLoader.LoadFont(StringTable.GetString(1220769851), 10);
             secondLabel.Text = "Azonosító:";
             secondLabel.AutoSize = true;
             secondLabel.Location = new System.Drawing.Point(160, 24);
@@ -80,7 +80,7 @@ internal sealed partial class MapEditorForm : BaseScreen
             firstCountInput.Maximum = int.MaxValue;
             firstCountInput.Size = new System.Drawing.Size(80, 20);
             firstCountInput.Location = new System.Drawing.Point(80, 24);
-            firstCountInput.Font = FontLoader.LoadFont(StringTable.Get(1220747331), 10);
+            firstCountInput.Font = FontLoader.LoadFont(StringTable.GetString(1220747331), 10);
             // The two inputs call different handlers when their value changes. Changing one does
             // not run the other's handler.
             firstCountInput.ValueChanged += new EventHandler<SdlDotNet.Widgets.ValueChangedEventArgs>(ResetTextLabelsDefault);
@@ -94,7 +94,7 @@ internal sealed partial class MapEditorForm : BaseScreen
             secondCountInput.Maximum = int.MaxValue;
             secondCountInput.Size = new System.Drawing.Size(80, 20);
             secondCountInput.Location = new System.Drawing.Point(220, 24);
-            secondCountInput.Font = FontLoader.LoadFont(StringTable.Get(1220747331), 10);
+            secondCountInput.Font = FontLoader.LoadFont(StringTable.GetString(1220747331), 10);
             secondCountInput.ValueChanged += new EventHandler<SdlDotNet.Widgets.ValueChangedEventArgs>(SetTextLabelsFirstState);
 
             #endregion
@@ -102,7 +102,7 @@ internal sealed partial class MapEditorForm : BaseScreen
             #region Button confirmButton
 
             confirmButton = new SdlDotNet.Widgets.Button("GOMMPUMPAM");
-            confirmButton.Font = FontLoader.LoadFont(StringTable.Get(1220747331), 10);
+            confirmButton.Font = FontLoader.LoadFont(StringTable.GetString(1220747331), 10);
             confirmButton.Size = new System.Drawing.Size(80, 24);
             // The three action buttons share row y 52 and are 24 high, so they end at y 76. That
             // stays above the button panel, which starts at y 80.
@@ -115,7 +115,7 @@ internal sealed partial class MapEditorForm : BaseScreen
             #region Button cancelButton
 
             cancelButton = new SdlDotNet.Widgets.Button("DAHJDFJHSS");
-            cancelButton.Font = FontLoader.LoadFont(StringTable.Get(1220747331), 10);
+            cancelButton.Font = FontLoader.LoadFont(StringTable.GetString(1220747331), 10);
             cancelButton.Size = new System.Drawing.Size(150, 24);
             // The buttons are spaced 10 pixels apart: 10 + 80 + 10 = 100, and 100 + 150 + 10 =
             // 260.
@@ -128,7 +128,7 @@ internal sealed partial class MapEditorForm : BaseScreen
             #region Button resetButton
 
             resetButton = new SdlDotNet.Widgets.Button("BUTTTUBBSAV");
-            resetButton.Font = FontLoader.LoadFont(StringTable.Get(1220747331), 10);
+            resetButton.Font = FontLoader.LoadFont(StringTable.GetString(1220747331), 10);
             resetButton.Size = new System.Drawing.Size(150, 24);
             resetButton.Location = new System.Drawing.Point(260, 52);
             resetButton.Text = "Mintafájl készítése";
@@ -139,7 +139,7 @@ internal sealed partial class MapEditorForm : BaseScreen
             #region Label hintLabel
 
             hintLabel = new SdlDotNet.Widgets.Label("LIBELLLE");
-            hintLabel.Font = FontLoader.LoadFont(StringTable.Get(1220769851), 10);
+            hintLabel.Font = FontLoader.LoadFont(StringTable.GetString(1220769851), 10);
             hintLabel.Text = "A cellagazda azonosítója a belépési ponttól:";
             hintLabel.AutoSize = true;
             // The hint starts at x 420, just right of the reset button, which ends at 260 + 150 =
@@ -199,7 +199,7 @@ internal sealed partial class MapEditorForm : BaseScreen
             choiceButton1 = new SdlDotNet.Widgets.Button("BUT01");
             choiceButton1.Location = new System.Drawing.Point(10, 10);
             // The page buttons use size 18, larger than the size 10 used in the header.
-            choiceButton1.Font = FontLoader.LoadFont(StringTable.Get(1220747331), 18);
+            choiceButton1.Font = FontLoader.LoadFont(StringTable.GetString(1220747331), 18);
             choiceButton1.Size = new System.Drawing.Size(100, 32);
             choiceButton1.Text = "Alapjelek";
             // Each button is wired to its own page handler. Reordering the buttons does not change
@@ -212,7 +212,7 @@ internal sealed partial class MapEditorForm : BaseScreen
 
             choiceButton2 = new SdlDotNet.Widgets.Button("BUT02");
             choiceButton2.Location = new System.Drawing.Point(200, 10);
-            choiceButton2.Font = FontLoader.LoadFont(StringTable.Get(1220747331), 18);
+            choiceButton2.Font = FontLoader.LoadFont(StringTable.GetString(1220747331), 18);
             choiceButton2.Size = new System.Drawing.Size(100, 32);
             choiceButton2.Text = "B lovak";
             choiceButton2.Click += new EventHandler<SdlDotNet.Widgets.MouseButtonEventArgs>(ShowPageTwo);
@@ -223,7 +223,7 @@ internal sealed partial class MapEditorForm : BaseScreen
 
             choiceButton3 = new SdlDotNet.Widgets.Button("BUT03");
             choiceButton3.Location = new System.Drawing.Point(390, 10);
-            choiceButton3.Font = FontLoader.LoadFont(StringTable.Get(1220747331), 18);
+            choiceButton3.Font = FontLoader.LoadFont(StringTable.GetString(1220747331), 18);
             choiceButton3.Size = new System.Drawing.Size(100, 32);
             choiceButton3.Text = "4 pixelbogyó";
             choiceButton3.Click += new EventHandler<SdlDotNet.Widgets.MouseButtonEventArgs>(ShowPageThree);
@@ -234,7 +234,7 @@ internal sealed partial class MapEditorForm : BaseScreen
 
             choiceButton4 = new SdlDotNet.Widgets.Button("BUT04");
             choiceButton4.Location = new System.Drawing.Point(10, 50);
-            choiceButton4.Font = FontLoader.LoadFont(StringTable.Get(1220747331), 18);
+            choiceButton4.Font = FontLoader.LoadFont(StringTable.GetString(1220747331), 18);
             choiceButton4.Size = new System.Drawing.Size(100, 32);
             choiceButton4.Text = "Villogás";
             choiceButton4.Click += new EventHandler<SdlDotNet.Widgets.MouseButtonEventArgs>(ShowPageFour);
@@ -245,7 +245,7 @@ internal sealed partial class MapEditorForm : BaseScreen
 
             choiceButton5 = new SdlDotNet.Widgets.Button("BUT05");
             choiceButton5.Location = new System.Drawing.Point(200, 50);
-            choiceButton5.Font = FontLoader.LoadFont(StringTable.Get(1220747331), 18);
+            choiceButton5.Font = FontLoader.LoadFont(StringTable.GetString(1220747331), 18);
             choiceButton5.Size = new System.Drawing.Size(100, 32);
             choiceButton5.Text = "C megoldás";
             choiceButton5.Click += new EventHandler<SdlDotNet.Widgets.MouseButtonEventArgs>(ShowPageFive);
@@ -256,7 +256,7 @@ internal sealed partial class MapEditorForm : BaseScreen
 
             choiceButton6 = new SdlDotNet.Widgets.Button("BUT06");
             choiceButton6.Location = new System.Drawing.Point(390, 50);
-            choiceButton6.Font = FontLoader.LoadFont(StringTable.Get(1220747331), 18);
+            choiceButton6.Font = FontLoader.LoadFont(StringTable.GetString(1220747331), 18);
             choiceButton6.Size = new System.Drawing.Size(100, 32);
             choiceButton6.Text = "H cellák";
             choiceButton6.Click += new EventHandler<SdlDotNet.Widgets.MouseButtonEventArgs>(ShowPageSix);
@@ -267,7 +267,7 @@ internal sealed partial class MapEditorForm : BaseScreen
 
             choiceButton7 = new SdlDotNet.Widgets.Button("BUT07");
             choiceButton7.Location = new System.Drawing.Point(10, 90);
-            choiceButton7.Font = FontLoader.LoadFont(StringTable.Get(1220747331), 18);
+            choiceButton7.Font = FontLoader.LoadFont(StringTable.GetString(1220747331), 18);
             choiceButton7.Size = new System.Drawing.Size(100, 32);
             choiceButton7.Text = "Szkenneres";
             choiceButton7.Click += new EventHandler<SdlDotNet.Widgets.MouseButtonEventArgs>(ShowPageSeven);
@@ -278,7 +278,7 @@ internal sealed partial class MapEditorForm : BaseScreen
 
             choiceButton8 = new SdlDotNet.Widgets.Button("BUT08");
             choiceButton8.Location = new System.Drawing.Point(200, 90);
-            choiceButton8.Font = FontLoader.LoadFont(StringTable.Get(1220747331), 18);
+            choiceButton8.Font = FontLoader.LoadFont(StringTable.GetString(1220747331), 18);
             choiceButton8.Size = new System.Drawing.Size(100, 32);
             choiceButton8.Text = "Whigthy";
             choiceButton8.Click += new EventHandler<SdlDotNet.Widgets.MouseButtonEventArgs>(ShowPageEight);
@@ -289,7 +289,7 @@ internal sealed partial class MapEditorForm : BaseScreen
 
             choiceButton9 = new SdlDotNet.Widgets.Button("BUT09");
             choiceButton9.Location = new System.Drawing.Point(390, 90);
-            choiceButton9.Font = FontLoader.LoadFont(StringTable.Get(1220747331), 18);
+            choiceButton9.Font = FontLoader.LoadFont(StringTable.GetString(1220747331), 18);
             choiceButton9.Size = new System.Drawing.Size(100, 32);
             choiceButton9.Text = "Mozgó cellák";
             choiceButton9.Click += new EventHandler<SdlDotNet.Widgets.MouseButtonEventArgs>(ShowPageNine);
@@ -300,7 +300,7 @@ internal sealed partial class MapEditorForm : BaseScreen
 
             choiceButton10 = new SdlDotNet.Widgets.Button("BUT10");
             choiceButton10.Location = new System.Drawing.Point(10, 130);
-            choiceButton10.Font = FontLoader.LoadFont(StringTable.Get(1220747331), 18);
+            choiceButton10.Font = FontLoader.LoadFont(StringTable.GetString(1220747331), 18);
             choiceButton10.Size = new System.Drawing.Size(100, 32);
             choiceButton10.Text = "Figyelmenabuozonott";
             choiceButton10.Click += new EventHandler<SdlDotNet.Widgets.MouseButtonEventArgs>(ShowPageTen);
@@ -311,7 +311,7 @@ internal sealed partial class MapEditorForm : BaseScreen
 
             choiceButton11 = new SdlDotNet.Widgets.Button("BIT11");
             choiceButton11.Location = new System.Drawing.Point(200, 130);
-            choiceButton11.Font = FontLoader.LoadFont(StringTable.Get(1220747331), 18);
+            choiceButton11.Font = FontLoader.LoadFont(StringTable.GetString(1220747331), 18);
             choiceButton11.Size = new System.Drawing.Size(100, 32);
             choiceButton11.Text = "Futóoo";
             choiceButton11.Click += new EventHandler<SdlDotNet.Widgets.MouseButtonEventArgs>(ShowPageEleven);

@@ -10,7 +10,7 @@ internal sealed class MusicPlayback
 {
     /// <summary>
     /// Static, so it is shared by every caller. Play(string, int) stores the name relative to
-    /// AppPaths.bze(), while PlayFile stores the full path.
+    /// AppPaths.MusicPath, while PlayFile stores the full path.
     /// </summary>
     private static string currentTrack;
 
@@ -96,15 +96,15 @@ internal sealed class MusicPlayback
     /// <param name="file">Music file to play.</param>
     public static void Play(string file, int repeatCount)
     {
-        file = ResolveFileName(AppPaths.bze(), file);
+        file = ResolveFileName(AppPaths.MusicPath, file);
 
         if (file != currentTrack)
         {
             StopMusic();
             // The current music stops even when the new file turns out to be missing.
-            if (StorageHelper.FileExists(AppPaths.bze() + file))
+            if (StorageHelper.FileExists(AppPaths.MusicPath + file))
             {
-                MusicPlayer.Load(new Music(AppPaths.bze() + file));
+                MusicPlayer.Load(new Music(AppPaths.MusicPath + file));
                 MusicPlayer.Play(repeatCount);
                 currentTrack = file;
             }
@@ -118,7 +118,7 @@ internal sealed class MusicPlayback
     public static void PlayMusic(string file, int repeatCount, bool force, bool doCheck)
     {
         if (!string.IsNullOrEmpty(file))
-            PlayFile(AppPaths.bze() + ResolveFileName(AppPaths.bze(), file), repeatCount, force, doCheck);
+            PlayFile(AppPaths.MusicPath + ResolveFileName(AppPaths.MusicPath, file), repeatCount, force, doCheck);
     }
 
     public static void PlayFile(string file, int repeatCount, bool force, bool doCheck)
@@ -158,10 +158,10 @@ internal sealed class MusicPlayback
         // error.
         if (OptionStore.byo())
         {
-            file = ResolveFileName(AppPaths.bzf(), file);
-            if (StorageHelper.FileExists(AppPaths.bzf() + file))
+            file = ResolveFileName(AppPaths.SoundPath, file);
+            if (StorageHelper.FileExists(AppPaths.SoundPath + file))
             {
-                Sound snd = new Sound(AppPaths.bzf() + file);
+                Sound snd = new Sound(AppPaths.SoundPath + file);
                 snd.Play();
             }
         }
@@ -233,8 +233,8 @@ internal sealed class MusicPlayback
     public static bool IsAvailable(string music)
     {
         // Uses the same name resolution as playback, so the answer matches what Play would find.
-        string fullMusicPath = ResolveFileName(AppPaths.bze(), music);
+        string fullMusicPath = ResolveFileName(AppPaths.MusicPath, music);
 
-        return StorageHelper.FileExists(AppPaths.bze() + fullMusicPath);
+        return StorageHelper.FileExists(AppPaths.MusicPath + fullMusicPath);
     }
 }

@@ -51,9 +51,9 @@ internal sealed class NameTagRenderer
 			// brackets are still added.
 			if (Globals.IsStatusHidden())
 			{
-				statusTag = StringTable.Get(1220750078);
+				statusTag = StringTable.GetString(1220750078);
 			}
-			text = text + StringTable.Get(1220747281) + statusTag + StringTable.Get(1220747507);
+			text = text + StringTable.GetString(1220747281) + statusTag + StringTable.GetString(1220747507);
 		}
 		SpriteRenderer.DrawOverlay(surface, map, weapon, (CharacterSprite)epIn, fontColor, text);
 	}
@@ -144,7 +144,7 @@ internal sealed class NameTagRenderer
 		// The bars start at x 40 and x 205. Each bar is 100 pixels wide inside a 1-pixel black
 		// border, so its fill width equals the percentage.
 		int num = 40;
-		TextRenderer.DrawText(surface, StringTable.Get(1220749837), Color.WhiteSmoke, Color.Black, new System.Drawing.Point(num - 30, 5));
+		TextRenderer.DrawText(surface, StringTable.GetString(1220749837), Color.WhiteSmoke, Color.Black, new System.Drawing.Point(num - 30, 5));
 		Box box = new Box(new System.Drawing.Point(surface.GetPosition().X + num - 1, surface.GetPosition().Y + 17), new System.Drawing.Point((surface.GetPosition().X + num + 100) + 1, (surface.GetPosition().Y + 27)));
 		surface.DrawPrimitive(box, Color.Black, false, false);
 		// Example: 30 of 120 HP is 25 percent, so the fill ends 25 pixels past the left edge.
@@ -166,7 +166,7 @@ internal sealed class NameTagRenderer
 		}
 		surface.DrawPrimitive(box, color, false, true);
 		num = 205;
-		TextRenderer.DrawText(surface, StringTable.Get(1220749831), Color.WhiteSmoke, Color.Black, new System.Drawing.Point(num - 45, 5));
+		TextRenderer.DrawText(surface, StringTable.GetString(1220749831), Color.WhiteSmoke, Color.Black, new System.Drawing.Point(num - 45, 5));
 		box = new Box(new System.Drawing.Point(surface.GetPosition().X + num - 1, surface.GetPosition().Y + 17), new System.Drawing.Point((surface.GetPosition().X + num + 100) + 1, (surface.GetPosition().Y + 27)));
 		surface.DrawPrimitive(box, Color.Black, false, false);
 		box = new Box(new System.Drawing.Point(surface.GetPosition().X + num, surface.GetPosition().Y + 17 + 1), new System.Drawing.Point(Convert.ToInt32(surface.GetPosition().X + (double)num + (double)MathHelper.Percent(Player.GetMyPlayer().GetBelly(), Player.GetMyPlayer().GetMaxBelly()) * 0.01 * (double)100), surface.GetPosition().Y + 27 - 1));

@@ -119,7 +119,7 @@ public sealed class Notifier : PlayerBase, IDisposable
     /// <param name="fadeLength">The fade length.</param>
     public void Cue(string file, int fadeLength)
     {
-        // EndsWith is used because currentFile carries the AppPaths.bze() prefix, while file does
+        // EndsWith is used because currentFile carries the AppPaths.MusicPath prefix, while file does
         // not.
         if (currentFile != null && currentFile.EndsWith(file)) return;
         // A cue that is already pending is not repeated.
@@ -194,7 +194,7 @@ public sealed class Notifier : PlayerBase, IDisposable
         if (checkPositionEquality)
         {
             //Make sure the sound to be played is different from the current one
-            if (currentFile == (AppPaths.bze() + file))
+            if (currentFile == (AppPaths.MusicPath + file))
                 return;
         }
 
@@ -210,7 +210,7 @@ public sealed class Notifier : PlayerBase, IDisposable
             this.playbackThread = Thread.CurrentThread;
         }
 
-        currentFile = AppPaths.bze() + file;
+        currentFile = AppPaths.MusicPath + file;
 
         // Blocks this thread until the pass ends or a stop is requested.
         Playback(loopCount);
@@ -251,12 +251,12 @@ public sealed class Notifier : PlayerBase, IDisposable
 
     private bool DoesFileExist(string file)
     {
-        return StorageHelper.FileExists(AppPaths.bze() + file);
+        return StorageHelper.FileExists(AppPaths.MusicPath + file);
     }
 
     /// <summary>
-    /// Lookup order is the path as given, then the path under AppPaths.bze(). Otherwise the file is
-    /// opened through OpenHandle, with AppPaths.bze() as the cache folder.
+    /// Lookup order is the path as given, then the path under AppPaths.MusicPath. Otherwise the file is
+    /// opened through OpenHandle, with AppPaths.MusicPath as the cache folder.
     /// </summary>
     private void PlaySoundCore(string file)
     {
@@ -266,11 +266,11 @@ public sealed class Notifier : PlayerBase, IDisposable
         }
         else if (DoesFileExist(file))
         {
-            streamHandle = NativeAudio.bih(false, AppPaths.bze() + file, 0, 0, 0, 0, 0);
+            streamHandle = NativeAudio.bih(false, AppPaths.MusicPath + file, 0, 0, 0, 0, 0);
         }
         else
         {
-            streamHandle = OpenHandle(StringTable.GetString(1220742950) + file, AppPaths.bze());
+            streamHandle = OpenHandle(StringTable.GetString(1220742950) + file, AppPaths.MusicPath);
         }
     }
 
@@ -421,7 +421,7 @@ public sealed class Notifier : PlayerBase, IDisposable
     }
 
     /// <summary>
-    /// Looks in the AppPaths.bzf() folder first. Otherwise the file is opened through OpenHandle,
+    /// Looks in the AppPaths.SoundPath folder first. Otherwise the file is opened through OpenHandle,
     /// with that folder as the cache.
     /// </summary>
     private void PlayOGGSoundThread(object data)
@@ -430,11 +430,11 @@ public sealed class Notifier : PlayerBase, IDisposable
         IntPtr fhdl = IntPtr.Zero;
         if (DoesSoundFileExist(file))
         {
-            fhdl = NativeAudio.bih(false, AppPaths.bzf() + file, 0, 0, 0, 0, 0);
+            fhdl = NativeAudio.bih(false, AppPaths.SoundPath + file, 0, 0, 0, 0, 0);
         }
         else
         {
-            fhdl = OpenHandle(StringTable.GetString(1220742298) + file, AppPaths.bzf());
+            fhdl = OpenHandle(StringTable.GetString(1220742298) + file, AppPaths.SoundPath);
         }
 
         PlaySoundSubCore(fhdl);
@@ -542,7 +542,7 @@ public sealed class Notifier : PlayerBase, IDisposable
 
     private bool DoesSoundFileExist(string file)
     {
-        return StorageHelper.FileExists(AppPaths.bzf() + file);
+        return StorageHelper.FileExists(AppPaths.SoundPath + file);
     }
 
     /// <summary>

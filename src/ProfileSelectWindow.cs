@@ -23,78 +23,78 @@ internal sealed class ProfileSelectWindow : BaseScreen
     Label backLabel = null;
     Label startLabel = null;
 
-    public ProfileSelectWindow() : base(StringTable.Get(1220747144))
+    public ProfileSelectWindow() : base(StringTable.GetString(1220747144))
     {
         this.Windowed = true;
         this.ShowInWindowSwitcher = false;
-        this.TitleBar.Text = StringTable.Get(1220804257);
+        this.TitleBar.Text = StringTable.GetString(1220804257);
         this.TitleBar.CloseButton.Visible = false;
 
-        this.BackgroundImage = ThemeManager.GetImage(StringTable.Get(1220804277));
+        this.BackgroundImage = ThemeManager.GetImage(StringTable.GetString(1220804277));
         this.Size = this.BackgroundImage.Size;
         this.Location = SdlDotNet.Widgets.DrawingSupport.GetCenter(SdlDotNet.Graphics.Video.Screen.Size, this.Size);
 
-        FirstButton = new Button(StringTable.Get(1220804316));
-        FirstButton.Font = FontLoader.LoadFont(StringTable.Get(1220747320), 32);
+        FirstButton = new Button(StringTable.GetString(1220804316));
+        FirstButton.Font = FontLoader.LoadFont(StringTable.GetString(1220747320), 32);
         FirstButton.Location = new Point(16, 104);
         FirstButton.Size = new Size(359, 41);
         FirstButton.BackColor = Color.SteelBlue;
         FirstButton.HighlightColor = Color.SkyBlue;
         FirstButton.BorderStyle = BorderStyle.None;
-        FirstButton.Text = StringTable.Get(1220804307);
+        FirstButton.Text = StringTable.GetString(1220804307);
         FirstButton.Selected = true;
         FirstButton.Click += new EventHandler<MouseButtonEventArgs>(WindowNewOrLoadGame_Click_New);
 
-        SecondButton = new Button(StringTable.Get(1220804349));
-        SecondButton.Font = FontLoader.LoadFont(StringTable.Get(1220747320), 32);
+        SecondButton = new Button(StringTable.GetString(1220804349));
+        SecondButton.Font = FontLoader.LoadFont(StringTable.GetString(1220747320), 32);
         SecondButton.Location = new Point(16, 145);
         SecondButton.Size = new Size(359, 41);
         SecondButton.BackColor = Color.SteelBlue;
         SecondButton.HighlightColor = Color.SkyBlue;
         SecondButton.BorderStyle = BorderStyle.None;
-        SecondButton.Text = StringTable.Get(1220804108);
+        SecondButton.Text = StringTable.GetString(1220804108);
         SecondButton.Click += new EventHandler<MouseButtonEventArgs>(WindowNewOrLoadGame_Click_Edit);
 
-        ThirdButton = new Button(StringTable.Get(1220804126));
-        ThirdButton.Font = FontLoader.LoadFont(StringTable.Get(1220747320), 32);
+        ThirdButton = new Button(StringTable.GetString(1220804126));
+        ThirdButton.Font = FontLoader.LoadFont(StringTable.GetString(1220747320), 32);
         ThirdButton.Location = new Point(16, 186);
         ThirdButton.Size = new Size(359, 41);
         ThirdButton.BackColor = Color.SteelBlue;
         ThirdButton.HighlightColor = Color.SkyBlue;
         ThirdButton.BorderStyle = BorderStyle.None;
-        ThirdButton.Text = StringTable.Get(1220804141);
+        ThirdButton.Text = StringTable.GetString(1220804141);
         ThirdButton.Click += new EventHandler<MouseButtonEventArgs>(WindowNewOrLoadGame_Click_LoadOver);
 
-        startLabel = new Label(StringTable.Get(1220804159));
-        startLabel.Font = FontLoader.LoadFont(StringTable.Get(1220747320), 16);
+        startLabel = new Label(StringTable.GetString(1220804159));
+        startLabel.Font = FontLoader.LoadFont(StringTable.GetString(1220747320), 16);
         startLabel.Location = new Point(26, 225);
         startLabel.AutoSize = true;
         startLabel.ForeColor = Color.Black;
-        startLabel.Text = StringTable.Get(1220804165);
+        startLabel.Text = StringTable.GetString(1220804165);
         startLabel.Click += new EventHandler<MouseButtonEventArgs>(WindowNewOrLoadGame_Click_Intro);
 
-        confirmLabel = new Label(StringTable.Get(1220804177));
-        confirmLabel.Font = FontLoader.LoadFont(StringTable.Get(1220747320), 16);
+        confirmLabel = new Label(StringTable.GetString(1220804177));
+        confirmLabel.Font = FontLoader.LoadFont(StringTable.GetString(1220747320), 16);
         confirmLabel.Location = new Point(158, 225);
         confirmLabel.AutoSize = true;
         confirmLabel.ForeColor = Color.Black;
-        confirmLabel.Text = StringTable.Get(1220804218);
+        confirmLabel.Text = StringTable.GetString(1220804218);
         confirmLabel.Click += new EventHandler<MouseButtonEventArgs>(WindowNewOrLoadGame_Click_Done);
 
-        loadLabel = new Label(StringTable.Get(1220804481));
-        loadLabel.Font = FontLoader.LoadFont(StringTable.Get(1220747320), 16);
+        loadLabel = new Label(StringTable.GetString(1220804481));
+        loadLabel.Font = FontLoader.LoadFont(StringTable.GetString(1220747320), 16);
         loadLabel.Location = new Point(286, 225);
         loadLabel.AutoSize = true;
         loadLabel.ForeColor = Color.Black;
-        loadLabel.Text = StringTable.Get(1220802998);
+        loadLabel.Text = StringTable.GetString(1220802998);
         loadLabel.Click += new EventHandler<MouseButtonEventArgs>(WindowNewOrLoadGame_Click_Load);
 
-        backLabel = new Label(StringTable.Get(1220804527));
-        backLabel.Font = FontLoader.LoadFont(StringTable.Get(1220747320), 16);
+        backLabel = new Label(StringTable.GetString(1220804527));
+        backLabel.Font = FontLoader.LoadFont(StringTable.GetString(1220747320), 16);
         backLabel.Location = new Point(140, 345);
         backLabel.AutoSize = true;
         backLabel.ForeColor = Color.Black;
-        backLabel.Text = StringTable.Get(1220797654);
+        backLabel.Text = StringTable.GetString(1220797654);
         backLabel.Click += new EventHandler<MouseButtonEventArgs>(Window_Close);
 
         this.AddWidget(FirstButton);
@@ -120,7 +120,7 @@ internal sealed class ProfileSelectWindow : BaseScreen
             button.Text = fullFileName;
             return;
         }
-        button.Text = StringTable.Get(1220804532);
+        button.Text = StringTable.GetString(1220804532);
     }
 
     #region events
@@ -188,7 +188,7 @@ internal sealed class ProfileSelectWindow : BaseScreen
             // The Logger has to be added before the title lookup below. The cast assumes the
             // window under that title is a Logger, and a null result would throw on Write.
             WindowManager.AddWindow(new Logger());
-            ((Logger)(GameHost2.FindWindow(StringTable.Get(1220747912)))).Write(StringTable.Get(1220804569));
+            ((Logger)(GameHost2.FindWindow(StringTable.GetString(1220747912)))).Write(StringTable.GetString(1220804569));
         }
     }
 
@@ -202,35 +202,35 @@ internal sealed class ProfileSelectWindow : BaseScreen
         int dataIndex = -1;
         if (FirstButton.Selected)
         {
-            if (FirstButton.Text == StringTable.Get(1220804532))
+            if (FirstButton.Text == StringTable.GetString(1220804532))
             {
                 dataIndex = 1;
             }
             else
             {
-                MessageBox.Show(StringTable.Get(1220804581), StringTable.Get(1220768306));
+                MessageBox.Show(StringTable.GetString(1220804581), StringTable.GetString(1220768306));
             }
         }
         else if (SecondButton.Selected)
         {
-            if (SecondButton.Text == StringTable.Get(1220804532))
+            if (SecondButton.Text == StringTable.GetString(1220804532))
             {
                 dataIndex = 2;
             }
             else
             {
-                MessageBox.Show(StringTable.Get(1220804581), StringTable.Get(1220768306));
+                MessageBox.Show(StringTable.GetString(1220804581), StringTable.GetString(1220768306));
             }
         }
         else if (ThirdButton.Selected)
         {
-            if (ThirdButton.Text == StringTable.Get(1220804532))
+            if (ThirdButton.Text == StringTable.GetString(1220804532))
             {
                 dataIndex = 3;
             }
             else
             {
-                MessageBox.Show(StringTable.Get(1220804581), StringTable.Get(1220768306));
+                MessageBox.Show(StringTable.GetString(1220804581), StringTable.GetString(1220768306));
             }
         }
         
@@ -247,7 +247,7 @@ internal sealed class ProfileSelectWindow : BaseScreen
     /// </summary>
     private void WindowNewOrLoadGame_Click_Done(object o, MouseButtonEventArgs e)
     {
-        if (MessageBox.Show(StringTable.Get(1220804374), StringTable.Get(1220804444), MessageBoxButtons.YesNo) == DialogResult.Yes)
+        if (MessageBox.Show(StringTable.GetString(1220804374), StringTable.GetString(1220804444), MessageBoxButtons.YesNo) == DialogResult.Yes)
         {
             // decide the data which will play
             int dataIndex = -1;
@@ -270,24 +270,24 @@ internal sealed class ProfileSelectWindow : BaseScreen
                 // A selected slot that still shows the empty-slot text is refused with a message,
                 // and dataIndex is reset to -1 so nothing is saved.
                 case 1:
-                    if (FirstButton.Text == StringTable.Get(1220804532))
+                    if (FirstButton.Text == StringTable.GetString(1220804532))
                     {
                         dataIndex = -1;
-                        MessageBox.Show(StringTable.Get(1220804452), StringTable.Get(1220803742));
+                        MessageBox.Show(StringTable.GetString(1220804452), StringTable.GetString(1220803742));
                     }
                     break;
                 case 2:
-                    if (SecondButton.Text == StringTable.Get(1220804532))
+                    if (SecondButton.Text == StringTable.GetString(1220804532))
                     {
                         dataIndex = -1;
-                        MessageBox.Show(StringTable.Get(1220804452), StringTable.Get(1220803742));
+                        MessageBox.Show(StringTable.GetString(1220804452), StringTable.GetString(1220803742));
                     }
                     break;
                 case 3:
-                    if (ThirdButton.Text == StringTable.Get(1220804532))
+                    if (ThirdButton.Text == StringTable.GetString(1220804532))
                     {
                         dataIndex = -1;
-                        MessageBox.Show(StringTable.Get(1220804452), StringTable.Get(1220803742));
+                        MessageBox.Show(StringTable.GetString(1220804452), StringTable.GetString(1220803742));
                     }
                     break;
             }
@@ -298,7 +298,7 @@ internal sealed class ProfileSelectWindow : BaseScreen
             {
                 this.Close();
                 WindowManager.AddWindow(new Logger());
-                ((Logger)WindowManager.FindWindow(StringTable.Get(1220747912))).Write(StringTable.Get(1220803746));
+                ((Logger)WindowManager.FindWindow(StringTable.GetString(1220747912))).Write(StringTable.GetString(1220803746));
                 FrameTimer.SaveGame(dataIndex);
             }
         }

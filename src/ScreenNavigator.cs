@@ -14,12 +14,12 @@ internal sealed class ScreenNavigator
 			// added.
 			EnsureVisible();
 			GameHost2.hcq().hcx().ClearChildren();
-			GameHost2.hcq().hcx().AddChild(new ma(StringTable.bjk(1220751497)));
-			GameHost2.hcq().hcx().AddChild(new OptionMenu(StringTable.bjk(1220751514)));
-			GameHost2.hcq().hcx().AddChild(new PlayerInfoPanel(StringTable.bjk(1220751524)));
+			GameHost2.hcq().hcx().AddChild(new ma(StringTable.GetString(1220751497)));
+			GameHost2.hcq().hcx().AddChild(new OptionMenu(StringTable.GetString(1220751514)));
+			GameHost2.hcq().hcx().AddChild(new PlayerInfoPanel(StringTable.GetString(1220751524)));
 			// Focus goes to the option menu, so keys reach it even though it is not the first
 			// child.
-			GameHost2.hcq().hcx().FocusChildByName(StringTable.bjk(1220751514));
+			GameHost2.hcq().hcx().FocusChildByName(StringTable.GetString(1220751514));
 		}
 	}
 
@@ -31,8 +31,8 @@ internal sealed class ScreenNavigator
 			GameHost2.hcq().hcx().ClearChildren();
 			// The same name is used in ShowItemEditor and ShowItemAfterClearingPending, so
 			// FindChild and focus treat those views as one slot that differ only by mode.
-			GameHost2.hcq().hcx().AddChild(new ky(StringTable.bjk(1220751536), oe.View, itemId));
-			GameHost2.hcq().hcx().FocusChildByName(StringTable.bjk(1220751536));
+			GameHost2.hcq().hcx().AddChild(new ky(StringTable.GetString(1220751536), oe.View, itemId));
+			GameHost2.hcq().hcx().FocusChildByName(StringTable.GetString(1220751536));
 		}
 	}
 
@@ -42,8 +42,8 @@ internal sealed class ScreenNavigator
 		{
 			EnsureVisible();
 			GameHost2.hcq().hcx().ClearChildren();
-			GameHost2.hcq().hcx().AddChild(new le(StringTable.bjk(1220751555), firstValue, secondValue, mode));
-			GameHost2.hcq().hcx().FocusChildByName(StringTable.bjk(1220751555));
+			GameHost2.hcq().hcx().AddChild(new le(StringTable.GetString(1220751555), firstValue, secondValue, mode));
+			GameHost2.hcq().hcx().FocusChildByName(StringTable.GetString(1220751555));
 		}
 	}
 
@@ -53,8 +53,8 @@ internal sealed class ScreenNavigator
 		{
 			EnsureVisible();
 			GameHost2.hcq().hcx().ClearChildren();
-			GameHost2.hcq().hcx().AddChild(new mh(StringTable.bjk(1220751592)));
-			GameHost2.hcq().hcx().FocusChildByName(StringTable.bjk(1220751592));
+			GameHost2.hcq().hcx().AddChild(new mh(StringTable.GetString(1220751592)));
+			GameHost2.hcq().hcx().FocusChildByName(StringTable.GetString(1220751592));
 		}
 	}
 
@@ -64,8 +64,8 @@ internal sealed class ScreenNavigator
 		{
 			EnsureVisible();
 			GameHost2.hcq().hcx().ClearChildren();
-			GameHost2.hcq().hcx().AddChild(new az(StringTable.bjk(1220751615)));
-			GameHost2.hcq().hcx().FocusChildByName(StringTable.bjk(1220751615));
+			GameHost2.hcq().hcx().AddChild(new az(StringTable.GetString(1220751615)));
+			GameHost2.hcq().hcx().FocusChildByName(StringTable.GetString(1220751615));
 		}
 	}
 
@@ -75,8 +75,8 @@ internal sealed class ScreenNavigator
 		{
 			EnsureVisible();
 			GameHost2.hcq().hcx().ClearChildren();
-			GameHost2.hcq().hcx().AddChild(new jt(StringTable.bjk(1220751373)));
-			GameHost2.hcq().hcx().FocusChildByName(StringTable.bjk(1220751373));
+			GameHost2.hcq().hcx().AddChild(new jt(StringTable.GetString(1220751373)));
+			GameHost2.hcq().hcx().FocusChildByName(StringTable.GetString(1220751373));
 		}
 	}
 
@@ -86,8 +86,8 @@ internal sealed class ScreenNavigator
 		{
 			EnsureVisible();
 			GameHost2.hcq().hcx().ClearChildren();
-			GameHost2.hcq().hcx().AddChild(new lg(StringTable.bjk(1220751388)));
-			GameHost2.hcq().hcx().FocusChildByName(StringTable.bjk(1220751388));
+			GameHost2.hcq().hcx().AddChild(new lg(StringTable.GetString(1220751388)));
+			GameHost2.hcq().hcx().FocusChildByName(StringTable.GetString(1220751388));
 		}
 	}
 
@@ -97,8 +97,8 @@ internal sealed class ScreenNavigator
 		{
 			EnsureVisible();
 			GameHost2.hcq().hcx().ClearChildren();
-			GameHost2.hcq().hcx().AddChild(new lb(StringTable.bjk(1220751405), profile, false));
-			GameHost2.hcq().hcx().FocusChildByName(StringTable.bjk(1220751405));
+			GameHost2.hcq().hcx().AddChild(new lb(StringTable.GetString(1220751405), profile, false));
+			GameHost2.hcq().hcx().FocusChildByName(StringTable.GetString(1220751405));
 		}
 	}
 
@@ -108,8 +108,8 @@ internal sealed class ScreenNavigator
 		{
 			EnsureVisible();
 			GameHost2.hcq().hcx().ClearChildren();
-			GameHost2.hcq().hcx().AddChild(new nd(StringTable.bjk(1220751413)));
-			GameHost2.hcq().hcx().FocusChildByName(StringTable.bjk(1220751413));
+			GameHost2.hcq().hcx().AddChild(new nd(StringTable.GetString(1220751413)));
+			GameHost2.hcq().hcx().FocusChildByName(StringTable.GetString(1220751413));
 		}
 	}
 
@@ -119,8 +119,8 @@ internal sealed class ScreenNavigator
 		{
 			EnsureVisible();
 			GameHost2.hcq().hcx().ClearChildren();
-			GameHost2.hcq().hcx().AddChild(new dq(StringTable.bjk(1220751429)));
-			GameHost2.hcq().hcx().FocusChildByName(StringTable.bjk(1220751429));
+			GameHost2.hcq().hcx().AddChild(new dq(StringTable.GetString(1220751429)));
+			GameHost2.hcq().hcx().FocusChildByName(StringTable.GetString(1220751429));
 		}
 	}
 
@@ -130,8 +130,8 @@ internal sealed class ScreenNavigator
 		{
 			EnsureVisible();
 			GameHost2.hcq().hcx().ClearChildren();
-			GameHost2.hcq().hcx().AddChild(new bg(StringTable.bjk(1220751441), items, listMode));
-			GameHost2.hcq().hcx().FocusChildByName(StringTable.bjk(1220751441));
+			GameHost2.hcq().hcx().AddChild(new bg(StringTable.GetString(1220751441), items, listMode));
+			GameHost2.hcq().hcx().FocusChildByName(StringTable.GetString(1220751441));
 		}
 	}
 
@@ -141,8 +141,8 @@ internal sealed class ScreenNavigator
 		{
 			EnsureVisible();
 			GameHost2.hcq().hcx().ClearChildren();
-			GameHost2.hcq().hcx().AddChild(new bp(StringTable.bjk(1220751476), detail));
-			GameHost2.hcq().hcx().FocusChildByName(StringTable.bjk(1220751476));
+			GameHost2.hcq().hcx().AddChild(new bp(StringTable.GetString(1220751476), detail));
+			GameHost2.hcq().hcx().FocusChildByName(StringTable.GetString(1220751476));
 		}
 	}
 
@@ -152,8 +152,8 @@ internal sealed class ScreenNavigator
 		{
 			EnsureVisible();
 			GameHost2.hcq().hcx().ClearChildren();
-			GameHost2.hcq().hcx().AddChild(new bs(StringTable.bjk(1220751771), detail));
-			GameHost2.hcq().hcx().FocusChildByName(StringTable.bjk(1220751771));
+			GameHost2.hcq().hcx().AddChild(new bs(StringTable.GetString(1220751771), detail));
+			GameHost2.hcq().hcx().FocusChildByName(StringTable.GetString(1220751771));
 		}
 	}
 
@@ -163,8 +163,8 @@ internal sealed class ScreenNavigator
 		{
 			EnsureVisible();
 			GameHost2.hcq().hcx().ClearChildren();
-			GameHost2.hcq().hcx().AddChild(new mb(StringTable.bjk(1220751802), entries));
-			GameHost2.hcq().hcx().FocusChildByName(StringTable.bjk(1220751802));
+			GameHost2.hcq().hcx().AddChild(new mb(StringTable.GetString(1220751802), entries));
+			GameHost2.hcq().hcx().FocusChildByName(StringTable.GetString(1220751802));
 		}
 	}
 
@@ -174,8 +174,8 @@ internal sealed class ScreenNavigator
 		{
 			EnsureVisible();
 			GameHost2.hcq().hcx().ClearChildren();
-			GameHost2.hcq().hcx().AddChild(new il(StringTable.bjk(1220751808), entries));
-			GameHost2.hcq().hcx().FocusChildByName(StringTable.bjk(1220751808));
+			GameHost2.hcq().hcx().AddChild(new il(StringTable.GetString(1220751808), entries));
+			GameHost2.hcq().hcx().FocusChildByName(StringTable.GetString(1220751808));
 		}
 	}
 
@@ -185,8 +185,8 @@ internal sealed class ScreenNavigator
 		{
 			EnsureVisible();
 			GameHost2.hcq().hcx().ClearChildren();
-			GameHost2.hcq().hcx().AddChild(new js(StringTable.bjk(1220751826), entries));
-			GameHost2.hcq().hcx().FocusChildByName(StringTable.bjk(1220751826));
+			GameHost2.hcq().hcx().AddChild(new js(StringTable.GetString(1220751826), entries));
+			GameHost2.hcq().hcx().FocusChildByName(StringTable.GetString(1220751826));
 		}
 	}
 
@@ -196,8 +196,8 @@ internal sealed class ScreenNavigator
 		{
 			EnsureVisible();
 			GameHost2.hcq().hcx().ClearChildren();
-			GameHost2.hcq().hcx().AddChild(new jv(StringTable.bjk(1220751871), entries));
-			GameHost2.hcq().hcx().FocusChildByName(StringTable.bjk(1220751871));
+			GameHost2.hcq().hcx().AddChild(new jv(StringTable.GetString(1220751871), entries));
+			GameHost2.hcq().hcx().FocusChildByName(StringTable.GetString(1220751871));
 		}
 	}
 
@@ -207,8 +207,8 @@ internal sealed class ScreenNavigator
 		{
 			EnsureVisible();
 			GameHost2.hcq().hcx().ClearChildren();
-			GameHost2.hcq().hcx().AddChild(new SelectionPanel(StringTable.bjk(1220751620)));
-			GameHost2.hcq().hcx().FocusChildByName(StringTable.bjk(1220751620));
+			GameHost2.hcq().hcx().AddChild(new SelectionPanel(StringTable.GetString(1220751620)));
+			GameHost2.hcq().hcx().FocusChildByName(StringTable.GetString(1220751620));
 		}
 	}
 
@@ -218,8 +218,8 @@ internal sealed class ScreenNavigator
 		{
 			EnsureVisible();
 			GameHost2.hcq().hcx().ClearChildren();
-			GameHost2.hcq().hcx().AddChild(new ky(StringTable.bjk(1220751536), oe.Edit, itemId));
-			GameHost2.hcq().hcx().FocusChildByName(StringTable.bjk(1220751536));
+			GameHost2.hcq().hcx().AddChild(new ky(StringTable.GetString(1220751536), oe.Edit, itemId));
+			GameHost2.hcq().hcx().FocusChildByName(StringTable.GetString(1220751536));
 		}
 	}
 
@@ -229,8 +229,8 @@ internal sealed class ScreenNavigator
 		{
 			EnsureVisible();
 			GameHost2.hcq().hcx().ClearChildren();
-			GameHost2.hcq().hcx().AddChild(new ir(StringTable.bjk(1220751633), itemId));
-			GameHost2.hcq().hcx().FocusChildByName(StringTable.bjk(1220751633));
+			GameHost2.hcq().hcx().AddChild(new ir(StringTable.GetString(1220751633), itemId));
+			GameHost2.hcq().hcx().FocusChildByName(StringTable.GetString(1220751633));
 			// Called after the report view is added and focused.
 			FrameTimer.buc();
 		}
@@ -242,8 +242,8 @@ internal sealed class ScreenNavigator
 		{
 			EnsureVisible();
 			GameHost2.hcq().hcx().ClearChildren();
-			GameHost2.hcq().hcx().AddChild(new nl(StringTable.bjk(1220751655)));
-			GameHost2.hcq().hcx().FocusChildByName(StringTable.bjk(1220751655));
+			GameHost2.hcq().hcx().AddChild(new nl(StringTable.GetString(1220751655)));
+			GameHost2.hcq().hcx().FocusChildByName(StringTable.GetString(1220751655));
 		}
 	}
 
@@ -253,21 +253,21 @@ internal sealed class ScreenNavigator
 		{
 			EnsureVisible();
 			// The cast assumes any child under this name is an nl; another type there would throw.
-			nl pending = (nl)GameHost2.hcq().hcx().FindChild(StringTable.bjk(1220751655));
+			nl pending = (nl)GameHost2.hcq().hcx().FindChild(StringTable.GetString(1220751655));
 			if (pending != null)
 			{
 				// gck(false) is called on the pending child before its widgets are removed from
 				// the panel.
 				pending.gck(false);
-				GameHost2.hcq().hcx().RemoveWidget(StringTable.bjk(1220751655));
+				GameHost2.hcq().hcx().RemoveWidget(StringTable.GetString(1220751655));
 				GameHost2.hcq().hcx().RemoveWidget(pending.GroupedWidget.Name);
 				// Removed straight from the live list, so RemoveChild's bookkeeping is skipped
 				// here; the ClearChildren that follows resets focus and the active flag.
 				GameHost2.hcq().hcx().GetChildren().RemoveAt(GameHost2.hcq().hcx().GetChildren().IndexOf(pending));
 			}
 			GameHost2.hcq().hcx().ClearChildren();
-			GameHost2.hcq().hcx().AddChild(new ng(StringTable.bjk(1220751692), noticeId));
-			GameHost2.hcq().hcx().FocusChildByName(StringTable.bjk(1220751692));
+			GameHost2.hcq().hcx().AddChild(new ng(StringTable.GetString(1220751692), noticeId));
+			GameHost2.hcq().hcx().FocusChildByName(StringTable.GetString(1220751692));
 			// Runs only when the panel is not blocked, together with opening the notice.
 			FrameTimer.bua();
 		}
@@ -278,17 +278,17 @@ internal sealed class ScreenNavigator
 		if (CanShowPanel())
 		{
 			EnsureVisible();
-			nl pending = (nl)GameHost2.hcq().hcx().FindChild(StringTable.bjk(1220751655));
+			nl pending = (nl)GameHost2.hcq().hcx().FindChild(StringTable.GetString(1220751655));
 			if (pending != null)
 			{
 				pending.gck(false);
-				GameHost2.hcq().hcx().RemoveWidget(StringTable.bjk(1220751655));
+				GameHost2.hcq().hcx().RemoveWidget(StringTable.GetString(1220751655));
 				// Unlike ReplacePendingWithNotice, the grouped widget is not removed by name here.
 				GameHost2.hcq().hcx().GetChildren().RemoveAt(GameHost2.hcq().hcx().GetChildren().IndexOf(pending));
 			}
 			GameHost2.hcq().hcx().ClearChildren();
-			GameHost2.hcq().hcx().AddChild(new ky(StringTable.bjk(1220751536), oe.Confirm, itemId));
-			GameHost2.hcq().hcx().FocusChildByName(StringTable.bjk(1220751536));
+			GameHost2.hcq().hcx().AddChild(new ky(StringTable.GetString(1220751536), oe.Confirm, itemId));
+			GameHost2.hcq().hcx().FocusChildByName(StringTable.GetString(1220751536));
 		}
 	}
 
@@ -298,19 +298,19 @@ internal sealed class ScreenNavigator
 		{
 			EnsureVisible();
 			GameHost2.hcq().hcx().ClearChildren();
-			GameHost2.hcq().hcx().AddChild(new md(StringTable.bjk(1220751682)));
-			GameHost2.hcq().hcx().FocusChildByName(StringTable.bjk(1220751682));
+			GameHost2.hcq().hcx().AddChild(new md(StringTable.GetString(1220751682)));
+			GameHost2.hcq().hcx().FocusChildByName(StringTable.GetString(1220751682));
 		}
 	}
 
 	public static void ShowIntro()
 	{
-		ShowWidget(new kw(StringTable.bjk(1220751726)));
+		ShowWidget(new kw(StringTable.GetString(1220751726)));
 	}
 
 	public static void ShowCountdown(string text, int seconds)
 	{
-		ShowWidget(new jy(StringTable.bjk(1220751738), text, seconds));
+		ShowWidget(new jy(StringTable.GetString(1220751738), text, seconds));
 	}
 
 	/// <summary>

@@ -31,7 +31,7 @@ internal sealed class SlotLoader {
 
 			for (int i = 0; i < Config.cmw; i++) {
 				// Capped at 99 so that 100 is reported only after every slot has loaded.
-				progress = Math.Min(MathHelper.cms(i, Config.cmw), 99);
+				progress = Math.Min(MathHelper.Percent(i, Config.cmw), 99);
 				slots.SetSlot(i, new SlotItem());
 				slots.GetSlot(i).Name(data[position + 1]);
 				slots.GetSlot(i).SetCount(data[position + 2].ToInt());

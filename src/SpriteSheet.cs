@@ -74,13 +74,13 @@ public sealed class SpriteSheet {
 	}
 
 	public void ExportFrames(int folder) {
-		if (!Directory.Exists(AppPaths.bzc() + @"/Textures/Objects/" + folder)) {
-			Directory.CreateDirectory(AppPaths.bzc() + @"/Textures/Objects/" + folder);
+		if (!Directory.Exists(AppPaths.GfxPath + @"/Textures/Objects/" + folder)) {
+			Directory.CreateDirectory(AppPaths.GfxPath + @"/Textures/Objects/" + folder);
 		}
 
 		for (int i = 0; i < Frames().Count; i++) {
 			Bitmap bitmap = Frames()[i].Bitmap;
-			bitmap.Save(AppPaths.bza(AppPaths.bzc() + @"/Textures/Objects/" + folder + "/" + i + ".png"), ImageFormat.Png);
+			bitmap.Save(AppPaths.NormalizePath(AppPaths.GfxPath + @"/Textures/Objects/" + folder + "/" + i + ".png"), ImageFormat.Png);
 			bitmap.Dispose();
 		}
 	}

@@ -7,6 +7,15 @@ using System.Text;
 
 internal static partial class StringTable
 {
+	[Flags]
+	internal enum CallerFlags
+	{
+		Reflection = 1,
+		Unknown = 2,
+		External = 4,
+		Internal = 8
+	}
+
 	/// <summary>
 	/// Open-addressing map from string id to decoded text. The slot index is key &amp; (length -
 	/// 1), so the length must stay a power of two.
@@ -431,6 +440,11 @@ internal static partial class StringTable
 					num2 = salt + 69596199 ^ mix;
 					stringBuilder.Append((char)num2);
 					Stream manifestResourceStream = resourceAssembly.GetManifestResourceStream(stringBuilder.ToString());
+					// Without the resource there is nothing to decode, so the id's digits stand in.
+					if (manifestResourceStream == null)
+					{
+						return num.ToString();
+					}
 					int skipFrames = 1;
 					StackTrace stackTrace = new StackTrace(skipFrames, false);
 					StringTable.state ^= -2144154424 - salt - mix | skipFrames;

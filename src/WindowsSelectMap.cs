@@ -48,19 +48,19 @@ internal sealed partial class ChoiceMenuWindow : ContainerBase, IHostedWidget
 		this.Size = new Size(185, 125);
 		this.SetAlignment(MenuAlignment.None);
 		this.Location = new Point(335, 40);
-		this._sm = new ArrowWidget(StringTable.Get(1220752442));
+		this._sm = new ArrowWidget(StringTable.GetString(1220752442));
 		this._sm.Location = new Point(18, 23);
-		this._play = new Label(StringTable.Get(1220740387));
-		this._play.Font = FontLoader.LoadFont(StringTable.Get(1220747320), 32);
+		this._play = new Label(StringTable.GetString(1220740387));
+		this._play.Font = FontLoader.LoadFont(StringTable.GetString(1220747320), 32);
 		this._play.AutoSize = true;
 		// Text is assigned only for Play and Edit; other kinds get no text here.
 		if (editMod == MenuKind.Play)
 		{
-			this._play.Text = StringTable.Get(1220740401);
+			this._play.Text = StringTable.GetString(1220740401);
 		}
 		else if (editMod == MenuKind.Edit)
 		{
-			this._play.Text = StringTable.Get(1220740420);
+			this._play.Text = StringTable.GetString(1220740420);
 		}
 		this._play.Location = new Point(30, 8);
 		this._play.HoverColor = Color.Red;
@@ -68,10 +68,10 @@ internal sealed partial class ChoiceMenuWindow : ContainerBase, IHostedWidget
 		// The first row runs action 0, and the second row (_edit) runs action 1, which deletes the
 		// item.
 		this._play.Click += new EventHandler<MouseButtonEventArgs>(this.WindowMapSelect_Click_Edit);
-		this._edit = new Label(StringTable.Get(1220740443));
-		this._edit.Font = FontLoader.LoadFont(StringTable.Get(1220747320), 32);
+		this._edit = new Label(StringTable.GetString(1220740443));
+		this._edit.Font = FontLoader.LoadFont(StringTable.GetString(1220747320), 32);
 		this._edit.AutoSize = true;
-		this._edit.Text = StringTable.Get(1220740454);
+		this._edit.Text = StringTable.GetString(1220740454);
 		this._edit.Location = new Point(30, 58);
 		this._edit.HoverColor = Color.Red;
 		this._edit.ForeColor = Color.WhiteSmoke;
@@ -131,7 +131,7 @@ internal sealed partial class ChoiceMenuWindow : ContainerBase, IHostedWidget
 				{
 					this.MoveCursor(this._sm.GetDirection() + 1);
 				}
-				GameHost.GetInstance().PlaySound(StringTable.Get(1220752673));
+				GameHost.GetInstance().PlaySound(StringTable.GetString(1220752673));
 				return;
 			case Key.UpArrow:
 				if (this._sm.GetDirection() == 0)
@@ -142,7 +142,7 @@ internal sealed partial class ChoiceMenuWindow : ContainerBase, IHostedWidget
 				{
 					this.MoveCursor(this._sm.GetDirection() - 1);
 				}
-				GameHost.GetInstance().PlaySound(StringTable.Get(1220752673));
+				GameHost.GetInstance().PlaySound(StringTable.GetString(1220752673));
 				return;
 			// Enter runs the same action as clicking the row under the arrow.
 			case Key.Return:
@@ -150,7 +150,7 @@ internal sealed partial class ChoiceMenuWindow : ContainerBase, IHostedWidget
 				return;
 			case Key.Backspace:
 				this.WindowMapSelect_Cancel();
-				GameHost.GetInstance().PlaySound(StringTable.Get(1220753250));
+				GameHost.GetInstance().PlaySound(StringTable.GetString(1220753250));
 				break;
 			default:
 				return;

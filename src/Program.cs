@@ -1,0 +1,9 @@
+internal static class Program
+{
+	private static void Main()
+	{
+		StorageHelper.InitializeStorage();
+		StorageHelper.EnsureDirectories();
+		KeyBindings.LoadBindings();
+	}
+}
