@@ -1,0 +1,10 @@
+namespace Client.Logic.Enums
+{
+	internal enum Direction
+	{
+		Up,
+		Down,
+		Left,
+		Right
+	}
+}
