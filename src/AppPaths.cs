@@ -2,8 +2,8 @@ using System;
 using System.IO;
 
 /// <summary>
-/// The program's folders. They lie under the folder the program is started in, and each ends in a
-/// separator so that file names can be appended directly.
+/// The program's folders. They lie under the folder the program is started in, and each but
+/// DataPath, which is empty, ends in a separator so that file names can be appended directly.
 /// </summary>
 internal static class AppPaths
 {
@@ -30,7 +30,9 @@ internal static class AppPaths
 	{
 		StartPath = WithSeparator(Environment.CurrentDirectory);
 		CachePath = StartPath + "Cache" + Path.DirectorySeparatorChar;
-		DataPath = StartPath + "Data" + Path.DirectorySeparatorChar;
+		// Data lies in the start folder itself: StorageHelper.ResolvePath puts DataPath before a
+		// name, and a name may already be a full path, such as a theme's preview image.
+		DataPath = "";
 		MusicPath = StartPath + "Music" + Path.DirectorySeparatorChar;
 		GfxPath = StartPath + "GFX" + Path.DirectorySeparatorChar;
 		SoundPath = StartPath + "SFX" + Path.DirectorySeparatorChar;

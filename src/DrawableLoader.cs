@@ -46,7 +46,7 @@ internal sealed class DrawableLoader {
 				drawables.SetDrawable(i, new StoryBlock());
 				drawables.GetDrawable(i).bhn(data[position]);
 				position++;
-				((Logger)GameHost2.fvb(@"gui/MainMenu/LoadingPanel")).gbt(@"Загрузка графических ресурсов... " + Clock.ajp().ToString() + @"%");
+				((Logger)GameHost2.FindWindow(StringTable.GetString(1220747912))).Write(@"Загрузка графических ресурсов... " + Progress().ToString() + @"%");
 			}
 
 			progress = 100;

@@ -25,19 +25,19 @@ internal sealed class InputDialog : ContainerBase, IHostedWidget
 	/// Getter and setter pair for the open flag.
 	/// </summary>
 	[SpecialName]
-	public bool IsOpen()
+	public bool IsActive()
 	{
 		return this.isOpen;
 	}
 
 	[SpecialName]
-	public void IsOpen(bool value)
+	public void IsActive(bool value)
 	{
 		this.isOpen = value;
 	}
 
 	[SpecialName]
-	public ContainerBase AsBase()
+	public ContainerBase GetWidget()
 	{
 		return this;
 	}
@@ -45,9 +45,9 @@ internal sealed class InputDialog : ContainerBase, IHostedWidget
 	public InputDialog(string p1) : base(p1)
 	{
 		base.Size = new Size(300, 200);
-		base.ahk(MenuAlignment.Center);
+		base.SetAlignment(MenuAlignment.Center);
 		// Centers the dialog within the size reported by the host.
-		base.Location = Layout.ctf(GameHost2.hcq().hcw().Size, base.Size);
+		base.Location = SdlDotNet.Widgets.DrawingSupport.GetCenter(ScreenManager.GetGameScreen().Size, base.Size);
 		this.lblPrompt.Location = new Point(25, 15);
 		this.lblPrompt.AutoSize = false;
 		// AutoSize is off so that this fixed size applies, which is 300 - 2 × 25 = 250 wide, with
@@ -66,19 +66,19 @@ internal sealed class InputDialog : ContainerBase, IHostedWidget
 		this.btnCopyText.Text = StringTable.GetString(1220742711);
 		// All three buttons use the same font id, so only the first lookup decodes it and the rest
 		// are served from the cache.
-		this.btnCopyText.Font = FontLoader.egx(StringTable.GetString(1220747331), 10);
+		this.btnCopyText.Font = FontLoader.LoadFont(StringTable.GetString(1220747331), 10);
 		ThemeManager.gdg(this.btnCopyText);
 		this.btnCopyText.Click += new EventHandler<SdlDotNet.Widgets.MouseButtonEventArgs>(this.CopyText_Click);
 		this.btnCopyPlayer.Location = new Point(this.btnCopyText.X + this.btnCopyText.Width, this.txtInput.Y + this.txtInput.Height + 10);
 		this.btnCopyPlayer.Size = new Size(80, 30);
 		this.btnCopyPlayer.Text = StringTable.GetString(1220742741);
-		this.btnCopyPlayer.Font = FontLoader.egx(StringTable.GetString(1220747331), 10);
+		this.btnCopyPlayer.Font = FontLoader.LoadFont(StringTable.GetString(1220747331), 10);
 		ThemeManager.gdg(this.btnCopyPlayer);
 		this.btnCopyPlayer.Click += new EventHandler<SdlDotNet.Widgets.MouseButtonEventArgs>(this.CopyPlayer_Click);
 		this.btnClose.Location = new Point(this.btnCopyPlayer.X + this.btnCopyPlayer.Width, this.txtInput.Y + this.txtInput.Height + 10);
 		this.btnClose.Size = new Size(50, 30);
 		this.btnClose.Text = StringTable.GetString(1220752878);
-		this.btnClose.Font = FontLoader.egx(StringTable.GetString(1220747331), 10);
+		this.btnClose.Font = FontLoader.LoadFont(StringTable.GetString(1220747331), 10);
 		ThemeManager.gdg(this.btnClose);
 		this.btnClose.Click += new EventHandler<SdlDotNet.Widgets.MouseButtonEventArgs>(this.Close_Click);
 		base.AddWidget(this.lblPrompt);
@@ -94,9 +94,9 @@ internal sealed class InputDialog : ContainerBase, IHostedWidget
 	/// </summary>
 	private void CopyPlayer_Click(object A_0, SdlDotNet.Widgets.MouseButtonEventArgs A_1)
 	{
-		FrameTimer.btj(Player.hau().__na0a9f49a0a867c71c0cbefe0());
+		FrameTimer.btj(Player.GetMyPlayer().Name);
 		ScreenNavigator.HideIfIdle();
-		GameHost.Player().__nf7f7f5eb453106ee36ac6f03(StringTable.GetString(1220749319));
+		GameHost.Player.Play(StringTable.GetString(1220749319));
 	}
 
 	private void CopyText_Click(object A_0, SdlDotNet.Widgets.MouseButtonEventArgs A_1)
@@ -104,7 +104,7 @@ internal sealed class InputDialog : ContainerBase, IHostedWidget
 		// The text is passed as typed, even when empty.
 		FrameTimer.btj(this.txtInput.Text);
 		ScreenNavigator.HideIfIdle();
-		GameHost.Player().__nf7f7f5eb453106ee36ac6f03(StringTable.GetString(1220749319));
+		GameHost.Player.Play(StringTable.GetString(1220749319));
 	}
 
 	/// <summary>
@@ -113,6 +113,6 @@ internal sealed class InputDialog : ContainerBase, IHostedWidget
 	private void Close_Click(object A_0, SdlDotNet.Widgets.MouseButtonEventArgs A_1)
 	{
 		ScreenNavigator.HideIfIdle();
-		GameHost.Player().__nf7f7f5eb453106ee36ac6f03(StringTable.GetString(1220753250));
+		GameHost.Player.Play(StringTable.GetString(1220753250));
 	}
 }

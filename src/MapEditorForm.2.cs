@@ -19,12 +19,12 @@ internal sealed partial class MapEditorForm : BaseScreen
             this.colorPanel.BackColor = Color.LightGray;
             this.colorPanel.Visible = false;
             this.titleLabel2 = new Label(StringTable.GetString(1220783288));
-            this.titleLabel2.Font = FontLoader.egx(StringTable.GetString(1220769851), 10);
+            this.titleLabel2.Font = FontLoader.LoadFont(StringTable.GetString(1220769851), 10);
             this.titleLabel2.Text = StringTable.GetString(1220783307);
             this.titleLabel2.AutoSize = true;
             this.titleLabel2.Location = new Point(10, 4);
             this.redLabel = new Label(StringTable.GetString(1220783340));
-            this.redLabel.Font = FontLoader.egx(StringTable.GetString(1220769851), 10);
+            this.redLabel.Font = FontLoader.LoadFont(StringTable.GetString(1220769851), 10);
             this.redLabel.Text = StringTable.GetString(1220783357);
             this.redLabel.AutoSize = true;
             this.redLabel.Location = new Point(10, 28);
@@ -35,9 +35,9 @@ internal sealed partial class MapEditorForm : BaseScreen
             this.redInput.Maximum = 255;
             this.redInput.Size = new Size(80, 20);
             this.redInput.Location = new Point(10, 42);
-            this.redInput.Font = FontLoader.egx(StringTable.GetString(1220747331), 10);
+            this.redInput.Font = FontLoader.LoadFont(StringTable.GetString(1220747331), 10);
             this.greenLabel = new Label(StringTable.GetString(1220783131));
-            this.greenLabel.Font = FontLoader.egx(StringTable.GetString(1220769851), 10);
+            this.greenLabel.Font = FontLoader.LoadFont(StringTable.GetString(1220769851), 10);
             this.greenLabel.Text = StringTable.GetString(1220783140);
             this.greenLabel.AutoSize = true;
             this.greenLabel.Location = new Point(10, 72);
@@ -46,9 +46,9 @@ internal sealed partial class MapEditorForm : BaseScreen
             this.greenInput.Maximum = 255;
             this.greenInput.Size = new Size(80, 20);
             this.greenInput.Location = new Point(10, 86);
-            this.greenInput.Font = FontLoader.egx(StringTable.GetString(1220747331), 10);
+            this.greenInput.Font = FontLoader.LoadFont(StringTable.GetString(1220747331), 10);
             this.blueLabel = new Label(StringTable.GetString(1220783170));
-            this.blueLabel.Font = FontLoader.egx(StringTable.GetString(1220769851), 10);
+            this.blueLabel.Font = FontLoader.LoadFont(StringTable.GetString(1220769851), 10);
             this.blueLabel.Text = StringTable.GetString(1220783187);
             this.blueLabel.AutoSize = true;
             this.blueLabel.Location = new Point(10, 116);
@@ -57,9 +57,9 @@ internal sealed partial class MapEditorForm : BaseScreen
             this.blueInput.Maximum = 255;
             this.blueInput.Size = new Size(80, 20);
             this.blueInput.Location = new Point(10, 130);
-            this.blueInput.Font = FontLoader.egx(StringTable.GetString(1220747331), 10);
+            this.blueInput.Font = FontLoader.LoadFont(StringTable.GetString(1220747331), 10);
             this.alphaLabel = new Label(StringTable.GetString(1220783497));
-            this.alphaLabel.Font = FontLoader.egx(StringTable.GetString(1220769851), 10);
+            this.alphaLabel.Font = FontLoader.LoadFont(StringTable.GetString(1220769851), 10);
             this.alphaLabel.Text = StringTable.GetString(1220783514);
             this.alphaLabel.AutoSize = true;
             this.alphaLabel.Location = new Point(10, 160);
@@ -68,9 +68,9 @@ internal sealed partial class MapEditorForm : BaseScreen
             this.alphaInput.Maximum = 255;
             this.alphaInput.Size = new Size(80, 20);
             this.alphaInput.Location = new Point(10, 174);
-            this.alphaInput.Font = FontLoader.egx(StringTable.GetString(1220747331), 10);
+            this.alphaInput.Font = FontLoader.LoadFont(StringTable.GetString(1220747331), 10);
             this.limitOneLabel = new Label(StringTable.GetString(1220783536));
-            this.limitOneLabel.Font = FontLoader.egx(StringTable.GetString(1220769851), 10);
+            this.limitOneLabel.Font = FontLoader.LoadFont(StringTable.GetString(1220769851), 10);
             this.limitOneLabel.Text = StringTable.GetString(1220783582);
             this.limitOneLabel.AutoSize = true;
             this.limitOneLabel.Location = new Point(140, 28);
@@ -80,9 +80,9 @@ internal sealed partial class MapEditorForm : BaseScreen
             this.limitOneInput.Maximum = 48;
             this.limitOneInput.Size = new Size(80, 20);
             this.limitOneInput.Location = new Point(140, 42);
-            this.limitOneInput.Font = FontLoader.egx(StringTable.GetString(1220747331), 10);
+            this.limitOneInput.Font = FontLoader.LoadFont(StringTable.GetString(1220747331), 10);
             this.limitTwoLabel = new Label(StringTable.GetString(1220783602));
-            this.limitTwoLabel.Font = FontLoader.egx(StringTable.GetString(1220769851), 10);
+            this.limitTwoLabel.Font = FontLoader.LoadFont(StringTable.GetString(1220769851), 10);
             this.limitTwoLabel.Text = StringTable.GetString(1220783384);
             this.limitTwoLabel.AutoSize = true;
             this.limitTwoLabel.Location = new Point(140, 72);
@@ -91,9 +91,9 @@ internal sealed partial class MapEditorForm : BaseScreen
             this.limitTwoInput.Maximum = 48;
             this.limitTwoInput.Size = new Size(80, 20);
             this.limitTwoInput.Location = new Point(140, 86);
-            this.limitTwoInput.Font = FontLoader.egx(StringTable.GetString(1220747331), 10);
+            this.limitTwoInput.Font = FontLoader.LoadFont(StringTable.GetString(1220747331), 10);
             this.limitThreeLabel = new Label(StringTable.GetString(1220783436));
-            this.limitThreeLabel.Font = FontLoader.egx(StringTable.GetString(1220769851), 10);
+            this.limitThreeLabel.Font = FontLoader.LoadFont(StringTable.GetString(1220769851), 10);
             this.limitThreeLabel.Text = StringTable.GetString(1220783451);
             this.limitThreeLabel.AutoSize = true;
             this.limitThreeLabel.Location = new Point(140, 116);
@@ -102,9 +102,9 @@ internal sealed partial class MapEditorForm : BaseScreen
             this.limitThreeInput.Maximum = 48;
             this.limitThreeInput.Size = new Size(80, 20);
             this.limitThreeInput.Location = new Point(140, 130);
-            this.limitThreeInput.Font = FontLoader.egx(StringTable.GetString(1220747331), 10);
+            this.limitThreeInput.Font = FontLoader.LoadFont(StringTable.GetString(1220747331), 10);
             this.limitFourLabel = new Label(StringTable.GetString(1220784777));
-            this.limitFourLabel.Font = FontLoader.egx(StringTable.GetString(1220769851), 10);
+            this.limitFourLabel.Font = FontLoader.LoadFont(StringTable.GetString(1220769851), 10);
             this.limitFourLabel.Text = StringTable.GetString(1220784784);
             this.limitFourLabel.AutoSize = true;
             this.limitFourLabel.Location = new Point(140, 160);
@@ -113,9 +113,9 @@ internal sealed partial class MapEditorForm : BaseScreen
             this.limitFourInput.Maximum = 48;
             this.limitFourInput.Size = new Size(80, 20);
             this.limitFourInput.Location = new Point(140, 174);
-            this.limitFourInput.Font = FontLoader.egx(StringTable.GetString(1220747331), 10);
+            this.limitFourInput.Font = FontLoader.LoadFont(StringTable.GetString(1220747331), 10);
             this.limitFiveLabel = new Label(StringTable.GetString(1220784838));
-            this.limitFiveLabel.Font = FontLoader.egx(StringTable.GetString(1220769851), 10);
+            this.limitFiveLabel.Font = FontLoader.LoadFont(StringTable.GetString(1220769851), 10);
             this.limitFiveLabel.Text = StringTable.GetString(1220784851);
             this.limitFiveLabel.AutoSize = true;
             this.limitFiveLabel.Location = new Point(270, 28);
@@ -124,9 +124,9 @@ internal sealed partial class MapEditorForm : BaseScreen
             this.limitFiveInput.Maximum = 48;
             this.limitFiveInput.Size = new Size(80, 20);
             this.limitFiveInput.Location = new Point(270, 42);
-            this.limitFiveInput.Font = FontLoader.egx(StringTable.GetString(1220747331), 10);
+            this.limitFiveInput.Font = FontLoader.LoadFont(StringTable.GetString(1220747331), 10);
             this.limitSixLabel = new Label(StringTable.GetString(1220784646));
-            this.limitSixLabel.Font = FontLoader.egx(StringTable.GetString(1220769851), 10);
+            this.limitSixLabel.Font = FontLoader.LoadFont(StringTable.GetString(1220769851), 10);
             this.limitSixLabel.Text = StringTable.GetString(1220784659);
             this.limitSixLabel.AutoSize = true;
             this.limitSixLabel.Location = new Point(270, 72);
@@ -135,9 +135,9 @@ internal sealed partial class MapEditorForm : BaseScreen
             this.limitSixInput.Maximum = 48;
             this.limitSixInput.Size = new Size(80, 20);
             this.limitSixInput.Location = new Point(270, 86);
-            this.limitSixInput.Font = FontLoader.egx(StringTable.GetString(1220747331), 10);
+            this.limitSixInput.Font = FontLoader.LoadFont(StringTable.GetString(1220747331), 10);
             this.limitSevenLabel = new Label(StringTable.GetString(1220784710));
-            this.limitSevenLabel.Font = FontLoader.egx(StringTable.GetString(1220769851), 10);
+            this.limitSevenLabel.Font = FontLoader.LoadFont(StringTable.GetString(1220769851), 10);
             this.limitSevenLabel.Text = StringTable.GetString(1220784722);
             this.limitSevenLabel.AutoSize = true;
             this.limitSevenLabel.Location = new Point(270, 116);
@@ -146,9 +146,9 @@ internal sealed partial class MapEditorForm : BaseScreen
             this.limitSevenInput.Maximum = 48;
             this.limitSevenInput.Size = new Size(80, 20);
             this.limitSevenInput.Location = new Point(270, 130);
-            this.limitSevenInput.Font = FontLoader.egx(StringTable.GetString(1220747331), 10);
+            this.limitSevenInput.Font = FontLoader.LoadFont(StringTable.GetString(1220747331), 10);
             this.limitEightLabel = new Label(StringTable.GetString(1220785024));
-            this.limitEightLabel.Font = FontLoader.egx(StringTable.GetString(1220769851), 10);
+            this.limitEightLabel.Font = FontLoader.LoadFont(StringTable.GetString(1220769851), 10);
             this.limitEightLabel.Text = StringTable.GetString(1220785068);
             this.limitEightLabel.AutoSize = true;
             this.limitEightLabel.Location = new Point(270, 160);
@@ -157,9 +157,9 @@ internal sealed partial class MapEditorForm : BaseScreen
             this.limitEightInput.Maximum = 48;
             this.limitEightInput.Size = new Size(80, 20);
             this.limitEightInput.Location = new Point(270, 174);
-            this.limitEightInput.Font = FontLoader.egx(StringTable.GetString(1220747331), 10);
+            this.limitEightInput.Font = FontLoader.LoadFont(StringTable.GetString(1220747331), 10);
             this.percentOneLabel = new Label(StringTable.GetString(1220785090));
-            this.percentOneLabel.Font = FontLoader.egx(StringTable.GetString(1220769851), 10);
+            this.percentOneLabel.Font = FontLoader.LoadFont(StringTable.GetString(1220769851), 10);
             this.percentOneLabel.Text = StringTable.GetString(1220785130);
             this.percentOneLabel.AutoSize = true;
             this.percentOneLabel.Location = new Point(400, 28);
@@ -169,9 +169,9 @@ internal sealed partial class MapEditorForm : BaseScreen
             this.percentOneInput.Maximum = 100;
             this.percentOneInput.Size = new Size(80, 20);
             this.percentOneInput.Location = new Point(400, 42);
-            this.percentOneInput.Font = FontLoader.egx(StringTable.GetString(1220747331), 10);
+            this.percentOneInput.Font = FontLoader.LoadFont(StringTable.GetString(1220747331), 10);
             this.countLabel = new Label(StringTable.GetString(1220784921));
-            this.countLabel.Font = FontLoader.egx(StringTable.GetString(1220769851), 10);
+            this.countLabel.Font = FontLoader.LoadFont(StringTable.GetString(1220769851), 10);
             this.countLabel.Text = StringTable.GetString(1220784938);
             this.countLabel.AutoSize = true;
             this.countLabel.Location = new Point(400, 72);
@@ -181,9 +181,9 @@ internal sealed partial class MapEditorForm : BaseScreen
             this.countInput.Maximum = 20;
             this.countInput.Size = new Size(80, 20);
             this.countInput.Location = new Point(400, 86);
-            this.countInput.Font = FontLoader.egx(StringTable.GetString(1220747331), 10);
+            this.countInput.Font = FontLoader.LoadFont(StringTable.GetString(1220747331), 10);
             this.percentTwoLabel = new Label(StringTable.GetString(1220784970));
-            this.percentTwoLabel.Font = FontLoader.egx(StringTable.GetString(1220769851), 10);
+            this.percentTwoLabel.Font = FontLoader.LoadFont(StringTable.GetString(1220769851), 10);
             this.percentTwoLabel.Text = StringTable.GetString(1220784979);
             this.percentTwoLabel.AutoSize = true;
             this.percentTwoLabel.Location = new Point(400, 116);
@@ -192,9 +192,9 @@ internal sealed partial class MapEditorForm : BaseScreen
             this.percentTwoInput.Maximum = 100;
             this.percentTwoInput.Size = new Size(80, 20);
             this.percentTwoInput.Location = new Point(400, 130);
-            this.percentTwoInput.Font = FontLoader.egx(StringTable.GetString(1220747331), 10);
+            this.percentTwoInput.Font = FontLoader.LoadFont(StringTable.GetString(1220747331), 10);
             this.percentThreeLabel = new Label(StringTable.GetString(1220784285));
-            this.percentThreeLabel.Font = FontLoader.egx(StringTable.GetString(1220769851), 10);
+            this.percentThreeLabel.Font = FontLoader.LoadFont(StringTable.GetString(1220769851), 10);
             this.percentThreeLabel.Text = StringTable.GetString(1220784294);
             this.percentThreeLabel.AutoSize = true;
             this.percentThreeLabel.Location = new Point(400, 160);
@@ -203,11 +203,11 @@ internal sealed partial class MapEditorForm : BaseScreen
             this.err.Maximum = 100;
             this.err.Size = new Size(80, 20);
             this.err.Location = new Point(400, 174);
-            this.err.Font = FontLoader.egx(StringTable.GetString(1220747331), 10);
+            this.err.Font = FontLoader.LoadFont(StringTable.GetString(1220747331), 10);
             this.enabledCheckBox = new CheckBox(StringTable.GetString(1220784336));
             this.enabledCheckBox.Size = new Size(100, 17);
             this.enabledCheckBox.Location = new Point(400, 204);
-            this.enabledCheckBox.Font = FontLoader.egx(StringTable.GetString(1220747331), 10);
+            this.enabledCheckBox.Font = FontLoader.LoadFont(StringTable.GetString(1220747331), 10);
             this.enabledCheckBox.Text = StringTable.GetString(1220784381);
             // Widgets are attached only after they are fully set up. Adding the panel to the root
             // last means nothing half-built is ever reachable from it.
@@ -264,7 +264,7 @@ internal sealed partial class MapEditorForm : BaseScreen
             this.slotsPanel.BackColor = Color.LightGray;
             this.slotsPanel.Visible = false;
             this.slotsTitleLabel = new Label(StringTable.GetString(1220784172));
-            this.slotsTitleLabel.Font = FontLoader.egx(StringTable.GetString(1220769851), 10);
+            this.slotsTitleLabel.Font = FontLoader.LoadFont(StringTable.GetString(1220769851), 10);
             this.slotsTitleLabel.Text = StringTable.GetString(1220784191);
             this.slotsTitleLabel.AutoSize = true;
             this.slotsTitleLabel.Location = new Point(10, 4);
@@ -277,7 +277,7 @@ internal sealed partial class MapEditorForm : BaseScreen
             {
                 // Appending the slot number gives each label its own widget name within the panel.
                 this.slotLabels[slot] = new Label(StringTable.GetString(1220784193) + slot);
-                this.slotLabels[slot].Font = FontLoader.egx(StringTable.GetString(1220769851), 10);
+                this.slotLabels[slot].Font = FontLoader.LoadFont(StringTable.GetString(1220769851), 10);
                 this.slotLabels[slot].AutoSize = true;
                 if (slot < 16)
                 {
@@ -346,7 +346,7 @@ internal sealed partial class MapEditorForm : BaseScreen
             this.slotLabels[11].Text = StringTable.GetString(1220785904);
             this.slotsApplyButton = new Button(StringTable.GetString(1220785664));
             this.slotsApplyButton.Location = new Point(520, 280);
-            this.slotsApplyButton.Font = FontLoader.egx(StringTable.GetString(1220747331), 10);
+            this.slotsApplyButton.Font = FontLoader.LoadFont(StringTable.GetString(1220747331), 10);
             this.slotsApplyButton.Size = new Size(64, 16);
             this.slotsApplyButton.Text = StringTable.GetString(1220785711);
             // This button hands control to the tile palette; it does not commit the slot values.
@@ -373,7 +373,7 @@ internal sealed partial class MapEditorForm : BaseScreen
             this.secondSlotsPanel.BackColor = Color.LightGray;
             this.secondSlotsPanel.Visible = false;
             this.secondSlotsTitleLabel = new Label(StringTable.GetString(1220785730));
-            this.secondSlotsTitleLabel.Font = FontLoader.egx(StringTable.GetString(1220769851), 10);
+            this.secondSlotsTitleLabel.Font = FontLoader.LoadFont(StringTable.GetString(1220769851), 10);
             this.secondSlotsTitleLabel.Text = StringTable.GetString(1220785768);
             this.secondSlotsTitleLabel.AutoSize = true;
             this.secondSlotsTitleLabel.Location = new Point(10, 4);
@@ -384,7 +384,7 @@ internal sealed partial class MapEditorForm : BaseScreen
             for (int slot = 0; slot < 23; slot++)
             {
                 this.secondSlotLabels[slot] = new Label(StringTable.GetString(1220786062) + slot);
-                this.secondSlotLabels[slot].Font = FontLoader.egx(StringTable.GetString(1220769851), 10);
+                this.secondSlotLabels[slot].Font = FontLoader.LoadFont(StringTable.GetString(1220769851), 10);
                 this.secondSlotLabels[slot].AutoSize = true;
                 // Slots 5 and 22 are taken out of the normal grid and placed side by side on a row
                 // below it at y = 240, 70 pixels apart. The check order matters: slot 5 is below
@@ -465,7 +465,7 @@ internal sealed partial class MapEditorForm : BaseScreen
             this.secondSlotLabels[11].Text = StringTable.GetString(1220785904);
             this.secondSlotsApplyButton = new Button(StringTable.GetString(1220786137));
             this.secondSlotsApplyButton.Location = new Point(520, 280);
-            this.secondSlotsApplyButton.Font = FontLoader.egx(StringTable.GetString(1220747331), 10);
+            this.secondSlotsApplyButton.Font = FontLoader.LoadFont(StringTable.GetString(1220747331), 10);
             this.secondSlotsApplyButton.Size = new Size(64, 16);
             this.secondSlotsApplyButton.Text = StringTable.GetString(1220786149);
             // This panel's button is wired to return from the palette, while the first panel's

@@ -18,7 +18,7 @@ internal sealed partial class MapEditorForm : BaseScreen {
             firstPage.Visible = false;
 
             firstTitle = new Label("General Controls");
-            firstTitle.Font = FontLoader.GetFont( "VeraBd.ttf", 10 );
+            firstTitle.Font = FontLoader.LoadFont( "VeraBd.ttf", 10 );
             firstTitle.Text = "General Controls";
             firstTitle.AutoSize = true;
             firstTitle.Location = new Point(10, 4);
@@ -29,7 +29,7 @@ internal sealed partial class MapEditorForm : BaseScreen {
             // must change together.
             for (int i = 0; i < 22; i++) {
                 firstLabels[i] = new Label("lblGeneral" + i);
-                firstLabels[i].Font = FontLoader.GetFont( "VeraBd.ttf", 10 );
+                firstLabels[i].Font = FontLoader.LoadFont( "VeraBd.ttf", 10 );
                 firstLabels[i].AutoSize = true;
                 if (i < 16) {
                     // Slots 0-15 fill a 4-row grid column by column, 70 px apart; e.g. i=6 gives
@@ -84,7 +84,7 @@ internal sealed partial class MapEditorForm : BaseScreen {
 
             firstOkButton = new Button("btnGeneralApply");
             firstOkButton.Location = new Point(520, 280);
-            firstOkButton.Font = FontLoader.GetFont( "Vera.ttf", 10 );
+            firstOkButton.Font = FontLoader.LoadFont( "Vera.ttf", 10 );
             firstOkButton.Size = new Size(64, 16);
             firstOkButton.Text = "Apply";
             firstOkButton.Click += new System.EventHandler<SdlDotNet.Widgets.MouseButtonEventArgs>(this.ShowThirdTilePalette);
@@ -112,7 +112,7 @@ internal sealed partial class MapEditorForm : BaseScreen {
             secondPage.Visible = false;
 
             secondTitle = new Label("Hotbar Controls");
-            secondTitle.Font = FontLoader.GetFont( "VeraBd.ttf", 10 );
+            secondTitle.Font = FontLoader.LoadFont( "VeraBd.ttf", 10 );
             secondTitle.Text = "Hotbar Controls";
             secondTitle.AutoSize = true;
             secondTitle.Location = new Point(10, 4);
@@ -121,7 +121,7 @@ internal sealed partial class MapEditorForm : BaseScreen {
             secondPictures = new PictureBox[22];
             for (int i = 0; i < 22; i++) {
                 secondLabels[i] = new Label("lblHotbar" + i);
-                secondLabels[i].Font = FontLoader.GetFont( "VeraBd.ttf", 10 );
+                secondLabels[i].Font = FontLoader.LoadFont( "VeraBd.ttf", 10 );
                 secondLabels[i].AutoSize = true;
                 if (i < 16) {
                     secondLabels[i].Location = new Point(2 + ((i / 4) * 70), 30 + ((i % 4) * 70));
@@ -168,7 +168,7 @@ internal sealed partial class MapEditorForm : BaseScreen {
 
             secondOkButton = new Button("btnHotbarApply");
             secondOkButton.Location = new Point(520, 280);
-            secondOkButton.Font = FontLoader.GetFont( "Vera.ttf", 10 );
+            secondOkButton.Font = FontLoader.LoadFont( "Vera.ttf", 10 );
             secondOkButton.Size = new Size(64, 16);
             secondOkButton.Text = "Default";
             secondOkButton.Click += new System.EventHandler<SdlDotNet.Widgets.MouseButtonEventArgs>(this.ReturnFromThirdTilePalette);

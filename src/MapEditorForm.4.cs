@@ -896,12 +896,12 @@ internal sealed partial class MapEditorForm : BaseScreen
         }
         else if (this.optionListBox.SelectedIndex == 0)
         {
-            GameHost.Instance.StopPlayback();
+            GameHost.Player.Stop();
         }
 
         if (!string.IsNullOrEmpty(name))
         {
-            GameHost.Instance.Play(name, -1, true, true);
+            GameHost.Player.PlayInBackground(name, -1, true, true);
         }
     }
 

@@ -74,7 +74,7 @@ public sealed class Notifier : PlayerBase, IDisposable
     }
 
     /// <summary>
-    /// Cue stores TimeSource.cte() plus the fade length here: a value of 1000 with a 500 ms fade
+    /// Cue stores Globals.GetTick() plus the fade length here: a value of 1000 with a 500 ms fade
     /// gives 1500. Reset sets it back to 0.
     /// </summary>
     public int SeekPosition
@@ -126,7 +126,7 @@ public sealed class Notifier : PlayerBase, IDisposable
         if (file == RequestedName) return;
         NativeAudio.big(streamHandle, 2, 0, (uint)fadeLength);
         RequestedName = file;
-        SeekPosition = TimeSource.cte() + fadeLength;
+        SeekPosition = Globals.GetTick() + fadeLength;
     }
 
     /// <summary>
@@ -405,6 +405,14 @@ public sealed class Notifier : PlayerBase, IDisposable
     public void Seek(int value)
     {
         NativeAudio.big(streamHandle, 2, 0, (uint)value);
+    }
+
+    /// <summary>
+    /// Preloads the notice sound that message boxes play.
+    /// </summary>
+    public void LoadMessageBox()
+    {
+        Preload(StringTable.GetString(1220749319));
     }
 
     public void Preload(string file)

@@ -9,7 +9,7 @@ internal sealed class OptionMenu : ContainerBase, IHostedWidget
 	public	OptionMenu(string name):base(name)
 	{
 		base.Size = new System.Drawing.Size(135, 178);
-		ahk(OpenLevel.CLOSE);
+		SetAlignment(OpenLevel.CLOSE);
 		base.Location = new System.Drawing.Point(10, 40);
 		
 		// The arrow's starting spot equals SelectOption(0), marking the first entry.
@@ -19,7 +19,7 @@ internal sealed class OptionMenu : ContainerBase, IHostedWidget
 		this.resumeLabel = new SdlDotNet.Widgets.Label("Resume");
 		resumeLabel.AutoSize = true;
 		resumeLabel.Location = new System.Drawing.Point(30, 8);
-		resumeLabel.Font = FontLoader.egx("pmu", 32);
+		resumeLabel.Font = FontLoader.LoadFont("pmu", 32);
 		resumeLabel.Text = "Resume";
 		resumeLabel.HoverColor = System.Drawing.Color.Red;
 		resumeLabel.ForeColor = System.Drawing.Color.WhiteSmoke;
@@ -28,7 +28,7 @@ internal sealed class OptionMenu : ContainerBase, IHostedWidget
 		this.optionsLabel = new SdlDotNet.Widgets.Label("Options");
 		optionsLabel.AutoSize = true;
 		optionsLabel.Location = new System.Drawing.Point(30, 38);
-		optionsLabel.Font = FontLoader.egx("pmu", 32);
+		optionsLabel.Font = FontLoader.LoadFont("pmu", 32);
 		optionsLabel.Text = "Options";
 		optionsLabel.HoverColor = System.Drawing.Color.Red;
 		optionsLabel.ForeColor = System.Drawing.Color.WhiteSmoke;
@@ -37,7 +37,7 @@ internal sealed class OptionMenu : ContainerBase, IHostedWidget
 		this.saveLabel = new SdlDotNet.Widgets.Label("Enregister");
 		saveLabel.AutoSize = true;
 		saveLabel.Location = new System.Drawing.Point(30, 68);
-		saveLabel.Font = FontLoader.egx("pmu", 32);
+		saveLabel.Font = FontLoader.LoadFont("pmu", 32);
 		saveLabel.Text = "Save";
 		saveLabel.HoverColor = System.Drawing.Color.Red;
 		saveLabel.ForeColor = System.Drawing.Color.WhiteSmoke;
@@ -46,7 +46,7 @@ internal sealed class OptionMenu : ContainerBase, IHostedWidget
 		this.restartLabel = new SdlDotNet.Widgets.Label("Recommencer");
 		restartLabel.AutoSize = true;
 		restartLabel.Location = new System.Drawing.Point(30, 98);
-		restartLabel.Font = FontLoader.egx("pmu", 32);
+		restartLabel.Font = FontLoader.LoadFont("pmu", 32);
 		restartLabel.Text = "Restart";
 		restartLabel.HoverColor = System.Drawing.Color.Red;
 		restartLabel.ForeColor = System.Drawing.Color.WhiteSmoke;
@@ -55,7 +55,7 @@ internal sealed class OptionMenu : ContainerBase, IHostedWidget
 		this.exitLabel = new SdlDotNet.Widgets.Label("Quitter");
 		exitLabel.AutoSize = true;
 		exitLabel.Location = new System.Drawing.Point(30, 128);
-		exitLabel.Font = FontLoader.egx("pmu", 32);
+		exitLabel.Font = FontLoader.LoadFont("pmu", 32);
 		exitLabel.Text = "Exit";
 		exitLabel.HoverColor = System.Drawing.Color.Red;
 		exitLabel.ForeColor = System.Drawing.Color.WhiteSmoke;
@@ -70,15 +70,19 @@ internal sealed class OptionMenu : ContainerBase, IHostedWidget
 		base.AddWidget(this.exitLabel);
 	}
 	
-	public ContainerBase Container
+	public ContainerBase GetWidget()
 	{
-		get { return this; }
+		return this;
 	}
 	
-	public bool IsActive
+	public bool IsActive()
 	{
-		get { return this.isActive; }
-		set { this.isActive = value; }
+		return this.isActive;
+	}
+
+	public void IsActive(bool value)
+	{
+		this.isActive = value;
 	}
 	
 	private void resumeLabel_Click(object sender, SdlDotNet.Widgets.MouseButtonEventArgs e)
@@ -130,14 +134,14 @@ internal sealed class OptionMenu : ContainerBase, IHostedWidget
 				else
 					this.SelectOption(arrow.GetDirection() + 1);
 				// The move sound plays after the new index is set, on every Up or Down press.
-				GameHost.bmh().__nf7f7f5eb453106ee36ac6f03("selectionMenu");
+				GameHost.Player.Play("selectionMenu");
 				return;
 			// Up moves from the first entry back to the last, mirroring the Down case.
 			case SdlDotNet.Input.Key.UpArrow: if(arrow.GetDirection() == 0)
 					this.SelectOption(4);
 				else
 					this.SelectOption(arrow.GetDirection() - 1);
-				GameHost.bmh().__nf7f7f5eb453106ee36ac6f03("selectionMenu");
+				GameHost.Player.Play("selectionMenu");
 				return;
 			case SdlDotNet.Input.Key.Return: 
 				// Enter runs whatever entry the arrow currently marks, the same path a mouse click
@@ -158,23 +162,23 @@ internal sealed class OptionMenu : ContainerBase, IHostedWidget
 		switch (option) {
 			case 0: 
 				ScreenNavigator.ShowOptions();
-				GameHost.bmh().__nf7f7f5eb453106ee36ac6f03("validation");
+				GameHost.Player.Play("validation");
 				return ;
 			case 1: 
 				ScreenNavigator.ShowItemView(1);
-				GameHost.bmh().__nf7f7f5eb453106ee36ac6f03("validation");
+				GameHost.Player.Play("validation");
 				return ;
 			case 2: 
 				ScreenNavigator.ShowAbout();
-				GameHost.bmh().__nf7f7f5eb453106ee36ac6f03("validation");
+				GameHost.Player.Play("validation");
 				return ;
 			case 3: 
 				ScreenNavigator.ShowRegister();
-				GameHost.bmh().__nf7f7f5eb453106ee36ac6f03("validation");
+				GameHost.Player.Play("validation");
 				return ;
 			case 4: 
 				ScreenNavigator.ShowHelp();
-				GameHost.bmh().__nf7f7f5eb453106ee36ac6f03("validation");
+				GameHost.Player.Play("validation");
 				return ;
 			default: 
 				break;

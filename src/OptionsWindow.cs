@@ -384,7 +384,7 @@ internal sealed class OptionsWindow : BaseScreen
             // just saved.
             if (!OptionStore.SendOrderView())
             {
-                GameHost.GetInstance().LoadMessageBox();
+                GameHost.Player.LoadMessageBox();
             }
             // The panel is refreshed before Close on every exit path of this window.
             GameHost2.UpdateMessageNetPanel();

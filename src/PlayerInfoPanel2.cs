@@ -62,19 +62,19 @@ internal sealed class PlayerInfoPanel2 : ContainerBase, IHostedWidget
     #region IHostedWidget members
 
     /// <summary>
-    /// Returns whatever SetIsReady last stored, which is false until it is called.
+    /// Returns whatever IsActive(bool) last stored, which is false until it is called.
     /// </summary>
-    public bool GetIsReady()
+    public bool IsActive()
     {
         return _finished;
     }
 
-    public void SetIsReady(bool value)
+    public void IsActive(bool value)
     {
         this._finished = value;
     }
 
-    public ContainerBase GetContainer()
+    public ContainerBase GetWidget()
     {
         return this;
     }

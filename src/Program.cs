@@ -1,3 +1,7 @@
+using SdlDotNet.Core;
+using SdlDotNet.Graphics;
+using SdlDotNet.Widgets;
+
 internal static class Program
 {
 	private static void Main()
@@ -5,5 +9,11 @@ internal static class Program
 		StorageHelper.InitializeStorage();
 		StorageHelper.EnsureDirectories();
 		KeyBindings.LoadBindings();
+		GameHost.CreatePlayer();
+		Video.SetVideoMode(800, 600);
+		WindowManager.AddWindow(ScreenManager.GetGameScreen());
+		GameHost2.ShowMainMenu();
+		Events.Quit += (sender, e) => GameHost.DisposePlayer();
+		Events.Run();
 	}
 }

@@ -13,13 +13,13 @@ internal sealed class ScreenNavigator
 			// Made visible and focused before the old children are cleared and the new one is
 			// added.
 			EnsureVisible();
-			GameHost2.hcq().hcx().ClearChildren();
-			GameHost2.hcq().hcx().AddChild(new ma(StringTable.GetString(1220751497)));
-			GameHost2.hcq().hcx().AddChild(new OptionMenu(StringTable.GetString(1220751514)));
-			GameHost2.hcq().hcx().AddChild(new PlayerInfoPanel(StringTable.GetString(1220751524)));
+			GameHost2.GetInstance().GetNavigator().ClearChildren();
+			GameHost2.GetInstance().GetNavigator().AddChild(new ma(StringTable.GetString(1220751497)));
+			GameHost2.GetInstance().GetNavigator().AddChild(new OptionMenu(StringTable.GetString(1220751514)));
+			GameHost2.GetInstance().GetNavigator().AddChild(new PlayerInfoPanel2(StringTable.GetString(1220751524)));
 			// Focus goes to the option menu, so keys reach it even though it is not the first
 			// child.
-			GameHost2.hcq().hcx().FocusChildByName(StringTable.GetString(1220751514));
+			GameHost2.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751514));
 		}
 	}
 
@@ -28,11 +28,11 @@ internal sealed class ScreenNavigator
 		if (CanShowPanel())
 		{
 			EnsureVisible();
-			GameHost2.hcq().hcx().ClearChildren();
+			GameHost2.GetInstance().GetNavigator().ClearChildren();
 			// The same name is used in ShowItemEditor and ShowItemAfterClearingPending, so
 			// FindChild and focus treat those views as one slot that differ only by mode.
-			GameHost2.hcq().hcx().AddChild(new ky(StringTable.GetString(1220751536), oe.View, itemId));
-			GameHost2.hcq().hcx().FocusChildByName(StringTable.GetString(1220751536));
+			GameHost2.GetInstance().GetNavigator().AddChild(new ky(StringTable.GetString(1220751536), oe.View, itemId));
+			GameHost2.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751536));
 		}
 	}
 
@@ -41,9 +41,9 @@ internal sealed class ScreenNavigator
 		if (CanShowPanel())
 		{
 			EnsureVisible();
-			GameHost2.hcq().hcx().ClearChildren();
-			GameHost2.hcq().hcx().AddChild(new le(StringTable.GetString(1220751555), firstValue, secondValue, mode));
-			GameHost2.hcq().hcx().FocusChildByName(StringTable.GetString(1220751555));
+			GameHost2.GetInstance().GetNavigator().ClearChildren();
+			GameHost2.GetInstance().GetNavigator().AddChild(new le(StringTable.GetString(1220751555), firstValue, secondValue, mode));
+			GameHost2.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751555));
 		}
 	}
 
@@ -52,9 +52,9 @@ internal sealed class ScreenNavigator
 		if (CanShowPanel())
 		{
 			EnsureVisible();
-			GameHost2.hcq().hcx().ClearChildren();
-			GameHost2.hcq().hcx().AddChild(new mh(StringTable.GetString(1220751592)));
-			GameHost2.hcq().hcx().FocusChildByName(StringTable.GetString(1220751592));
+			GameHost2.GetInstance().GetNavigator().ClearChildren();
+			GameHost2.GetInstance().GetNavigator().AddChild(new mh(StringTable.GetString(1220751592)));
+			GameHost2.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751592));
 		}
 	}
 
@@ -63,9 +63,9 @@ internal sealed class ScreenNavigator
 		if (CanShowPanel())
 		{
 			EnsureVisible();
-			GameHost2.hcq().hcx().ClearChildren();
-			GameHost2.hcq().hcx().AddChild(new az(StringTable.GetString(1220751615)));
-			GameHost2.hcq().hcx().FocusChildByName(StringTable.GetString(1220751615));
+			GameHost2.GetInstance().GetNavigator().ClearChildren();
+			GameHost2.GetInstance().GetNavigator().AddChild(new az(StringTable.GetString(1220751615)));
+			GameHost2.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751615));
 		}
 	}
 
@@ -74,9 +74,9 @@ internal sealed class ScreenNavigator
 		if (CanShowPanel())
 		{
 			EnsureVisible();
-			GameHost2.hcq().hcx().ClearChildren();
-			GameHost2.hcq().hcx().AddChild(new jt(StringTable.GetString(1220751373)));
-			GameHost2.hcq().hcx().FocusChildByName(StringTable.GetString(1220751373));
+			GameHost2.GetInstance().GetNavigator().ClearChildren();
+			GameHost2.GetInstance().GetNavigator().AddChild(new jt(StringTable.GetString(1220751373)));
+			GameHost2.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751373));
 		}
 	}
 
@@ -85,9 +85,9 @@ internal sealed class ScreenNavigator
 		if (CanShowPanel())
 		{
 			EnsureVisible();
-			GameHost2.hcq().hcx().ClearChildren();
-			GameHost2.hcq().hcx().AddChild(new lg(StringTable.GetString(1220751388)));
-			GameHost2.hcq().hcx().FocusChildByName(StringTable.GetString(1220751388));
+			GameHost2.GetInstance().GetNavigator().ClearChildren();
+			GameHost2.GetInstance().GetNavigator().AddChild(new lg(StringTable.GetString(1220751388)));
+			GameHost2.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751388));
 		}
 	}
 
@@ -96,9 +96,9 @@ internal sealed class ScreenNavigator
 		if (CanShowPanel())
 		{
 			EnsureVisible();
-			GameHost2.hcq().hcx().ClearChildren();
-			GameHost2.hcq().hcx().AddChild(new lb(StringTable.GetString(1220751405), profile, false));
-			GameHost2.hcq().hcx().FocusChildByName(StringTable.GetString(1220751405));
+			GameHost2.GetInstance().GetNavigator().ClearChildren();
+			GameHost2.GetInstance().GetNavigator().AddChild(new lb(StringTable.GetString(1220751405), profile, false));
+			GameHost2.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751405));
 		}
 	}
 
@@ -107,9 +107,9 @@ internal sealed class ScreenNavigator
 		if (CanShowPanel())
 		{
 			EnsureVisible();
-			GameHost2.hcq().hcx().ClearChildren();
-			GameHost2.hcq().hcx().AddChild(new nd(StringTable.GetString(1220751413)));
-			GameHost2.hcq().hcx().FocusChildByName(StringTable.GetString(1220751413));
+			GameHost2.GetInstance().GetNavigator().ClearChildren();
+			GameHost2.GetInstance().GetNavigator().AddChild(new nd(StringTable.GetString(1220751413)));
+			GameHost2.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751413));
 		}
 	}
 
@@ -118,9 +118,9 @@ internal sealed class ScreenNavigator
 		if (CanShowPanel())
 		{
 			EnsureVisible();
-			GameHost2.hcq().hcx().ClearChildren();
-			GameHost2.hcq().hcx().AddChild(new dq(StringTable.GetString(1220751429)));
-			GameHost2.hcq().hcx().FocusChildByName(StringTable.GetString(1220751429));
+			GameHost2.GetInstance().GetNavigator().ClearChildren();
+			GameHost2.GetInstance().GetNavigator().AddChild(new dq(StringTable.GetString(1220751429)));
+			GameHost2.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751429));
 		}
 	}
 
@@ -129,9 +129,9 @@ internal sealed class ScreenNavigator
 		if (CanShowPanel())
 		{
 			EnsureVisible();
-			GameHost2.hcq().hcx().ClearChildren();
-			GameHost2.hcq().hcx().AddChild(new bg(StringTable.GetString(1220751441), items, listMode));
-			GameHost2.hcq().hcx().FocusChildByName(StringTable.GetString(1220751441));
+			GameHost2.GetInstance().GetNavigator().ClearChildren();
+			GameHost2.GetInstance().GetNavigator().AddChild(new bg(StringTable.GetString(1220751441), items, listMode));
+			GameHost2.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751441));
 		}
 	}
 
@@ -140,9 +140,9 @@ internal sealed class ScreenNavigator
 		if (CanShowPanel())
 		{
 			EnsureVisible();
-			GameHost2.hcq().hcx().ClearChildren();
-			GameHost2.hcq().hcx().AddChild(new bp(StringTable.GetString(1220751476), detail));
-			GameHost2.hcq().hcx().FocusChildByName(StringTable.GetString(1220751476));
+			GameHost2.GetInstance().GetNavigator().ClearChildren();
+			GameHost2.GetInstance().GetNavigator().AddChild(new bp(StringTable.GetString(1220751476), detail));
+			GameHost2.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751476));
 		}
 	}
 
@@ -151,9 +151,9 @@ internal sealed class ScreenNavigator
 		if (CanShowPanel())
 		{
 			EnsureVisible();
-			GameHost2.hcq().hcx().ClearChildren();
-			GameHost2.hcq().hcx().AddChild(new bs(StringTable.GetString(1220751771), detail));
-			GameHost2.hcq().hcx().FocusChildByName(StringTable.GetString(1220751771));
+			GameHost2.GetInstance().GetNavigator().ClearChildren();
+			GameHost2.GetInstance().GetNavigator().AddChild(new bs(StringTable.GetString(1220751771), detail));
+			GameHost2.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751771));
 		}
 	}
 
@@ -162,9 +162,9 @@ internal sealed class ScreenNavigator
 		if (CanShowPanel())
 		{
 			EnsureVisible();
-			GameHost2.hcq().hcx().ClearChildren();
-			GameHost2.hcq().hcx().AddChild(new mb(StringTable.GetString(1220751802), entries));
-			GameHost2.hcq().hcx().FocusChildByName(StringTable.GetString(1220751802));
+			GameHost2.GetInstance().GetNavigator().ClearChildren();
+			GameHost2.GetInstance().GetNavigator().AddChild(new mb(StringTable.GetString(1220751802), entries));
+			GameHost2.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751802));
 		}
 	}
 
@@ -173,9 +173,9 @@ internal sealed class ScreenNavigator
 		if (CanShowPanel())
 		{
 			EnsureVisible();
-			GameHost2.hcq().hcx().ClearChildren();
-			GameHost2.hcq().hcx().AddChild(new il(StringTable.GetString(1220751808), entries));
-			GameHost2.hcq().hcx().FocusChildByName(StringTable.GetString(1220751808));
+			GameHost2.GetInstance().GetNavigator().ClearChildren();
+			GameHost2.GetInstance().GetNavigator().AddChild(new il(StringTable.GetString(1220751808), entries));
+			GameHost2.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751808));
 		}
 	}
 
@@ -184,9 +184,9 @@ internal sealed class ScreenNavigator
 		if (CanShowPanel())
 		{
 			EnsureVisible();
-			GameHost2.hcq().hcx().ClearChildren();
-			GameHost2.hcq().hcx().AddChild(new js(StringTable.GetString(1220751826), entries));
-			GameHost2.hcq().hcx().FocusChildByName(StringTable.GetString(1220751826));
+			GameHost2.GetInstance().GetNavigator().ClearChildren();
+			GameHost2.GetInstance().GetNavigator().AddChild(new js(StringTable.GetString(1220751826), entries));
+			GameHost2.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751826));
 		}
 	}
 
@@ -195,9 +195,9 @@ internal sealed class ScreenNavigator
 		if (CanShowPanel())
 		{
 			EnsureVisible();
-			GameHost2.hcq().hcx().ClearChildren();
-			GameHost2.hcq().hcx().AddChild(new jv(StringTable.GetString(1220751871), entries));
-			GameHost2.hcq().hcx().FocusChildByName(StringTable.GetString(1220751871));
+			GameHost2.GetInstance().GetNavigator().ClearChildren();
+			GameHost2.GetInstance().GetNavigator().AddChild(new jv(StringTable.GetString(1220751871), entries));
+			GameHost2.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751871));
 		}
 	}
 
@@ -206,9 +206,9 @@ internal sealed class ScreenNavigator
 		if (CanShowPanel())
 		{
 			EnsureVisible();
-			GameHost2.hcq().hcx().ClearChildren();
-			GameHost2.hcq().hcx().AddChild(new SelectionPanel(StringTable.GetString(1220751620)));
-			GameHost2.hcq().hcx().FocusChildByName(StringTable.GetString(1220751620));
+			GameHost2.GetInstance().GetNavigator().ClearChildren();
+			GameHost2.GetInstance().GetNavigator().AddChild(new SelectionPanel(StringTable.GetString(1220751620)));
+			GameHost2.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751620));
 		}
 	}
 
@@ -217,9 +217,9 @@ internal sealed class ScreenNavigator
 		if (CanShowPanel())
 		{
 			EnsureVisible();
-			GameHost2.hcq().hcx().ClearChildren();
-			GameHost2.hcq().hcx().AddChild(new ky(StringTable.GetString(1220751536), oe.Edit, itemId));
-			GameHost2.hcq().hcx().FocusChildByName(StringTable.GetString(1220751536));
+			GameHost2.GetInstance().GetNavigator().ClearChildren();
+			GameHost2.GetInstance().GetNavigator().AddChild(new ky(StringTable.GetString(1220751536), oe.Edit, itemId));
+			GameHost2.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751536));
 		}
 	}
 
@@ -228,9 +228,9 @@ internal sealed class ScreenNavigator
 		if (CanShowPanel())
 		{
 			EnsureVisible();
-			GameHost2.hcq().hcx().ClearChildren();
-			GameHost2.hcq().hcx().AddChild(new ir(StringTable.GetString(1220751633), itemId));
-			GameHost2.hcq().hcx().FocusChildByName(StringTable.GetString(1220751633));
+			GameHost2.GetInstance().GetNavigator().ClearChildren();
+			GameHost2.GetInstance().GetNavigator().AddChild(new ir(StringTable.GetString(1220751633), itemId));
+			GameHost2.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751633));
 			// Called after the report view is added and focused.
 			FrameTimer.buc();
 		}
@@ -241,9 +241,9 @@ internal sealed class ScreenNavigator
 		if (CanShowPanel())
 		{
 			EnsureVisible();
-			GameHost2.hcq().hcx().ClearChildren();
-			GameHost2.hcq().hcx().AddChild(new nl(StringTable.GetString(1220751655)));
-			GameHost2.hcq().hcx().FocusChildByName(StringTable.GetString(1220751655));
+			GameHost2.GetInstance().GetNavigator().ClearChildren();
+			GameHost2.GetInstance().GetNavigator().AddChild(new nl(StringTable.GetString(1220751655)));
+			GameHost2.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751655));
 		}
 	}
 
@@ -253,21 +253,21 @@ internal sealed class ScreenNavigator
 		{
 			EnsureVisible();
 			// The cast assumes any child under this name is an nl; another type there would throw.
-			nl pending = (nl)GameHost2.hcq().hcx().FindChild(StringTable.GetString(1220751655));
+			nl pending = (nl)GameHost2.GetInstance().GetNavigator().FindChild(StringTable.GetString(1220751655));
 			if (pending != null)
 			{
 				// gck(false) is called on the pending child before its widgets are removed from
 				// the panel.
 				pending.gck(false);
-				GameHost2.hcq().hcx().RemoveWidget(StringTable.GetString(1220751655));
-				GameHost2.hcq().hcx().RemoveWidget(pending.GroupedWidget.Name);
+				GameHost2.GetInstance().GetNavigator().RemoveWidget(StringTable.GetString(1220751655));
+				GameHost2.GetInstance().GetNavigator().RemoveWidget(pending.GroupedWidget.Name);
 				// Removed straight from the live list, so RemoveChild's bookkeeping is skipped
 				// here; the ClearChildren that follows resets focus and the active flag.
-				GameHost2.hcq().hcx().GetChildren().RemoveAt(GameHost2.hcq().hcx().GetChildren().IndexOf(pending));
+				GameHost2.GetInstance().GetNavigator().GetChildren().RemoveAt(GameHost2.GetInstance().GetNavigator().GetChildren().IndexOf(pending));
 			}
-			GameHost2.hcq().hcx().ClearChildren();
-			GameHost2.hcq().hcx().AddChild(new ng(StringTable.GetString(1220751692), noticeId));
-			GameHost2.hcq().hcx().FocusChildByName(StringTable.GetString(1220751692));
+			GameHost2.GetInstance().GetNavigator().ClearChildren();
+			GameHost2.GetInstance().GetNavigator().AddChild(new ng(StringTable.GetString(1220751692), noticeId));
+			GameHost2.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751692));
 			// Runs only when the panel is not blocked, together with opening the notice.
 			FrameTimer.bua();
 		}
@@ -278,17 +278,17 @@ internal sealed class ScreenNavigator
 		if (CanShowPanel())
 		{
 			EnsureVisible();
-			nl pending = (nl)GameHost2.hcq().hcx().FindChild(StringTable.GetString(1220751655));
+			nl pending = (nl)GameHost2.GetInstance().GetNavigator().FindChild(StringTable.GetString(1220751655));
 			if (pending != null)
 			{
 				pending.gck(false);
-				GameHost2.hcq().hcx().RemoveWidget(StringTable.GetString(1220751655));
+				GameHost2.GetInstance().GetNavigator().RemoveWidget(StringTable.GetString(1220751655));
 				// Unlike ReplacePendingWithNotice, the grouped widget is not removed by name here.
-				GameHost2.hcq().hcx().GetChildren().RemoveAt(GameHost2.hcq().hcx().GetChildren().IndexOf(pending));
+				GameHost2.GetInstance().GetNavigator().GetChildren().RemoveAt(GameHost2.GetInstance().GetNavigator().GetChildren().IndexOf(pending));
 			}
-			GameHost2.hcq().hcx().ClearChildren();
-			GameHost2.hcq().hcx().AddChild(new ky(StringTable.GetString(1220751536), oe.Confirm, itemId));
-			GameHost2.hcq().hcx().FocusChildByName(StringTable.GetString(1220751536));
+			GameHost2.GetInstance().GetNavigator().ClearChildren();
+			GameHost2.GetInstance().GetNavigator().AddChild(new ky(StringTable.GetString(1220751536), oe.Confirm, itemId));
+			GameHost2.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751536));
 		}
 	}
 
@@ -297,9 +297,9 @@ internal sealed class ScreenNavigator
 		if (CanShowPanel())
 		{
 			EnsureVisible();
-			GameHost2.hcq().hcx().ClearChildren();
-			GameHost2.hcq().hcx().AddChild(new md(StringTable.GetString(1220751682)));
-			GameHost2.hcq().hcx().FocusChildByName(StringTable.GetString(1220751682));
+			GameHost2.GetInstance().GetNavigator().ClearChildren();
+			GameHost2.GetInstance().GetNavigator().AddChild(new md(StringTable.GetString(1220751682)));
+			GameHost2.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751682));
 		}
 	}
 
@@ -321,9 +321,9 @@ internal sealed class ScreenNavigator
 		if (CanShowPanel())
 		{
 			EnsureVisible();
-			GameHost2.hcq().hcx().ClearChildren();
-			GameHost2.hcq().hcx().AddChild(widget);
-			GameHost2.hcq().hcx().FocusChildByName(widget.GetWidget().Name);
+			GameHost2.GetInstance().GetNavigator().ClearChildren();
+			GameHost2.GetInstance().GetNavigator().AddChild(widget);
+			GameHost2.GetInstance().GetNavigator().FocusChildByName(widget.GetWidget().Name);
 		}
 	}
 
@@ -333,11 +333,11 @@ internal sealed class ScreenNavigator
 	/// </summary>
 	public static void HideIfIdle()
 	{
-		if (GameHost2.hcq().hcx().Visible && !GameHost2.hcq().hcx().HasActiveChild())
+		if (GameHost2.GetInstance().GetNavigator().Visible && !GameHost2.GetInstance().GetNavigator().HasActiveChild())
 		{
-			GameHost2.hcq().hcw().Focus();
-			GameHost2.hcq().hcx().Visible = false;
-			GameHost2.hcq().hcx().ClearChildren();
+			ScreenManager.GetGameScreen().Focus();
+			GameHost2.GetInstance().GetNavigator().Visible = false;
+			GameHost2.GetInstance().GetNavigator().ClearChildren();
 		}
 	}
 
@@ -347,10 +347,10 @@ internal sealed class ScreenNavigator
 	/// </summary>
 	public static void HideQuietly()
 	{
-		if (GameHost2.hcq().hcx().Visible && !GameHost2.hcq().hcx().HasActiveChild())
+		if (GameHost2.GetInstance().GetNavigator().Visible && !GameHost2.GetInstance().GetNavigator().HasActiveChild())
 		{
-			GameHost2.hcq().hcw().Focus();
-			GameHost2.hcq().hcx().Visible = false;
+			ScreenManager.GetGameScreen().Focus();
+			GameHost2.GetInstance().GetNavigator().Visible = false;
 		}
 	}
 
@@ -358,16 +358,16 @@ internal sealed class ScreenNavigator
 	{
 		// Only focuses on the hidden-to-visible change, so repeated openers do not steal focus
 		// again.
-		if (!GameHost2.hcq().hcx().Visible)
+		if (!GameHost2.GetInstance().GetNavigator().Visible)
 		{
-			GameHost2.hcq().hcx().Visible = true;
-			GameHost2.hcq().hcx().Focus();
+			GameHost2.GetInstance().GetNavigator().Visible = true;
+			GameHost2.GetInstance().GetNavigator().Focus();
 		}
 	}
 
 	public static bool CanShowPanel()
 	{
-		if (GameHost2.hcq().hcx().HasActiveChild())
+		if (GameHost2.GetInstance().GetNavigator().HasActiveChild())
 		{
 			return false;
 		}
@@ -382,7 +382,7 @@ internal sealed class ScreenNavigator
 		if (CanShowPanel())
 		{
 			EnsureVisible();
-			GameHost2.hcq().hcx().ClearChildren();
+			GameHost2.GetInstance().GetNavigator().ClearChildren();
 		}
 	}
 }

@@ -101,7 +101,7 @@ internal sealed class ScreenPanel : Panel
 		num = children.IndexOf(child);
 		if (num > -1)
 		{
-			children[num].GetWidget().__n2b77aa3139075064d47d9455();
+			children[num].GetWidget().FreeResources();
 			// Focus is dropped with the child so key routing falls back to the first remaining
 			// child instead of a removed one.
 			if (focusedChild == child)
@@ -135,7 +135,7 @@ internal sealed class ScreenPanel : Panel
 		// Walks backwards so RemoveAt does not shift the entries still to visit.
 		for (i = children.Count - 1; i >= 0; i--)
 		{
-			children[i].GetWidget().__n2b77aa3139075064d47d9455();
+			children[i].GetWidget().FreeResources();
 			children.RemoveAt(i);
 		}
 		hasActiveChild = false;

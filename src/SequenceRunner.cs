@@ -107,6 +107,6 @@ internal sealed class SequenceRunner {
 		color = yellow.ToArgb();
 
 		// Wraps the player name in a yellow tag; the ARGB value is a signed decimal.
-		return text.Replace("[name2]", @"[color=" + color + @"]" + Player.hau().__na0a9f49a0a867c71c0cbefe0() + @"[/color]");
+		return text.Replace("[name2]", @"[color=" + color + @"]" + Player.GetMyPlayer().Name + @"[/color]");
 	}
 }

@@ -39,6 +39,6 @@ internal sealed class StopMusicAction : SceneStep
 	public void Execute(Cursor value)
 	{
 		value.Resume();
-		GameHost.GetMusicPlayer().Stop();
+		GameHost.Player.Stop();
 	}
 }

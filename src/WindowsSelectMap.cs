@@ -83,15 +83,15 @@ internal sealed partial class ChoiceMenuWindow : ContainerBase, IHostedWidget
 
 	#region IHostedWidget members
 
-	public bool GetIsOpen()
+	public bool IsActive()
 	{
 		return this._isOpen;
 	}
-	public void SetIsOpen(bool value)
+	public void IsActive(bool value)
 	{
 		this._isOpen = value;
 	}
-	public ContainerBase GetContainer()
+	public ContainerBase GetWidget()
 	{
 		return this;
 	}
@@ -131,7 +131,7 @@ internal sealed partial class ChoiceMenuWindow : ContainerBase, IHostedWidget
 				{
 					this.MoveCursor(this._sm.GetDirection() + 1);
 				}
-				GameHost.GetInstance().PlaySound(StringTable.GetString(1220752673));
+				GameHost.Player.Play(StringTable.GetString(1220752673));
 				return;
 			case Key.UpArrow:
 				if (this._sm.GetDirection() == 0)
@@ -142,7 +142,7 @@ internal sealed partial class ChoiceMenuWindow : ContainerBase, IHostedWidget
 				{
 					this.MoveCursor(this._sm.GetDirection() - 1);
 				}
-				GameHost.GetInstance().PlaySound(StringTable.GetString(1220752673));
+				GameHost.Player.Play(StringTable.GetString(1220752673));
 				return;
 			// Enter runs the same action as clicking the row under the arrow.
 			case Key.Return:
@@ -150,7 +150,7 @@ internal sealed partial class ChoiceMenuWindow : ContainerBase, IHostedWidget
 				return;
 			case Key.Backspace:
 				this.WindowMapSelect_Cancel();
-				GameHost.GetInstance().PlaySound(StringTable.GetString(1220753250));
+				GameHost.Player.Play(StringTable.GetString(1220753250));
 				break;
 			default:
 				return;
@@ -186,6 +186,6 @@ internal sealed partial class ChoiceMenuWindow : ContainerBase, IHostedWidget
 	/// </summary>
 	private void WindowMapSelect_Cancel()
 	{
-		GameHost2.GetInstance().GetNavigator().RemoveWidget(this);
+		GameHost2.GetInstance().GetNavigator().RemoveChild(this);
 	}
 }

@@ -448,6 +448,7 @@ public sealed class StorageHelper
 		EnsureDirectory(AppPaths.GfxPath);
 		EnsureDirectory(AppPaths.SoundPath);
 		EnsureDirectory(AppPaths.ScreenshotsPath);
+		EnsureDirectory(AppPaths.GameRootDirectory() + ThemeManager.DefaultTheme);
 	}
 
 	/// <summary>

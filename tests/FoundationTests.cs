@@ -30,10 +30,11 @@ public class FoundationTests : TestSetup
 		StorageHelper.EnsureDirectories();
 		Assert.True(Directory.Exists(Path.Combine(Root, "Music")));
 		Assert.True(StorageHelper.DirectoryExists(AppPaths.SoundPath));
-		Assert.False(StorageHelper.FileExists("Data/a.xml"));
-		File.WriteAllText(Path.Combine(Root, "Data", "a.xml"), "x");
-		Assert.True(StorageHelper.FileExists(@"Data\a.xml"));
-		Assert.Equal(Path.Combine(Root, "Data", "a.xml"), StorageHelper.ResolvePath("a.xml"));
+		Assert.False(StorageHelper.FileExists("Music/a.xml"));
+		File.WriteAllText(Path.Combine(Root, "Music", "a.xml"), "x");
+		Assert.True(StorageHelper.FileExists(@"Music\a.xml"));
+		Assert.Equal(Path.Combine(Root, "Music", "a.xml"), StorageHelper.ResolvePath(@"Music\a.xml"));
+		Assert.Equal("/x/a.xml", StorageHelper.ResolvePath("/x/a.xml"));
 	}
 
 	[Fact]

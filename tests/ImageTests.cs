@@ -15,7 +15,6 @@ public class ImageTests : TestSetup
 	public ImageTests()
 	{
 		HiddenStrings.SeedImageExtensions();
-		StorageHelper.EnsureDirectories();
 	}
 
 	/// <summary>

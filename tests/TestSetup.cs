@@ -17,6 +17,7 @@ public abstract class TestSetup : IDisposable
 		Directory.CreateDirectory(Root);
 		Environment.CurrentDirectory = Root;
 		StorageHelper.InitializeStorage();
+		StorageHelper.EnsureDirectories();
 	}
 
 	public void Dispose()

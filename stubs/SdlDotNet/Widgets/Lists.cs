@@ -97,6 +97,14 @@ namespace SdlDotNet.Widgets
             ItemSelected?.Invoke(this, EventArgs.Empty);
         }
 
+        /// <summary>
+        /// Selects the first item showing the text, or none.
+        /// </summary>
+        public void SelectItem(string text)
+        {
+            SelectItem(Items.FindIndex(item => item.TextIdentifier == text));
+        }
+
         protected override void OnClick(MouseButtonEventArgs e)
         {
             if (IsOpen)

@@ -78,7 +78,7 @@ namespace SdlDotNet.Widgets
         public override void OnMouseDown(MouseButtonEventArgs e)
         {
             if (Windowed && e.Position.Y < Location.Y + TitleBarHeight)
-                TitleBar.OnMouseDown(new MouseButtonEventArgs(e.MouseEventArgs, new Point(e.Position.X - Location.X, e.Position.Y - Location.Y)));
+                PlaceTitleBar().OnMouseDown(e);
             else
                 base.OnMouseDown(e);
         }
@@ -86,9 +86,16 @@ namespace SdlDotNet.Widgets
         public override void OnMouseUp(MouseButtonEventArgs e)
         {
             if (Windowed && e.Position.Y < Location.Y + TitleBarHeight)
-                TitleBar.OnMouseUp(new MouseButtonEventArgs(e.MouseEventArgs, new Point(e.Position.X - Location.X, e.Position.Y - Location.Y)));
+                PlaceTitleBar().OnMouseUp(e);
             else
                 base.OnMouseUp(e);
+        }
+
+        private TitleBar PlaceTitleBar()
+        {
+            TitleBar.Location = Location;
+            TitleBar.Size = new Size(Width, TitleBarHeight);
+            return TitleBar;
         }
 
         public override void BlitToScreen(Surface destination)
@@ -98,8 +105,7 @@ namespace SdlDotNet.Widgets
             Render();
             if (Windowed)
             {
-                TitleBar.Size = new Size(Width, TitleBarHeight);
-                TitleBar.BlitToScreen(destination);
+                PlaceTitleBar().BlitToScreen(destination);
                 destination.Blit(Buffer, ClientOrigin);
             }
             else

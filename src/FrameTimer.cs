@@ -1,0 +1,86 @@
+using System.Collections.Generic;
+using System.IO;
+
+/// <summary>
+/// Stand-in for the connection to the game's server, which is not part of this program: each
+/// request the client makes is kept, in order, in Requests.
+/// </summary>
+internal static class FrameTimer
+{
+	public static readonly List<string> Requests = new List<string>();
+
+	/// <summary>
+	/// Passes on a text the player copied.
+	/// </summary>
+	public static void btj(string text)
+	{
+		Request("btj " + text);
+	}
+
+	public static void PlayItem(int id)
+	{
+		Request("PlayItem " + id);
+	}
+
+	public static void EditItem(int id)
+	{
+		Request("EditItem " + id);
+	}
+
+	public static void DeleteItem(int id)
+	{
+		Request("DeleteItem " + id);
+	}
+
+	public static void bua()
+	{
+		Request("bua");
+	}
+
+	public static void buc()
+	{
+		Request("buc");
+	}
+
+	/// <summary>
+	/// The game type of the session: 1, 2 or 3, by the slot it was started from.
+	/// </summary>
+	public static int GameType { get; private set; }
+
+	public static void SetGameType(int type)
+	{
+		GameType = type;
+		Request("SetGameType " + type);
+	}
+
+	/// <summary>
+	/// Writes the session's game type to the slot's save file.
+	/// </summary>
+	public static void SaveGame(int slot)
+	{
+		Directory.CreateDirectory(AppPaths.StartPath + "Saves");
+		File.WriteAllText(SavePath(slot), GameType.ToString());
+		Request("SaveGame " + slot);
+	}
+
+	/// <summary>
+	/// The name of the slot's save file, or null while the slot has none.
+	/// </summary>
+	public static string SaveFileName(int slot)
+	{
+		return File.Exists(SavePath(slot)) ? Path.GetFileName(SavePath(slot)) : null;
+	}
+
+	private static string SavePath(int slot)
+	{
+		return AppPaths.StartPath + "Saves" + Path.DirectorySeparatorChar + "slot" + slot + ".sav";
+	}
+
+	private static void Request(string request)
+	{
+		lock (Requests)
+		{
+			Requests.Add(request);
+		}
+	}
+}

@@ -1,0 +1,57 @@
+using System.Drawing;
+using SdlDotNet.Widgets;
+
+/// <summary>
+/// The program's screens: the navigator on the game screen, the home menu, and the windows the
+/// window manager holds.
+/// </summary>
+internal sealed class GameHost2
+{
+	private static readonly GameHost2 instance = new GameHost2();
+
+	public static GameHost2 GetInstance()
+	{
+		return instance;
+	}
+
+	public ScreenPanel GetNavigator()
+	{
+		return ScreenManager.GetGameScreen().GetNavigator();
+	}
+
+	public static Window FindWindow(string name)
+	{
+		return WindowManager.FindWindow(name);
+	}
+
+	/// <summary>
+	/// Shows the home menu, opening it when it is not open.
+	/// </summary>
+	public static void ShowMainMenu()
+	{
+		Window menu = FindWindow(HomeMenu.WindowName);
+		if (menu == null)
+		{
+			WindowManager.AddWindow(new HomeMenu());
+		}
+		else
+		{
+			WindowManager.Activate(menu);
+		}
+	}
+
+	public static void StartSession(SessionInfo info)
+	{
+		Session.Begin(info);
+	}
+
+	/// <summary>
+	/// Shows the game screen's message panel again and restarts the timer that hides it.
+	/// </summary>
+	public static void UpdateMessageNetPanel()
+	{
+		MessageLogPanel panel = ScreenManager.GetGameScreen().GetMessagePanel();
+		panel.Visible = true;
+		panel.HideTimer.Start();
+	}
+}

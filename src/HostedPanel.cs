@@ -1,0 +1,30 @@
+using System.Drawing;
+
+/// <summary>
+/// A navigator menu: a frame in the middle of the game screen that keeps its active flag.
+/// </summary>
+internal abstract class HostedPanel : ContainerBase, IHostedWidget
+{
+	private bool active;
+
+	protected HostedPanel(string name) : base(name)
+	{
+		Size = new Size(300, 200);
+		Location = SdlDotNet.Widgets.DrawingSupport.GetCenter(ScreenManager.GetGameScreen().Size, Size);
+	}
+
+	public ContainerBase GetWidget()
+	{
+		return this;
+	}
+
+	public bool IsActive()
+	{
+		return active;
+	}
+
+	public void IsActive(bool value)
+	{
+		active = value;
+	}
+}

@@ -1,0 +1,8 @@
+namespace Client.Logic.Enums
+{
+	internal enum MenuAlignment
+	{
+		None,
+		Center
+	}
+}

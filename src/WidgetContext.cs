@@ -1,0 +1,6 @@
+/// <summary>
+/// What a ScreenPanel is created in; it carries nothing yet.
+/// </summary>
+internal sealed class WidgetContext
+{
+}

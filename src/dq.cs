@@ -1,0 +1,9 @@
+/// <summary>
+/// The navigator's chat panel.
+/// </summary>
+internal sealed class dq : HostedPanel
+{
+	public dq(string name) : base(name)
+	{
+	}
+}

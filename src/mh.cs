@@ -1,0 +1,9 @@
+/// <summary>
+/// The navigator's options panel.
+/// </summary>
+internal sealed class mh : HostedPanel
+{
+	public mh(string name) : base(name)
+	{
+	}
+}

@@ -1,0 +1,22 @@
+using SdlDotNet.Widgets;
+
+/// <summary>
+/// The navigator's pending panel, with the widget grouped with it on the navigator.
+/// </summary>
+internal sealed class nl : HostedPanel
+{
+	public nl(string name) : base(name)
+	{
+		GroupedWidget = new Panel(name + "/group");
+	}
+
+	public Widget GroupedWidget { get; }
+
+	/// <summary>
+	/// Shows or hides the grouped widget.
+	/// </summary>
+	public void gck(bool value)
+	{
+		GroupedWidget.Visible = value;
+	}
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// How the navigator's item panel shows its item.
+/// </summary>
+internal enum oe
+{
+	View,
+	Edit,
+	Confirm
+}
