@@ -51,6 +51,17 @@ internal static class Ui
 	}
 
 	/// <summary>
+	/// A mouse down and up on the widget itself, at its middle.
+	/// </summary>
+	public static void Press(Widget widget)
+	{
+		Point point = new Point(widget.X + widget.Width / 2, widget.Y + widget.Height / 2);
+		var mouse = new SdlDotNet.Input.MouseButtonEventArgs(MouseButton.PrimaryButton, true, point);
+		widget.OnMouseDown(new SdlDotNet.Widgets.MouseButtonEventArgs(mouse, point));
+		widget.OnMouseUp(new SdlDotNet.Widgets.MouseButtonEventArgs(mouse, point));
+	}
+
+	/// <summary>
 	/// Clicks the middle of a widget, wherever it was last drawn on the screen.
 	/// </summary>
 	public static void Click(Widget widget)
