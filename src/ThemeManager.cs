@@ -54,11 +54,12 @@ internal static class ThemeManager
 	}
 
 	/// <summary>
-	/// An image of the current theme by its file name, with or without ".png".
+	/// An image of the current theme by its file name, with or without ".png". The placeholder
+	/// is as large as the profile window's layout, which takes its size from its background.
 	/// </summary>
 	public static Surface GetImage(string name)
 	{
-		return FindImage(name) ?? new Surface(320, 240);
+		return FindImage(name) ?? new Surface(392, 380);
 	}
 
 	public static Surface LoadImageObject(string name)
