@@ -21,6 +21,7 @@ internal sealed class HomeMenu : BaseScreen
 		AddButton("Profiles", 0, (s, e) => OpenProfiles());
 		AddButton("Options", 1, (s, e) => WindowManager.AddWindow(new OptionsWindow()));
 		AddButton("Themes", 2, (s, e) => WindowManager.AddWindow(new ThemePickerWindow()));
+		AddButton("Map editor", 3, (s, e) => WindowManager.AddWindow(new MapEditorForm()));
 		AddButton("Navigator", 4, (s, e) => ScreenNavigator.ShowHome());
 	}
 

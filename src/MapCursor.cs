@@ -2,7 +2,7 @@ using System;
 using Client.Logic.Maps;
 
 /// <summary>
-/// Holds a tile and an index; the constructor supplies a fresh tile, so Tile() is never null at
+/// Holds a tile and an index; the constructor supplies a fresh tile, so Tile is never null at
 /// first.
 /// </summary>
 public sealed class MapCursor {
@@ -10,15 +10,16 @@ public sealed class MapCursor {
 	int index;
 
 	public MapCursor() {
-		Tile(new Tile());
+		Tile = new Tile();
 	}
 
-	public Tile Tile() {
-		return tile;
-	}
-
-	public void Tile(Tile value) {
-		tile = value;
+	public Tile Tile {
+		get {
+			return tile;
+		}
+		set {
+			tile = value;
+		}
 	}
 
 	public int Index() {

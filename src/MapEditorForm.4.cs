@@ -674,7 +674,7 @@ internal sealed partial class MapEditorForm : BaseScreen
             this.tileString1Box.Text = this.tileEntries[this.tileListBox.SelectedIndex].Tile.String1;
             this.tileString2Box.Text = this.tileEntries[this.tileListBox.SelectedIndex].Tile.String2;
             this.tileString3Box.Text = this.tileEntries[this.tileListBox.SelectedIndex].Tile.String3;
-            this.tileIndexInput.Value = this.tileEntries[this.tileListBox.SelectedIndex].Index;
+            this.tileIndexInput.Value = this.tileEntries[this.tileListBox.SelectedIndex].Index();
         }
     }
 
@@ -913,6 +913,6 @@ internal sealed partial class MapEditorForm : BaseScreen
     private void UpdateTilePreview(object sender, ValueChangedEventArgs e)
     {
         // The preview follows the sheet number input every time its value changes.
-        this.tilePreview.SetTileSheet(TileSheetManager.Instance.GetSheet(this.tileSheetInput.Value));
+        this.tilePreview.SetTiles(TileSheetManager.Instance.GetSheet(this.tileSheetInput.Value));
     }
 }

@@ -171,11 +171,33 @@ namespace SdlDotNet.Widgets
             BorderStyle = BorderStyle.FixedSingle;
         }
 
+        private int minimum;
+        private int maximum = 100;
+
         public event EventHandler<ValueChangedEventArgs> ValueChanged;
 
-        public int Minimum { get; set; }
+        /// <summary>
+        /// A new range takes the value into it without raising ValueChanged.
+        /// </summary>
+        public int Minimum
+        {
+            get { return minimum; }
+            set
+            {
+                minimum = value;
+                this.value = Math.Max(minimum, this.value);
+            }
+        }
 
-        public int Maximum { get; set; } = 100;
+        public int Maximum
+        {
+            get { return maximum; }
+            set
+            {
+                maximum = value;
+                this.value = Math.Min(maximum, this.value);
+            }
+        }
 
         public int Value
         {

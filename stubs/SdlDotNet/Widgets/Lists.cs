@@ -21,6 +21,8 @@ namespace SdlDotNet.Widgets
         /// The text the item shows.
         /// </summary>
         public string TextIdentifier { get; set; }
+
+        public string Text => TextIdentifier;
     }
 
     /// <summary>
@@ -41,6 +43,13 @@ namespace SdlDotNet.Widgets
         public List<ListBoxTextItem> Items { get; } = new List<ListBoxTextItem>();
 
         public int SelectedIndex { get; set; } = -1;
+
+        /// <summary>
+        /// The selected item, as a list of one, or an empty list.
+        /// </summary>
+        public List<ListBoxTextItem> SelectedItems => SelectedIndex >= 0 && SelectedIndex < Items.Count
+            ? new List<ListBoxTextItem> { Items[SelectedIndex] }
+            : new List<ListBoxTextItem>();
 
         public void SelectItem(int index)
         {

@@ -1,0 +1,12 @@
+namespace Client.Logic.Enums
+{
+	public enum Weather
+	{
+		None,
+		Raining,
+		Snowing,
+		Thunder,
+		Fog,
+		Sandstorm
+	}
+}
