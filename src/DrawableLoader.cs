@@ -44,7 +44,7 @@ internal sealed class DrawableLoader {
 				// Held at 99 during the loop; it reaches 100 only when every block has loaded.
 				progress = Math.Min(99, MathHelper.Percent(i, Config.cng));
 				drawables.SetDrawable(i, new StoryBlock());
-				drawables.GetDrawable(i).bhn(data[position]);
+				drawables.GetDrawable(i).SetName(data[position]);
 				position++;
 				((Logger)GameHost2.FindWindow(StringTable.GetString(1220747912))).Write(@"Загрузка графических ресурсов... " + Progress().ToString() + @"%");
 			}

@@ -9,6 +9,8 @@ internal static class FrameTimer
 {
 	public static readonly List<string> Requests = new List<string>();
 
+	public static readonly List<PMU.Sockets.TcpPacket> Packets = new List<PMU.Sockets.TcpPacket>();
+
 	/// <summary>
 	/// Passes on a text the player copied.
 	/// </summary>
@@ -30,6 +32,30 @@ internal static class FrameTimer
 	public static void DeleteItem(int id)
 	{
 		Request("DeleteItem " + id);
+	}
+
+	public static void SendPacket(PMU.Sockets.TcpPacket packet)
+	{
+		lock (Requests)
+		{
+			Packets.Add(packet);
+		}
+	}
+
+	/// <summary>
+	/// Tells which step of a story runs.
+	/// </summary>
+	public static void bth(int step)
+	{
+		Request("bth " + step);
+	}
+
+	/// <summary>
+	/// Tells that a story has ended.
+	/// </summary>
+	public static void bth()
+	{
+		Request("bth");
 	}
 
 	public static void bua()

@@ -34,8 +34,8 @@ internal sealed class SequenceRunner {
 	public static void Stop() {
 		if (current != null) {
 			// Replacing the steps and calling bqn ends the running loop early.
-			current.bhn(new List<SceneStep>());
-			current.gsp().bqn();
+			current.SetCommands(new List<SceneStep>());
+			current.GetCursor().bqn();
 		}
 	}
 
@@ -48,41 +48,43 @@ internal sealed class SequenceRunner {
 			current = block;
 			// The cursor waits on this event, which OnAdvanceClick sets.
 			advanceSignal = new ManualResetEvent(false);
-			block.bhn(new Cursor(advanceSignal));
-			block.gsp().bql(false);
-			block.gsp().bql(startIndex);
+			ScreenManager.GetGameScreen().Click += OnAdvanceClick;
+			block.SetCursor(new Cursor(advanceSignal));
+			block.GetCursor().SetWaiting(false);
+			block.GetCursor().bql(startIndex);
 
-			if (!String.IsNullOrEmpty(block.gsn()) || block.bho()) {
+			if (!String.IsNullOrEmpty(block.GetName()) || block.IsCompleted()) {
 				try {
 					do {
-						if (!block.bho()) {
-							FrameTimer.bth(block.gsp().gux());
+						if (!block.IsCompleted()) {
+							FrameTimer.bth(block.GetCursor().gux());
 						}
 
-						SceneStep step = block.gso()[block.gsp().gux()];
-						SceneStep next = NextStep(block, block.gsp().gux());
+						SceneStep step = block.GetCommands()[block.GetCursor().gux()];
+						SceneStep next = NextStep(block, block.GetCursor().gux());
 						// The cursor gets the next step before the current one runs, so steps can
 						// look ahead.
-						block.gsp().bql(next);
+						block.GetCursor().bql(next);
 
 						if (step != null) {
-							step.__nd8910ce26a1cd4a0f8d1c75a(block.gsp());
+							step.Execute(block.GetCursor());
 						}
 
-						Cursor cursor = block.gsp();
+						Cursor cursor = block.GetCursor();
 						// Advancing after each step lets a step move the cursor itself; the loop
 						// stops at the end of the list.
 						cursor.bql(cursor.gux() + 1);
-					} while (block.gsp().gux() < block.gso().Count);
+					} while (block.GetCursor().gux() < block.GetCommands().Count);
 				} catch (Exception ex) {
 					MessageBox.Show(ex.ToString(), @"Ошибка скриптов");
 				}
 			}
 
-			if (!block.bho()) {
+			if (!block.IsCompleted()) {
 				FrameTimer.bth();
 			}
 
+			ScreenManager.GetGameScreen().Click -= OnAdvanceClick;
 			ScreenNavigator.HideIfIdle();
 			// Cleared last so that Start can launch the next block only after cleanup.
 			current = null;
@@ -90,8 +92,8 @@ internal sealed class SequenceRunner {
 	}
 
 	static SceneStep NextStep(StoryBlock block, int index) {
-		if (index < (block.gso().Count - 1)) {
-			return block.gso()[index + 1];
+		if (index < (block.GetCommands().Count - 1)) {
+			return block.GetCommands()[index + 1];
 		}
 
 		return null;

@@ -1,0 +1,11 @@
+namespace Client.Logic.Enums
+{
+	public enum MovementSpeed
+	{
+		Standing,
+		Slow,
+		Walking,
+		Running,
+		Fast
+	}
+}
