@@ -54,7 +54,7 @@ public class FoundationTests : TestSetup
 	[Fact]
 	public void StringTableAnswersWithoutItsResource()
 	{
-		Assert.Equal("1220742925", StringTable.GetString(1220742925));
+		Assert.Equal("1220747331", StringTable.GetString(1220747331));
 	}
 
 	[Fact]

@@ -15,10 +15,13 @@ public static class NativeAudio
     public const int BytesPerSecond = 176400;
 
     private static readonly Dictionary<IntPtr, Stream> streams = new Dictionary<IntPtr, Stream>();
+    private static readonly List<Stream> opened = new List<Stream>();
     private static int nextHandle;
 
     public sealed class Stream
     {
+        public bool Freed { get; internal set; }
+
         internal long playedBefore;
         internal int? playingSince;
         internal float volumeFrom = 1f;
@@ -53,9 +56,15 @@ public static class NativeAudio
     }
 
     /// <summary>
-    /// The stream behind a handle, or null once it is freed.
+    /// Every stream opened so far, in order, freed ones too.
     /// </summary>
-    public static Stream Find(IntPtr handle)
+    public static Stream[] Opened()
+    {
+        lock (streams)
+            return opened.ToArray();
+    }
+
+    private static Stream Find(IntPtr handle)
     {
         lock (streams)
             return streams.TryGetValue(handle, out Stream stream) ? stream : null;
@@ -83,7 +92,11 @@ public static class NativeAudio
     public static void big()
     {
         lock (streams)
+        {
+            foreach (Stream stream in streams.Values)
+                stream.Freed = true;
             streams.Clear();
+        }
     }
 
     /// <summary>
@@ -131,6 +144,10 @@ public static class NativeAudio
     /// </summary>
     public static bool big(IntPtr handle)
     {
+        Stream stream = Find(handle);
+        if (stream == null)
+            return false;
+        stream.Freed = true;
         lock (streams)
             return streams.Remove(handle);
     }
@@ -219,6 +236,7 @@ public static class NativeAudio
         {
             IntPtr handle = new IntPtr(Interlocked.Increment(ref nextHandle));
             streams.Add(handle, stream);
+            opened.Add(stream);
             return handle;
         }
     }
