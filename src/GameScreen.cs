@@ -3,14 +3,18 @@ using SdlDotNet.Input;
 using SdlDotNet.Widgets;
 
 /// <summary>
-/// The window that fills the screen under every other: it holds the navigator panel, which gets
-/// its keys while shown, and the message panel.
+/// The window that fills the screen under every other: it holds the party's slots, the info bar,
+/// the message panel, and the navigator panel, which gets its keys while shown.
 /// </summary>
 internal sealed class GameScreen : Window
 {
 	private readonly ScreenPanel navigator;
 
 	private readonly MessageLogPanel messagePanel;
+
+	private readonly CharacterSlotPanel slotPanel;
+
+	private readonly InfoBar infoBar;
 
 	private bool playersVisible = true;
 
@@ -20,10 +24,21 @@ internal sealed class GameScreen : Window
 		BackColor = Color.Black;
 		messagePanel = new MessageLogPanel("messagePanel");
 		messagePanel.Size = new Size(size.Width - 20, 120);
-		messagePanel.Location = new Point(10, size.Height - 130);
+		messagePanel.Location = new Point(10, size.Height - 150);
+		slotPanel = new CharacterSlotPanel("slotPanel");
+		slotPanel.Size = new Size(size.Width, 70);
+		for (int i = 0; i < 4; i++)
+		{
+			slotPanel.ShowSlot(i);
+		}
+		infoBar = new InfoBar("infoBar");
+		infoBar.Size = new Size(size.Width, 26);
+		infoBar.Location = new Point(0, size.Height - 26);
 		navigator = new ScreenPanel("navigator", new WidgetContext());
 		navigator.Size = size;
 		navigator.Visible = false;
+		AddWidget(slotPanel);
+		AddWidget(infoBar);
 		AddWidget(messagePanel);
 		AddWidget(navigator);
 	}
@@ -36,6 +51,16 @@ internal sealed class GameScreen : Window
 	public MessageLogPanel GetMessagePanel()
 	{
 		return messagePanel;
+	}
+
+	public CharacterSlotPanel GetSlotPanel()
+	{
+		return slotPanel;
+	}
+
+	public InfoBar GetInfoBar()
+	{
+		return infoBar;
 	}
 
 	public bool ArePlayersVisible()

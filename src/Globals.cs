@@ -5,8 +5,18 @@ internal static class Globals
 	/// <summary>
 	/// Milliseconds since the system started.
 	/// </summary>
+	/// <summary>
+	/// When set, name tags show a placeholder instead of each player's status.
+	/// </summary>
+	public static bool StatusHidden;
+
 	public static int GetTick()
 	{
 		return Environment.TickCount;
+	}
+
+	public static bool IsStatusHidden()
+	{
+		return StatusHidden;
 	}
 }

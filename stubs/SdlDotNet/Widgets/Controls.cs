@@ -267,6 +267,11 @@ namespace SdlDotNet.Widgets
 
         public Color BarColor { get; set; } = Color.Green;
 
+        /// <summary>
+        /// How far the value is from Minimum to Maximum, in whole percent.
+        /// </summary>
+        public int Percent => Maximum == Minimum ? 0 : (Value - Minimum) * 100 / (Maximum - Minimum);
+
         protected override void DrawContent(Surface buffer)
         {
             int range = Maximum - Minimum;

@@ -1,0 +1,10 @@
+namespace Client.Logic.Enums
+{
+	public enum GuildRank
+	{
+		None,
+		Member,
+		Admin,
+		Founder
+	}
+}

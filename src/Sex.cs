@@ -1,0 +1,9 @@
+namespace Client.Logic.Enums
+{
+	public enum Sex
+	{
+		Genderless,
+		Male,
+		Female
+	}
+}
