@@ -1,11 +1,11 @@
+using Client.Logic.Graphics;
+
 /// <summary>
 /// An NPC taking part in a scene, found by its name and placed on a tile.
 /// </summary>
-internal sealed class SceneNpc
+internal sealed class SceneNpc : CharacterSprite
 {
 	private readonly string name;
-	private int x;
-	private int y;
 
 	public SceneNpc(string name)
 	{
@@ -15,25 +15,5 @@ internal sealed class SceneNpc
 	public string GetName()
 	{
 		return name;
-	}
-
-	public int GetX()
-	{
-		return x;
-	}
-
-	public void SetX(int value)
-	{
-		x = value;
-	}
-
-	public int GetY()
-	{
-		return y;
-	}
-
-	public void SetY(int value)
-	{
-		y = value;
 	}
 }

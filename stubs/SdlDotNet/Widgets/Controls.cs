@@ -158,21 +158,18 @@ namespace SdlDotNet.Widgets
     }
 
     /// <summary>
-    /// A whole number between Minimum and Maximum; the upper half of the arrow strip on the right
-    /// steps up, the lower half down.
+    /// A whole number kept between Minimum and Maximum; a change raises ValueChanged.
     /// </summary>
-    public class NumericUpDown : Widget
+    public abstract class RangeWidget : Widget
     {
         private int value;
-
-        public NumericUpDown(string name) : base(name)
-        {
-            BackColor = Color.White;
-            BorderStyle = BorderStyle.FixedSingle;
-        }
-
         private int minimum;
-        private int maximum = 100;
+        private int maximum;
+
+        protected RangeWidget(string name, int maximum) : base(name)
+        {
+            this.maximum = maximum;
+        }
 
         public event EventHandler<ValueChangedEventArgs> ValueChanged;
 
@@ -212,6 +209,19 @@ namespace SdlDotNet.Widgets
                 ValueChanged?.Invoke(this, new ValueChangedEventArgs(old, clamped));
             }
         }
+    }
+
+    /// <summary>
+    /// A number input; the upper half of the arrow strip on the right steps up, the lower half
+    /// down.
+    /// </summary>
+    public class NumericUpDown : RangeWidget
+    {
+        public NumericUpDown(string name) : base(name, 100)
+        {
+            BackColor = Color.White;
+            BorderStyle = BorderStyle.FixedSingle;
+        }
 
         protected override void OnClick(MouseButtonEventArgs e)
         {
@@ -222,7 +232,7 @@ namespace SdlDotNet.Widgets
 
         protected override void DrawContent(Surface buffer)
         {
-            DrawText(buffer, value.ToString(), ForeColor, new Point(3, (Height - Font.Face.Height) / 2));
+            DrawText(buffer, Value.ToString(), ForeColor, new Point(3, (Height - Font.Face.Height) / 2));
             buffer.Draw(new Graphics.Primitives.Box(new Point(Width - 14, 0), new Size(13, Height - 1)), Color.LightGray, false, true);
             buffer.Draw(new Graphics.Primitives.Triangle((short)(Width - 11), (short)(Height / 2 - 2), (short)(Width - 3), (short)(Height / 2 - 2), (short)(Width - 7), 3), Color.Black, false, true);
             buffer.Draw(new Graphics.Primitives.Triangle((short)(Width - 11), (short)(Height / 2 + 2), (short)(Width - 3), (short)(Height / 2 + 2), (short)(Width - 7), (short)(Height - 4)), Color.Black, false, true);

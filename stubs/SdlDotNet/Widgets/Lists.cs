@@ -150,38 +150,16 @@ namespace SdlDotNet.Widgets
     /// A value between Minimum and Maximum; a click on the first half of the bar steps it down, on
     /// the second half up.
     /// </summary>
-    public abstract class ScrollBar : Widget
+    public abstract class ScrollBar : RangeWidget
     {
-        private int value;
-
-        protected ScrollBar(string name) : base(name)
+        protected ScrollBar(string name) : base(name, 0)
         {
             BackColor = Color.Gainsboro;
         }
 
-        public event EventHandler<ValueChangedEventArgs> ValueChanged;
-
-        public int Minimum { get; set; }
-
-        public int Maximum { get; set; }
-
         public int ButtonWidth => 12;
 
         public int ButtonHeight => 12;
-
-        public int Value
-        {
-            get { return value; }
-            set
-            {
-                int clamped = Math.Max(Minimum, Math.Min(Maximum, value));
-                if (clamped == this.value)
-                    return;
-                int old = this.value;
-                this.value = clamped;
-                ValueChanged?.Invoke(this, new ValueChangedEventArgs(old, clamped));
-            }
-        }
 
         protected abstract bool InFirstHalf(Point point);
 
