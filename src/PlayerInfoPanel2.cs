@@ -57,6 +57,13 @@ internal sealed class PlayerInfoPanel2 : ContainerBase, IHostedWidget
         this.money = new Label(StringTable.GetString(1220741634));
         this.money.Font = FontLoader.LoadFont(StringTable.GetString(1220747320), 24);
         this.money.Location = new System.Drawing.Point(this._toHead.Location.X, this._toHead.Location.Y + this._toHead.Height + 5);
+        base.AddWidget(this._from);
+        base.AddWidget(this._to);
+        base.AddWidget(this._fromHead);
+        base.AddWidget(this._fromName);
+        base.AddWidget(this._toHead);
+        base.AddWidget(this.totalPlayTime);
+        base.AddWidget(this.money);
     }
 
     #region IHostedWidget members
