@@ -1,12 +1,15 @@
+using System.Collections.Generic;
 using System.IO;
 using SdlDotNet.Graphics;
 
 /// <summary>
 /// The game's own pictures under the GFX folder: faces, the item, emote and status icon sheets.
-/// A picture with no file is blank.
+/// A picture with no file is blank. Each file is read once, since the renderers ask on every frame.
 /// </summary>
 internal static class GraphicsManager
 {
+	private static readonly Dictionary<string, Surface> pictures = new Dictionary<string, Surface>();
+
 	public static MemberFace GetMemberFace(int sprite)
 	{
 		return new MemberFace(Load("Faces" + Path.DirectorySeparatorChar + sprite + ".png", 40, 40));
@@ -38,6 +41,16 @@ internal static class GraphicsManager
 
 	private static Surface Load(string name, int width, int height)
 	{
-		return ImageFileHelper.LoadImage(AppPaths.GfxPath + name) ?? new Surface(width, height);
+		string path = AppPaths.GfxPath + name;
+		lock (pictures)
+		{
+			Surface picture;
+			if (!pictures.TryGetValue(path, out picture))
+			{
+				picture = ImageFileHelper.LoadImage(path) ?? new Surface(width, height);
+				pictures.Add(path, picture);
+			}
+			return picture;
+		}
 	}
 }
