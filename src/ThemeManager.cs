@@ -19,6 +19,8 @@ internal static class ThemeManager
 
 	private static string selectedTheme;
 
+	private static Surface placeholder;
+
 	static ThemeManager()
 	{
 		currentTheme.LoadGame(DefaultTheme);
@@ -55,11 +57,12 @@ internal static class ThemeManager
 
 	/// <summary>
 	/// An image of the current theme by its file name, with or without ".png". The placeholder
-	/// is as large as the profile window's layout, which takes its size from its background.
+	/// is as large as the profile window's layout, which takes its size from its background; one
+	/// serves every missing image.
 	/// </summary>
 	public static Surface GetImage(string name)
 	{
-		return FindImage(name) ?? new Surface(392, 380);
+		return FindImage(name) ?? (placeholder = placeholder ?? new Surface(392, 380));
 	}
 
 	public static Surface LoadImageObject(string name)

@@ -391,6 +391,9 @@ internal sealed class KeyBindings
 						case "Actions":
 							ShiftKey = (Key)settings.ReadString().ToInt(304);
 							break;
+						case "Start":
+							FKey = (Key)settings.ReadString().ToInt(102);
+							break;
 					}
 				}
 			}

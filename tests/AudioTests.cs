@@ -7,12 +7,12 @@ public class AudioTests : TestSetup
 {
 	public AudioTests()
 	{
-		HiddenStrings.Seed(1220742925, ".ogg");
-		HiddenStrings.Seed(1220743037, ".wav");
-		HiddenStrings.Seed(1220743162, ".mp3");
-		HiddenStrings.Seed(1220742912, ".mid");
-		HiddenStrings.Seed(1220748008, "/");
-		HiddenStrings.Seed(1220742341, ".part");
+		HiddenStrings.Seed(1220742925, ".tok7");
+		HiddenStrings.Seed(1220743037, ".tok8");
+		HiddenStrings.Seed(1220743162, ".tok9");
+		HiddenStrings.Seed(1220742912, ".tok10");
+		HiddenStrings.Seed(1220748008, "//");
+		HiddenStrings.Seed(1220742341, "tok11");
 		MusicPlayer.Stop();
 	}
 
@@ -27,14 +27,14 @@ public class AudioTests : TestSetup
 	[Fact]
 	public void PlayLoadsAFileFromTheMusicFolderAndStopsForAMissingOne()
 	{
-		Music("a.ogg", 10);
+		Music("a.tok7", 10);
 		MusicPlayback.Play("a", 2);
 		Assert.True(MusicPlayer.IsPlaying);
-		Assert.Equal(AppPaths.MusicPath + "a.ogg", MusicPlayer.CurrentMusic.FileName);
+		Assert.Equal(AppPaths.MusicPath + "a.tok7", MusicPlayer.CurrentMusic.FileName);
 		Assert.Equal(2, MusicPlayer.RepeatCount);
-		Assert.Equal("a.ogg", MusicPlayback.CurrentTrack);
+		Assert.Equal("a.tok7", MusicPlayback.CurrentTrack);
 
-		MusicPlayback.Play("missing.ogg", 1);
+		MusicPlayback.Play("missing.tok7", 1);
 		Assert.False(MusicPlayer.IsPlaying);
 		Assert.Null(MusicPlayback.CurrentTrack);
 	}
@@ -42,24 +42,24 @@ public class AudioTests : TestSetup
 	[Fact]
 	public void PlayFileHonoursForceAndTheRepeatCount()
 	{
-		Music("b.ogg", 10);
-		MusicPlayback.PlayFile(AppPaths.MusicPath + "b.ogg", 3, false, true);
+		Music("b.tok7", 10);
+		MusicPlayback.PlayFile(AppPaths.MusicPath + "b.tok7", 3, false, true);
 		Assert.Equal(3, MusicPlayer.RepeatCount);
-		MusicPlayback.PlayFile(AppPaths.MusicPath + "b.ogg", -1, false, false);
+		MusicPlayback.PlayFile(AppPaths.MusicPath + "b.tok7", -1, false, false);
 		Assert.Equal(-1, MusicPlayer.RepeatCount);
 
 		File.WriteAllText(Path.Combine(Root, "settings.xml"), "<Options><Music>False</Music></Options>");
-		MusicPlayback.PlayFile(AppPaths.MusicPath + "b.ogg", 0, true, false);
+		MusicPlayback.PlayFile(AppPaths.MusicPath + "b.tok7", 0, true, false);
 		Assert.True(MusicPlayer.IsPlaying);
-		MusicPlayback.PlayFile(AppPaths.MusicPath + "b.ogg", 0, false, false);
+		MusicPlayback.PlayFile(AppPaths.MusicPath + "b.tok7", 0, false, false);
 		Assert.False(MusicPlayer.IsPlaying);
 	}
 
 	[Fact]
 	public void FadeOutIsSkippedWhileFading()
 	{
-		Music("c.ogg", 10);
-		MusicPlayback.Play("c.ogg", 0);
+		Music("c.tok7", 10);
+		MusicPlayback.Play("c.tok7", 0);
 		MusicPlayback.FadeOut(60000);
 		MusicPlayback.FadeOut(1);
 		System.Threading.Thread.Sleep(30);
@@ -70,25 +70,25 @@ public class AudioTests : TestSetup
 	[Fact]
 	public void FileNamesAreResolvedAsTheCommentsSay()
 	{
-		Music("d.ogg", 10);
-		Music("e.mid", 10);
-		Music("e.ogg", 10);
-		Assert.Equal("d.ogg", MusicPlayback.ResolveFileName(AppPaths.MusicPath, "d.wav"));
-		Assert.Equal("x.wav", MusicPlayback.ResolveFileName(AppPaths.MusicPath, "x.wav"));
-		Assert.Equal(AppPaths.MusicPath + "e.ogg", MusicPlayback.FindFileWithExtension(AppPaths.MusicPath, "e"));
+		Music("d.tok7", 10);
+		Music("e.tok10", 10);
+		Music("e.tok7", 10);
+		Assert.Equal("d.tok7", MusicPlayback.ResolveFileName(AppPaths.MusicPath, "d.tok8"));
+		Assert.Equal("x.tok8", MusicPlayback.ResolveFileName(AppPaths.MusicPath, "x.tok8"));
+		Assert.Equal(AppPaths.MusicPath + "e.tok7", MusicPlayback.FindFileWithExtension(AppPaths.MusicPath, "e"));
 		Assert.Null(MusicPlayback.FindFileWithExtension(AppPaths.MusicPath, "f"));
 	}
 
 	[Fact]
 	public void SoundsPlayOnlyWhenSoundIsOn()
 	{
-		File.WriteAllText(AppPaths.SoundPath + "hit.ogg", "x");
+		File.WriteAllText(AppPaths.SoundPath + "hit.tok7", "x");
 		MusicPlayback.PlaySound("hit");
-		Assert.Equal(AppPaths.SoundPath + "hit.ogg", Sound.LastPlayed);
-		File.WriteAllText(AppPaths.SoundPath + "miss.ogg", "x");
+		Assert.Equal(AppPaths.SoundPath + "hit.tok7", Sound.LastPlayed);
+		File.WriteAllText(AppPaths.SoundPath + "miss.tok7", "x");
 		File.WriteAllText(Path.Combine(Root, "settings.xml"), "<Options><Sound>False</Sound></Options>");
 		MusicPlayback.PlaySound("miss");
-		Assert.Equal(AppPaths.SoundPath + "hit.ogg", Sound.LastPlayed);
+		Assert.Equal(AppPaths.SoundPath + "hit.tok7", Sound.LastPlayed);
 	}
 
 	private static NativeAudio.Stream[] Streams(string file)
@@ -99,46 +99,46 @@ public class AudioTests : TestSetup
 	[Fact]
 	public void NotifierPlaysOnceOrRepeatsAndStopEndsIt()
 	{
-		Music("once.ogg", 20);
-		Music("loop.ogg", 20);
+		Music("once.tok7", 20);
+		Music("loop.tok7", 20);
 		using (Notifier notifier = new Notifier())
 		{
 			notifier.Play("once", 1);
-			Ui.WaitFor(() => Streams("once.ogg").Length == 1 && Streams("once.ogg")[0].Freed);
+			Ui.WaitFor(() => Streams("once.tok7").Length == 1 && Streams("once.tok7")[0].Freed);
 			System.Threading.Thread.Sleep(700);
-			Assert.Single(Streams("once.ogg"));
+			Assert.Single(Streams("once.tok7"));
 
 			notifier.Play("loop");
-			Ui.WaitFor(() => Streams("loop.ogg").Length >= 2);
-			Assert.True(Streams("loop.ogg").Length >= 2);
-			Assert.Equal(AppPaths.MusicPath + "loop.ogg", notifier.CurrentFile);
+			Ui.WaitFor(() => Streams("loop.tok7").Length >= 2);
+			Assert.True(Streams("loop.tok7").Length >= 2);
+			Assert.Equal(AppPaths.MusicPath + "loop.tok7", notifier.CurrentFile);
 
 			notifier.Stop();
-			int count = Streams("loop.ogg").Length;
-			Assert.True(Streams("loop.ogg").All(s => s.Freed));
+			int count = Streams("loop.tok7").Length;
+			Assert.True(Streams("loop.tok7").All(s => s.Freed));
 			System.Threading.Thread.Sleep(700);
-			Assert.Equal(count, Streams("loop.ogg").Length);
+			Assert.Equal(count, Streams("loop.tok7").Length);
 		}
 	}
 
 	[Fact]
 	public void CueFadesAndRemembersTheTrackThatResetPlays()
 	{
-		Music("first.ogg", 60000);
-		Music("second.ogg", 60000);
+		Music("first.tok7", 60000);
+		Music("second.tok7", 60000);
 		using (Notifier notifier = new Notifier())
 		{
 			notifier.Play("first");
-			Ui.WaitFor(() => Streams("first.ogg").Any(s => s.Playing));
-			notifier.Cue("second.ogg", 100);
-			Assert.Equal("second.ogg", notifier.RequestedName);
+			Ui.WaitFor(() => Streams("first.tok7").Any(s => s.Playing));
+			notifier.Cue("second.tok7", 100);
+			Assert.Equal("second.tok7", notifier.RequestedName);
 			Assert.True(notifier.SeekPosition >= Globals.GetTick());
 			System.Threading.Thread.Sleep(150);
-			Assert.Equal(0f, Streams("first.ogg")[0].Volume);
+			Assert.Equal(0f, Streams("first.tok7")[0].Volume);
 
 			notifier.Reset();
-			Ui.WaitFor(() => Streams("second.ogg").Any(s => s.Playing));
-			Assert.True(Streams("first.ogg")[0].Freed);
+			Ui.WaitFor(() => Streams("second.tok7").Any(s => s.Playing));
+			Assert.True(Streams("first.tok7")[0].Freed);
 			Assert.Null(notifier.RequestedName);
 			Assert.Equal(0, notifier.SeekPosition);
 			notifier.Stop();
@@ -151,17 +151,17 @@ public class AudioTests : TestSetup
 		string source = Path.Combine(Root, "remote") + Path.DirectorySeparatorChar;
 		Directory.CreateDirectory(source);
 		byte[] data = Enumerable.Range(0, 10000).Select(i => (byte)i).ToArray();
-		File.WriteAllBytes(source + "song.ogg", data);
+		File.WriteAllBytes(source + "song.tok7", data);
 		using (Notifier notifier = new Notifier())
 		{
-			System.IntPtr handle = notifier.OpenHandle(source + "song.ogg", AppPaths.MusicPath);
+			System.IntPtr handle = notifier.OpenHandle(source + "song.tok7", AppPaths.MusicPath);
 			Assert.True(handle != System.IntPtr.Zero);
 			NativeAudio.big(handle, false);
-			Ui.WaitFor(() => File.Exists(AppPaths.MusicPath + "song.ogg") && !File.Exists(AppPaths.MusicPath + "song.ogg.part"));
-			Assert.Equal(data, File.ReadAllBytes(AppPaths.MusicPath + "song.ogg"));
-			Assert.False(File.Exists(AppPaths.MusicPath + "song.ogg.part"));
+			Ui.WaitFor(() => File.Exists(AppPaths.MusicPath + "song.tok7") && !File.Exists(AppPaths.MusicPath + "song.tok7tok11"));
+			Assert.Equal(data, File.ReadAllBytes(AppPaths.MusicPath + "song.tok7"));
+			Assert.False(File.Exists(AppPaths.MusicPath + "song.tok7tok11"));
 
-			Assert.True(notifier.OpenHandle(source + "none.ogg", AppPaths.MusicPath) == System.IntPtr.Zero);
+			Assert.True(notifier.OpenHandle(source + "none.tok7", AppPaths.MusicPath) == System.IntPtr.Zero);
 			Assert.Empty(Directory.GetFiles(AppPaths.MusicPath, "none*"));
 		}
 	}

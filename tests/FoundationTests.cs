@@ -16,8 +16,11 @@ public class FoundationTests : TestSetup
 		Assert.Equal("273", document.SelectSingleNode("/Controls/Motions/Up").InnerText);
 		Assert.Equal("304", document.SelectSingleNode("/Controls/Motions/Actions").InnerText);
 
-		File.WriteAllText(file, "<Controls><Motions><Up>119</Up><Left>97</Left></Motions></Controls>");
+		Assert.Equal("102", document.SelectSingleNode("/Controls/Menu/Start").InnerText);
+
+		File.WriteAllText(file, "<Controls><Motions><Up>119</Up><Left>97</Left></Motions><Menu><Start>13</Start></Menu></Controls>");
 		KeyBindings.LoadBindings();
+		Assert.Equal(Key.Return, KeyBindings.FKey);
 		Assert.Equal((Key)119, KeyBindings.UpKey);
 		Assert.Equal((Key)97, KeyBindings.LeftKey);
 		Assert.Equal(Key.DownArrow, KeyBindings.DownKey);

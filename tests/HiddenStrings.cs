@@ -17,7 +17,7 @@ internal static class HiddenStrings
 	}
 
 	/// <summary>
-	/// The image extension table: ids for png, gif, two jpg forms, bmp, ico and the encrypted form.
+	/// The ids of ImageFileHelper's extension table.
 	/// </summary>
 	public static void SeedImageExtensions()
 	{

@@ -188,8 +188,8 @@ public class MapEditorTests : TestSetup
 	[Fact]
 	public void WeatherEntriesAreRenumberedOnRemoval()
 	{
-		HiddenStrings.Seed(1220764514, ":");
-		HiddenStrings.Seed(1220748901, ":");
+		HiddenStrings.Seed(1220764514, "tok12:");
+		HiddenStrings.Seed(1220748901, "tok13:");
 		Open("BUT06");
 		ComboBox weather = Field<ComboBox>("weatherDropdown");
 		for (int i = 1; i <= 3; i++)
@@ -200,7 +200,7 @@ public class MapEditorTests : TestSetup
 		ListBox list = Field<ListBox>("weatherListBox");
 		list.SelectItem(0);
 		Press("pageSix/Remove");
-		Assert.Equal(new[] { "1:2", "2:3" }, System.Array.ConvertAll(Texts(list), t => t.Substring(0, 3)));
+		Assert.Equal(new[] { "1tok12:2", "2tok12:3" }, System.Array.ConvertAll(Texts(list), t => t.Substring(0, 8)));
 	}
 
 	[Fact]

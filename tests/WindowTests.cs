@@ -93,6 +93,13 @@ public class WindowTests : TestSetup
 		Assert.Equal(2, FrameTimer.GameType);
 		Assert.Equal("1220804569", Logger().GetMessage());
 		Assert.DoesNotContain(window, WindowManager.Windows);
+
+		Logger().Write("old");
+		window = OpenProfiles();
+		Ui.Press(window.SecondButton);
+		Ui.Press(Ui.Find<Label>(window, "1220804159"));
+		Assert.Single(WindowManager.Windows, w => w is Logger);
+		Assert.Equal("1220804569", Logger().GetMessage());
 	}
 
 	[Fact]
@@ -156,9 +163,9 @@ public class WindowTests : TestSetup
 	[Fact]
 	public void ThemePickerPreviewsAppliesAndImportsThemes()
 	{
-		HiddenStrings.Seed(1220803683, "/preview.png");
+		HiddenStrings.Seed(1220803683, "/tok14");
 		string themes = AppPaths.GameRootDirectory();
-		SaveImage(themes + "Blue/preview.png", Color.Blue);
+		SaveImage(themes + "Blue/tok14", Color.Blue);
 		SaveImage(themes + "Blue/HomeMenu.png", Color.Blue);
 		ThemePickerWindow window = new ThemePickerWindow();
 		WindowManager.AddWindow(window);
@@ -166,7 +173,10 @@ public class WindowTests : TestSetup
 		Ui.WaitFor(() => list.Items.Count == 2);
 		Assert.Equal(new[] { "Blue", "Default" }, list.Items.ConvertAll(i => i.TextIdentifier).ToArray());
 
-		list.SelectItem("Blue");
+		Ui.Click(list);
+		Ui.Click(new Point(window.X + 50, window.Y + Window.TitleBarHeight + 242));
+		Assert.Equal("Blue", list.SelectedItem.TextIdentifier);
+		Assert.Contains(window, WindowManager.Windows);
 		PictureBox preview = Ui.Find<PictureBox>(window, "1220803832");
 		Assert.Equal(Color.Blue.ToArgb(), preview.Image.GetPixel(new Point(1, 1)).ToArgb());
 
@@ -175,12 +185,12 @@ public class WindowTests : TestSetup
 		Ui.Press(Ui.Find<Button>(window, "1220803645"));
 		Assert.Equal(new[] { "1220750571" }, asked);
 
-		SaveImage(Path.Combine(Root, "Red", "preview.png"), Color.Red);
+		SaveImage(Path.Combine(Root, "Red", "tok14"), Color.Red);
 		ZipFile.CreateFromDirectory(Path.Combine(Root, "Red"), Path.Combine(Root, "Red.zip"));
 		OpenFileDialog.Answer = dialog => { dialog.FileName = Path.Combine(Root, "Red.zip"); return DialogResult.OK; };
 		Ui.Press(Ui.Find<Button>(window, "1220803645"));
 		Ui.WaitFor(() => list.Items.Count == 3);
-		Assert.True(File.Exists(themes + "Red/preview.png"));
+		Assert.True(File.Exists(themes + "Red/tok14"));
 
 		list.SelectItem("Blue");
 		Ui.Press(Ui.Find<Button>(window, "1220741962"));

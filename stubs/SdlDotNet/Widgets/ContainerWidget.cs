@@ -102,7 +102,15 @@ namespace SdlDotNet.Widgets
         {
             base.DrawContent(buffer);
             foreach (Widget child in children.ToArray())
-                child.BlitToScreen(buffer);
+            {
+                if (!child.OnTop)
+                    child.BlitToScreen(buffer);
+            }
+            foreach (Widget child in children.ToArray())
+            {
+                if (child.OnTop)
+                    child.BlitToScreen(buffer);
+            }
         }
 
         private MouseButtonEventArgs ToClient(MouseButtonEventArgs e)
@@ -112,16 +120,22 @@ namespace SdlDotNet.Widgets
         }
 
         /// <summary>
-        /// The topmost visible child under a point in this container's coordinates.
+        /// The topmost visible child under a point in this container's coordinates: one drawn on
+        /// top of the others first.
         /// </summary>
         private Widget ChildAt(Point point)
         {
+            Widget found = null;
             for (int i = children.Count - 1; i >= 0; i--)
             {
                 if (children[i].Visible && children[i].Bounds.Contains(point))
-                    return children[i];
+                {
+                    if (children[i].OnTop)
+                        return children[i];
+                    found = found ?? children[i];
+                }
             }
-            return null;
+            return found;
         }
     }
 

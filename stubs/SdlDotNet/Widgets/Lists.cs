@@ -100,6 +100,8 @@ namespace SdlDotNet.Widgets
 
         public bool IsOpen { get; private set; }
 
+        public override bool OnTop => IsOpen;
+
         public void SelectItem(int index)
         {
             SelectedIndex = index >= 0 && index < Items.Count ? index : -1;

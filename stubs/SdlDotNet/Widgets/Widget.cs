@@ -104,6 +104,12 @@ namespace SdlDotNet.Widgets
 
         public bool Visible { get; set; } = true;
 
+        /// <summary>
+        /// True while the widget is drawn over its siblings and takes their clicks, as an open
+        /// list does.
+        /// </summary>
+        public virtual bool OnTop => false;
+
         public Color BackColor { get; set; } = Color.Transparent;
 
         public Color ForeColor { get; set; } = Color.Black;

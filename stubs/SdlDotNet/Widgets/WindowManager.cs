@@ -30,8 +30,12 @@ namespace SdlDotNet.Widgets
 
         public static IList<Window> Windows => windows.AsReadOnly();
 
+        /// <summary>
+        /// Adds a window and gives it the keys; it takes the place of an open window of its name.
+        /// </summary>
         public static void AddWindow(Window window)
         {
+            windows.RemoveAll(w => w != window && w.Name == window.Name);
             if (!windows.Contains(window))
                 windows.Add(window);
             ActiveWindow = window;
