@@ -1,7 +1,10 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Drawing;
 using System.IO;
+using System.Reflection;
 using System.Xml;
 using Client.Logic.Maps;
 using SdlDotNet.Widgets;
@@ -106,6 +109,14 @@ internal sealed partial class MapEditorForm : BaseScreen
         BuildSecondSlotsPanel();
         BuildFirstPage();
         BuildSecondPage();
+        // The pages that hold inputs and lists are built now, so saved values have a place.
+        BuildColorPanel();
+        BuildPageFour();
+        BuildPageFive();
+        BuildPageSix();
+        BuildPageSeven();
+        BuildPageNine();
+        BuildPageEleven();
         rootPanel.Visible = true;
         buttonPanel.Visible = true;
         LoadValues(SaveFileName);
@@ -165,15 +176,141 @@ internal sealed partial class MapEditorForm : BaseScreen
     }
 
     /// <summary>
-    /// Writes the header's two numbers and each values array, row by row, as XML.
+    /// Each list of the pages with the entries behind its rows; the weather list has only rows.
+    /// </summary>
+    private IEnumerable<KeyValuePair<ListBox, IList>> Lists()
+    {
+        yield return new KeyValuePair<ListBox, IList>(eventListBox, eventEntries);
+        yield return new KeyValuePair<ListBox, IList>(npcListBox, npcEntries);
+        yield return new KeyValuePair<ListBox, IList>(tileListBox, tileEntries);
+        yield return new KeyValuePair<ListBox, IList>(weatherListBox, null);
+        yield return new KeyValuePair<ListBox, IList>(shopItemListBox, shopItemEntries);
+    }
+
+    /// <summary>
+    /// The inputs of the header and of every page, by name.
+    /// </summary>
+    private static void FindInputs(ContainerWidget parent, Dictionary<string, Widget> inputs)
+    {
+        foreach (Widget child in parent.ChildWidgets)
+        {
+            if (child is ContainerWidget)
+            {
+                FindInputs((ContainerWidget)child, inputs);
+            }
+            else if (child is RangeWidget || child is TextBox || child is CheckBox || child is ComboBox)
+            {
+                inputs[child.Name] = child;
+            }
+        }
+    }
+
+    private static string InputValue(Widget input)
+    {
+        if (input is RangeWidget)
+        {
+            return ((RangeWidget)input).Value.ToString();
+        }
+        if (input is CheckBox)
+        {
+            return ((CheckBox)input).Checked.ToString();
+        }
+        if (input is ComboBox)
+        {
+            return ((ComboBox)input).SelectedIndex.ToString();
+        }
+        return input.Text;
+    }
+
+    private static void SetInputValue(Widget input, string value)
+    {
+        if (input is RangeWidget)
+        {
+            ((RangeWidget)input).Value = int.Parse(value);
+        }
+        else if (input is CheckBox)
+        {
+            ((CheckBox)input).Checked = bool.Parse(value);
+        }
+        else if (input is ComboBox)
+        {
+            ((ComboBox)input).SelectItem(int.Parse(value));
+        }
+        else
+        {
+            input.Text = value;
+        }
+    }
+
+    /// <summary>
+    /// An entry's fields as attributes; a tile entry's are those of its tile and its index.
+    /// </summary>
+    private static void WriteFields(XmlWriter writer, object entry)
+    {
+        MapCursor cursor = entry as MapCursor;
+        if (cursor != null)
+        {
+            writer.WriteAttributeString("index", cursor.Index().ToString());
+            entry = cursor.Tile;
+        }
+        foreach (FieldInfo field in entry.GetType().GetFields())
+        {
+            if (field.GetValue(entry) != null)
+            {
+                writer.WriteAttributeString(field.Name, Convert.ToString(field.GetValue(entry), CultureInfo.InvariantCulture));
+            }
+        }
+    }
+
+    private static object ReadFields(XmlElement element, Type type)
+    {
+        object entry = Activator.CreateInstance(type);
+        MapCursor cursor = entry as MapCursor;
+        object target = entry;
+        if (cursor != null)
+        {
+            cursor.SetIndex(int.Parse(element.GetAttribute("index")));
+            target = cursor.Tile;
+        }
+        foreach (FieldInfo field in target.GetType().GetFields())
+        {
+            if (element.HasAttribute(field.Name))
+            {
+                string text = element.GetAttribute(field.Name);
+                field.SetValue(target, field.FieldType.IsEnum ? Enum.Parse(field.FieldType, text) : Convert.ChangeType(text, field.FieldType, CultureInfo.InvariantCulture));
+            }
+        }
+        return entry;
+    }
+
+    /// <summary>
+    /// The picture of each picker slot with the values behind it, in the ranges of selectedSlot.
+    /// </summary>
+    private void PickerSlots(out int[][,] values, out PictureBox[][] pictures, out Panel[] pages)
+    {
+        values = new[] { slotCounts, firstValues, secondSlotCounts, secondValues, tileValues };
+        pictures = new[] { slotIcons, firstPictures, secondSlotIcons, secondPictures, tileLayerPictures };
+        pages = new[] { slotsPanel, firstPage, secondSlotsPanel, secondPage, pageSeven };
+    }
+
+    /// <summary>
+    /// Writes every input by name, each values array row by row, and each list's rows with their
+    /// entries, as XML.
     /// </summary>
     private void SaveValues(string fileName)
     {
+        Dictionary<string, Widget> inputs = new Dictionary<string, Widget>();
+        FindInputs(rootPanel, inputs);
         using (XmlWriter writer = XmlWriter.Create(AppPaths.StartPath + fileName, OptionStore.GeneralSettings))
         {
             writer.WriteStartElement("MapEditor");
-            writer.WriteAttributeString("first", firstCountInput.Value.ToString());
-            writer.WriteAttributeString("second", secondCountInput.Value.ToString());
+            foreach (Widget input in inputs.Values)
+            {
+                writer.WriteStartElement("input");
+                writer.WriteAttributeString("name", input.Name);
+                writer.WriteString(InputValue(input));
+                writer.WriteEndElement();
+            }
             foreach (KeyValuePair<string, int[,]> values in ValueArrays())
             {
                 for (int row = 0; row < values.Value.GetLength(0); row++)
@@ -186,12 +323,26 @@ internal sealed partial class MapEditorForm : BaseScreen
                     writer.WriteElementString(values.Key, string.Join(" ", cells));
                 }
             }
+            foreach (KeyValuePair<ListBox, IList> list in Lists())
+            {
+                for (int i = 0; i < list.Key.Items.Count; i++)
+                {
+                    writer.WriteStartElement(list.Key.Name);
+                    writer.WriteAttributeString("text", list.Key.Items[i].TextIdentifier);
+                    if (list.Value != null)
+                    {
+                        WriteFields(writer, list.Value[i]);
+                    }
+                    writer.WriteEndElement();
+                }
+            }
             writer.WriteEndElement();
         }
     }
 
     /// <summary>
-    /// Reads what SaveValues wrote; with no file the values stay as they are.
+    /// Reads what SaveValues wrote and shows the picked tiles again; with no file the values stay
+    /// as they are.
     /// </summary>
     private void LoadValues(string fileName)
     {
@@ -201,8 +352,16 @@ internal sealed partial class MapEditorForm : BaseScreen
         }
         XmlDocument document = new XmlDocument();
         document.Load(AppPaths.StartPath + fileName);
-        firstCountInput.Value = int.Parse(document.DocumentElement.GetAttribute("first"));
-        secondCountInput.Value = int.Parse(document.DocumentElement.GetAttribute("second"));
+        Dictionary<string, Widget> inputs = new Dictionary<string, Widget>();
+        FindInputs(rootPanel, inputs);
+        foreach (XmlElement element in document.DocumentElement.SelectNodes("input"))
+        {
+            Widget input;
+            if (inputs.TryGetValue(element.GetAttribute("name"), out input))
+            {
+                SetInputValue(input, element.InnerText);
+            }
+        }
         foreach (KeyValuePair<string, int[,]> values in ValueArrays())
         {
             XmlNodeList rows = document.DocumentElement.SelectNodes(values.Key);
@@ -213,6 +372,27 @@ internal sealed partial class MapEditorForm : BaseScreen
                 {
                     values.Value[row, column] = int.Parse(cells[column]);
                 }
+            }
+        }
+        foreach (KeyValuePair<ListBox, IList> list in Lists())
+        {
+            list.Key.Items.Clear();
+            list.Value?.Clear();
+            foreach (XmlElement element in document.DocumentElement.SelectNodes(list.Key.Name))
+            {
+                list.Key.Items.Add(new ListBoxTextItem(FontLoader.LoadFont(StringTable.GetString(1220747331), 10), element.GetAttribute("text")));
+                list.Value?.Add(ReadFields(element, list.Value.GetType().GetGenericArguments()[0]));
+            }
+        }
+        int[][,] slotValues;
+        PictureBox[][] pictures;
+        Panel[] pages;
+        PickerSlots(out slotValues, out pictures, out pages);
+        for (int range = 0; range < pictures.Length; range++)
+        {
+            for (int slot = 0; slot < pictures[range].Length; slot++)
+            {
+                pictures[range][slot].Image = TileSheetManager.Instance.GetSheet(slotValues[range][0, slot]).GetTile(slotValues[range][1, slot]);
             }
         }
     }

@@ -371,9 +371,10 @@ internal sealed partial class MapEditorForm : BaseScreen
     private void PickTile(object sender, MouseButtonEventArgs e)
     {
         int[] offsets = { 0, 22, 44, 67, 89 };
-        int[][,] values = { slotCounts, firstValues, secondSlotCounts, secondValues, tileValues };
-        PictureBox[][] pictures = { slotIcons, firstPictures, secondSlotIcons, secondPictures, tileLayerPictures };
-        Panel[] pages = { slotsPanel, firstPage, secondSlotsPanel, secondPage, pageSeven };
+        int[][,] values;
+        PictureBox[][] pictures;
+        Panel[] pages;
+        PickerSlots(out values, out pictures, out pages);
         int range = offsets.Length - 1;
         while (selectedSlot < offsets[range])
         {

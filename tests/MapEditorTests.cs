@@ -1,6 +1,7 @@
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using SdlDotNet.Widgets;
 using Xunit;
@@ -9,7 +10,7 @@ public class MapEditorTests : TestSetup
 {
 	private readonly RecordingPlayer player = Ui.Start();
 
-	private readonly MapEditorForm form;
+	private MapEditorForm form;
 
 	public MapEditorTests()
 	{
@@ -35,7 +36,7 @@ public class MapEditorTests : TestSetup
 
 	private static string[] Texts(ListBox list)
 	{
-		return list.Items.ConvertAll(item => item.TextIdentifier).ToArray();
+		return list.Items.Select(item => item.TextIdentifier).ToArray();
 	}
 
 	[Fact]
@@ -140,6 +141,9 @@ public class MapEditorTests : TestSetup
 		Press("pageFour/Remove");
 		Assert.Equal(new[] { 4, 6 }, entries.ConvertAll(e => e.Id).ToArray());
 		Assert.StartsWith("2", Texts(list)[1]);
+		Press("pageFour/Remove");
+		Press("pageFour/Load");
+		Assert.Equal(new[] { 4, 6 }, entries.ConvertAll(e => e.Id).ToArray());
 	}
 
 	[Fact]
@@ -153,6 +157,7 @@ public class MapEditorTests : TestSetup
 		Field<NumericUpDown>("npcIdInput").Value = 8;
 		Press("pageFive/Replace");
 		Field<ComboBox>("npcStatusDropdown").SelectItem(0);
+		Field<ListBox>("npcListBox").SelectItem(0);
 		Press("pageFive/Load");
 		var npcs = Field<System.Collections.Generic.List<Client.Logic.Maps.MapNpcSettings>>("npcEntries");
 		Assert.Equal(8, npcs[0].NpcNum);
@@ -234,9 +239,17 @@ public class MapEditorTests : TestSetup
 	}
 
 	[Fact]
-	public void SaveAndLoadPatternRoundTripTheValues()
+	public void SaveAndLoadPatternRoundTripTheValuesAndRedrawThePictures()
 	{
-		Field<int[,]>("secondSlotCounts")[1, 22] = 17;
+		Directory.CreateDirectory(AppPaths.GfxPath + "Tiles");
+		using (Bitmap sheet = new Bitmap(64, 64))
+		{
+			using (Graphics g = Graphics.FromImage(sheet))
+				g.FillRectangle(Brushes.Red, 32, 0, 32, 32);
+			sheet.Save(AppPaths.GfxPath + "Tiles/5.png", ImageFormat.Png);
+		}
+		Field<int[,]>("secondSlotCounts")[0, 22] = 5;
+		Field<int[,]>("secondSlotCounts")[1, 22] = 1;
 		Field<NumericUpDown>("firstCountInput").Value = 1234;
 		Press("DAHJDFJHSS");
 		Assert.Equal(1234, Field<NumericUpDown>("firstCountInput").Value);
@@ -244,11 +257,44 @@ public class MapEditorTests : TestSetup
 		Field<int[,]>("secondSlotCounts")[1, 22] = 0;
 		Field<NumericUpDown>("firstCountInput").Value = 5;
 		Press("DAHJDFJHSS");
-		Assert.Equal(17, Field<int[,]>("secondSlotCounts")[1, 22]);
+		Assert.Equal(1, Field<int[,]>("secondSlotCounts")[1, 22]);
 		Assert.Equal(1234, Field<NumericUpDown>("firstCountInput").Value);
+		Assert.Equal(Color.Red.ToArgb(), Field<PictureBox[]>("secondSlotIcons")[22].Image.GetPixel(new Point(5, 5)).ToArgb());
+	}
 
+	[Fact]
+	public void SaveKeepsEveryInputAndListForTheNextOpening()
+	{
+		Field<NumericUpDown>("redInput").Value = 200;
+		Field<NumericUpDown>("eventIdInput").Value = 4;
+		Field<TextBox>("eventTagBox").Text = "door";
+		Press("pageFour/Add");
+		Field<NumericUpDown>("npcIdInput").Value = 3;
+		Field<ComboBox>("npcStatusDropdown").SelectItem(2);
+		Press("pageFive/Add");
+		Field<ComboBox>("tileTypeDropdown").SelectItem(1);
+		Field<int[,]>("tileValues")[1, 4] = 12;
+		Field<NumericUpDown>("tileIndexInput").Value = 7;
+		Press("pageSeven/Add");
+		Field<ComboBox>("weatherDropdown").SelectItem(2);
+		Press("pageSix/Add");
+		Field<TextBox>("shopText1Box").Text = "apple";
+		Press("pageNine/Add");
+		string[] lists = { "eventListBox", "npcListBox", "tileListBox", "weatherListBox", "shopItemListBox" };
+		string[][] texts = System.Array.ConvertAll(lists, name => Texts(Field<ListBox>(name)));
 		Press("GOMMPUMPAM");
-		MapEditorForm reopened = new MapEditorForm();
-		Assert.Equal(1234, ((NumericUpDown)typeof(MapEditorForm).GetField("firstCountInput", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(reopened)).Value);
+		Press("OKBUTTON");
+
+		GameHost2.ShowMainMenu();
+		Ui.Click(Ui.Find<Button>(WindowManager.FindWindow(HomeMenu.WindowName), "homeMenu/Map editor"));
+		form = (MapEditorForm)WindowManager.ActiveWindow;
+		Assert.Equal(200, Field<NumericUpDown>("redInput").Value);
+		Assert.Equal(texts, System.Array.ConvertAll(lists, name => Texts(Field<ListBox>(name))));
+		Assert.Equal("door", Field<System.Collections.Generic.List<Client.Logic.Maps.MapEventEntry>>("eventEntries")[0].Tag);
+		Assert.Equal(Client.Logic.Enums.StatusAilment.Freeze, Field<System.Collections.Generic.List<Client.Logic.Maps.MapNpcSettings>>("npcEntries")[0].Status);
+		MapCursor tile = Field<System.Collections.Generic.List<MapCursor>>("tileEntries")[0];
+		Assert.Equal(12, tile.Tile.Layer4);
+		Assert.Equal(7, tile.Index());
+		Assert.Equal("apple", Field<System.Collections.Generic.List<Client.Logic.Maps.ShopItemEntry>>("shopItemEntries")[0].Text1);
 	}
 }

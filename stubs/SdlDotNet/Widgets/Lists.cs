@@ -2,6 +2,7 @@
 // bars.
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Drawing;
 using SdlDotNet.Graphics;
 
@@ -36,11 +37,12 @@ namespace SdlDotNet.Widgets
         {
             BackColor = Color.White;
             BorderStyle = BorderStyle.FixedSingle;
+            Items = new ItemCollection(this);
         }
 
         public event EventHandler ItemSelected;
 
-        public List<ListBoxTextItem> Items { get; } = new List<ListBoxTextItem>();
+        public ItemCollection Items { get; }
 
         public int SelectedIndex { get; set; } = -1;
 
@@ -63,6 +65,34 @@ namespace SdlDotNet.Widgets
             if (row < Items.Count)
                 SelectItem(row);
             base.OnClick(e);
+        }
+
+        /// <summary>
+        /// The rows; clearing them drops the selection, and removing the selected row drops it too.
+        /// </summary>
+        public sealed class ItemCollection : Collection<ListBoxTextItem>
+        {
+            private readonly ListBox owner;
+
+            internal ItemCollection(ListBox owner)
+            {
+                this.owner = owner;
+            }
+
+            protected override void ClearItems()
+            {
+                base.ClearItems();
+                owner.SelectedIndex = -1;
+            }
+
+            protected override void RemoveItem(int index)
+            {
+                base.RemoveItem(index);
+                if (owner.SelectedIndex == index)
+                    owner.SelectedIndex = -1;
+                else if (owner.SelectedIndex > index)
+                    owner.SelectedIndex--;
+            }
         }
 
         protected override void DrawContent(Surface buffer)
