@@ -1,7 +1,7 @@
 using System.Drawing;
 
 /// <summary>
-/// A navigator menu: a frame in the middle of the game screen that keeps its active flag.
+/// A navigator menu: a framed panel in the middle of the game screen that keeps its active flag.
 /// </summary>
 internal abstract class HostedPanel : ContainerBase, IHostedWidget
 {
@@ -11,6 +11,9 @@ internal abstract class HostedPanel : ContainerBase, IHostedWidget
 	{
 		Size = new Size(300, 200);
 		Location = SdlDotNet.Widgets.DrawingSupport.GetCenter(ScreenManager.GetGameScreen().Size, Size);
+		BackColor = Color.FromArgb(220, 24, 32, 64);
+		BorderStyle = SdlDotNet.Widgets.BorderStyle.FixedSingle;
+		BorderColor = Color.WhiteSmoke;
 	}
 
 	public ContainerBase GetWidget()

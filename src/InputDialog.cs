@@ -96,7 +96,7 @@ internal sealed class InputDialog : ContainerBase, IHostedWidget
 	{
 		FrameTimer.btj(Player.GetMyPlayer().Name);
 		ScreenNavigator.HideIfIdle();
-		GameHost.Player.Play(StringTable.GetString(1220749319));
+		MusicPlayback.PlaySound(StringTable.GetString(1220749319));
 	}
 
 	private void CopyText_Click(object A_0, SdlDotNet.Widgets.MouseButtonEventArgs A_1)
@@ -104,7 +104,7 @@ internal sealed class InputDialog : ContainerBase, IHostedWidget
 		// The text is passed as typed, even when empty.
 		FrameTimer.btj(this.txtInput.Text);
 		ScreenNavigator.HideIfIdle();
-		GameHost.Player.Play(StringTable.GetString(1220749319));
+		MusicPlayback.PlaySound(StringTable.GetString(1220749319));
 	}
 
 	/// <summary>
@@ -113,6 +113,6 @@ internal sealed class InputDialog : ContainerBase, IHostedWidget
 	private void Close_Click(object A_0, SdlDotNet.Widgets.MouseButtonEventArgs A_1)
 	{
 		ScreenNavigator.HideIfIdle();
-		GameHost.Player.Play(StringTable.GetString(1220753250));
+		MusicPlayback.PlaySound(StringTable.GetString(1220753250));
 	}
 }

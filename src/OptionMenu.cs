@@ -134,14 +134,14 @@ internal sealed class OptionMenu : ContainerBase, IHostedWidget
 				else
 					this.SelectOption(arrow.GetDirection() + 1);
 				// The move sound plays after the new index is set, on every Up or Down press.
-				GameHost.Player.Play("selectionMenu");
+				MusicPlayback.PlaySound("selectionMenu");
 				return;
 			// Up moves from the first entry back to the last, mirroring the Down case.
 			case SdlDotNet.Input.Key.UpArrow: if(arrow.GetDirection() == 0)
 					this.SelectOption(4);
 				else
 					this.SelectOption(arrow.GetDirection() - 1);
-				GameHost.Player.Play("selectionMenu");
+				MusicPlayback.PlaySound("selectionMenu");
 				return;
 			case SdlDotNet.Input.Key.Return: 
 				// Enter runs whatever entry the arrow currently marks, the same path a mouse click
@@ -162,23 +162,23 @@ internal sealed class OptionMenu : ContainerBase, IHostedWidget
 		switch (option) {
 			case 0: 
 				ScreenNavigator.ShowOptions();
-				GameHost.Player.Play("validation");
+				MusicPlayback.PlaySound("validation");
 				return ;
 			case 1: 
 				ScreenNavigator.ShowItemView(1);
-				GameHost.Player.Play("validation");
+				MusicPlayback.PlaySound("validation");
 				return ;
 			case 2: 
 				ScreenNavigator.ShowAbout();
-				GameHost.Player.Play("validation");
+				MusicPlayback.PlaySound("validation");
 				return ;
 			case 3: 
 				ScreenNavigator.ShowRegister();
-				GameHost.Player.Play("validation");
+				MusicPlayback.PlaySound("validation");
 				return ;
 			case 4: 
 				ScreenNavigator.ShowHelp();
-				GameHost.Player.Play("validation");
+				MusicPlayback.PlaySound("validation");
 				return ;
 			default: 
 				break;

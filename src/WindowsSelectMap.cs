@@ -131,7 +131,7 @@ internal sealed partial class ChoiceMenuWindow : ContainerBase, IHostedWidget
 				{
 					this.MoveCursor(this._sm.GetDirection() + 1);
 				}
-				GameHost.Player.Play(StringTable.GetString(1220752673));
+				MusicPlayback.PlaySound(StringTable.GetString(1220752673));
 				return;
 			case Key.UpArrow:
 				if (this._sm.GetDirection() == 0)
@@ -142,7 +142,7 @@ internal sealed partial class ChoiceMenuWindow : ContainerBase, IHostedWidget
 				{
 					this.MoveCursor(this._sm.GetDirection() - 1);
 				}
-				GameHost.Player.Play(StringTable.GetString(1220752673));
+				MusicPlayback.PlaySound(StringTable.GetString(1220752673));
 				return;
 			// Enter runs the same action as clicking the row under the arrow.
 			case Key.Return:
@@ -150,7 +150,7 @@ internal sealed partial class ChoiceMenuWindow : ContainerBase, IHostedWidget
 				return;
 			case Key.Backspace:
 				this.WindowMapSelect_Cancel();
-				GameHost.Player.Play(StringTable.GetString(1220753250));
+				MusicPlayback.PlaySound(StringTable.GetString(1220753250));
 				break;
 			default:
 				return;

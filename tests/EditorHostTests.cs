@@ -21,6 +21,7 @@ public class EditorHostTests : TestSetup
 			page = new TabPage("script");
 			tabs.TabPages.Add(page);
 			form.Controls.Add(tabs);
+			typeof(UiHost).GetField("handle", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
 			UiHost.getHandle();
 			form.Shown += (s, e) => ready.Set();
 			Application.Run(form);

@@ -35,6 +35,34 @@ public class NavigationTests : TestSetup
 		Assert.True(Navigator.Visible);
 		Assert.Equal(3, Navigator.GetChildren().Count);
 		Assert.Same(ScreenManager.GetGameScreen(), WindowManager.ActiveWindow);
+
+		Ui.Key(Key.Return);
+		Ui.Click(HomeButton("Navigator"));
+		Ui.Key(Key.DownArrow);
+		Assert.Equal(new Point(18, 53), ArrowLocation((OptionMenu)Navigator.FindChild("1220751514")));
+	}
+
+	[Fact]
+	public void ScriptEditorOpensThePickedFileOnItsTab()
+	{
+		GameHost2.ShowMainMenu();
+		// The program makes the UI-thread control on its one thread; here that is the test's.
+		typeof(UiHost).GetField("handle", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+		int open = System.Windows.Forms.Application.OpenForms.Count;
+		OpenFileDialog.Answer = dialog => DialogResult.Cancel;
+		Ui.Click(HomeButton("Script editor"));
+		Assert.Equal(open, System.Windows.Forms.Application.OpenForms.Count);
+
+		string file = System.IO.Path.Combine(Root, "intro.txt");
+		System.IO.File.WriteAllText(file, "line one\nline two");
+		OpenFileDialog.Answer = dialog => { dialog.FileName = file; return DialogResult.OK; };
+		Ui.Click(HomeButton("Script editor"));
+		System.Windows.Forms.Form window = System.Windows.Forms.Application.OpenForms[open];
+		System.Windows.Forms.TabPage page = ((System.Windows.Forms.TabControl)window.Controls[0]).TabPages[0];
+		Assert.Equal("intro.txt", page.Text);
+		Assert.Equal(file, ((SyntaxEditorHost)page.Tag).GetDocumentName());
+		Assert.Equal(new[] { "line one", "line two" }, ((SyntaxEditorHost)page.Tag).GetSyntaxBox().Document.Lines);
+		window.Close();
 	}
 
 	private static Point ArrowLocation(OptionMenu menu)
@@ -45,6 +73,8 @@ public class NavigationTests : TestSetup
 	[Fact]
 	public void OptionMenuMovesItsArrowWithWrapAndOpensTheMatchingPanel()
 	{
+		System.IO.File.WriteAllText(AppPaths.SoundPath + "selectionMenu", "x");
+		System.IO.File.WriteAllText(AppPaths.SoundPath + "validation", "x");
 		ScreenNavigator.ShowHome();
 		OptionMenu menu = (OptionMenu)Navigator.FindChild("1220751514");
 		Ui.Key(Key.UpArrow);
@@ -53,12 +83,16 @@ public class NavigationTests : TestSetup
 		Assert.Equal(new Point(18, 23), ArrowLocation(menu));
 		Ui.Key(Key.DownArrow);
 		Assert.Equal(new Point(18, 53), ArrowLocation(menu));
-		Assert.Equal(new[] { "selectionMenu", "selectionMenu", "selectionMenu" }, player.Played);
+		Assert.Equal(AppPaths.SoundPath + "selectionMenu", SdlDotNet.Audio.Sound.LastPlayed);
+		Assert.Empty(player.Played);
 
+		System.IO.File.WriteAllText(System.IO.Path.Combine(Root, "settings.xml"), "<Options><Sound>False</Sound></Options>");
 		Ui.Key(Key.Return);
 		Assert.IsType<ky>(Navigator.GetChildren()[0]);
 		Assert.Equal(1, ((ky)Navigator.GetChildren()[0]).ItemId);
-		Assert.Equal("validation", player.Played[3]);
+		Assert.Equal(AppPaths.SoundPath + "selectionMenu", SdlDotNet.Audio.Sound.LastPlayed);
+		Ui.Tick();
+		Assert.NotEqual(Color.Black.ToArgb(), SdlDotNet.Graphics.Video.Screen.GetPixel(new Point(400, 300)).ToArgb());
 
 		ScreenNavigator.ShowHome();
 		Ui.Click(Ui.Find<Label>((OptionMenu)Navigator.FindChild("1220751514"), "Quitter"));
@@ -72,27 +106,32 @@ public class NavigationTests : TestSetup
 		string[] buttons = { "1220742695", "1220742695", "1220742724", "1220753530" };
 		string[] typed = { "hello", "", "", "" };
 		string[] sent = { "btj hello", "btj ", "btj Pat", null };
+		System.IO.File.WriteAllText(AppPaths.SoundPath + "1220749319", "x");
+		System.IO.File.WriteAllText(AppPaths.SoundPath + "1220753250", "x");
+		GameHost2.ShowMainMenu();
 		for (int i = 0; i < buttons.Length; i++)
 		{
 			FrameTimer.Requests.Clear();
-			InputDialog dialog = new InputDialog("dialog");
-			ScreenNavigator.ShowWidget(dialog);
+			Ui.Click(HomeButton("Input dialog"));
+			InputDialog dialog = (InputDialog)Navigator.GetChildren()[0];
 			Ui.Click(Ui.Find<TextBox>(dialog, "1220742672"));
 			Ui.Type(typed[i]);
 			Ui.Click(Ui.Find<Button>(dialog, buttons[i]));
 			Assert.False(Navigator.Visible);
 			Assert.Equal(sent[i] == null ? new string[0] : new[] { sent[i] }, FrameTimer.Requests);
-			Assert.Equal(i == 3 ? "1220753250" : "1220749319", player.Played[player.Played.Count - 1]);
+			Assert.Equal(AppPaths.SoundPath + (i == 3 ? "1220753250" : "1220749319"), SdlDotNet.Audio.Sound.LastPlayed);
 		}
 	}
 
 	[Fact]
 	public void ChoiceMenuActsOnItsItemByClickAndKeysAndBackspaceRemovesIt()
 	{
-		ChoiceMenuWindow play = new ChoiceMenuWindow("choice", new ItemHandle(7), MenuKind.Play);
-		ScreenNavigator.ShowWidget(play);
+		System.IO.File.WriteAllText(AppPaths.SoundPath + "1220753250", "x");
+		GameHost2.ShowMainMenu();
+		Ui.Click(HomeButton("Item menu"));
+		ChoiceMenuWindow play = (ChoiceMenuWindow)Navigator.GetChildren()[0];
 		Ui.Click(Ui.Find<Label>(play, "1220740387"));
-		Assert.Equal(new[] { "PlayItem 7" }, FrameTimer.Requests);
+		Assert.Equal(new[] { "PlayItem 1" }, FrameTimer.Requests);
 		Assert.False(Navigator.Visible);
 
 		ChoiceMenuWindow edit = new ChoiceMenuWindow("choice", new ItemHandle(8), MenuKind.Edit);
@@ -100,7 +139,7 @@ public class NavigationTests : TestSetup
 		Ui.Key(Key.Return);
 		Ui.Key(Key.DownArrow);
 		Ui.Key(Key.Return);
-		Assert.Equal(new[] { "PlayItem 7", "EditItem 8" }, FrameTimer.Requests);
+		Assert.Equal(new[] { "PlayItem 1", "EditItem 8" }, FrameTimer.Requests);
 
 		ChoiceMenuWindow other = new ChoiceMenuWindow("choice", new ItemHandle(9), MenuKind.Edit);
 		ScreenNavigator.ShowWidget(other);
@@ -112,7 +151,7 @@ public class NavigationTests : TestSetup
 		ScreenNavigator.ShowWidget(removed);
 		Ui.Key(Key.Backspace);
 		Assert.Empty(Navigator.GetChildren());
-		Assert.Equal("1220753250", player.Played[player.Played.Count - 1]);
+		Assert.Equal(AppPaths.SoundPath + "1220753250", SdlDotNet.Audio.Sound.LastPlayed);
 	}
 
 	private sealed class Probe : HostedPanel
