@@ -8,7 +8,6 @@ using System.Threading;
 internal sealed class Cursor
 {
 	private readonly ManualResetEvent signal;
-	private readonly List<SceneNpc> npcs = new List<SceneNpc>();
 	private int index;
 	private SceneStep nextStep;
 	private bool waiting;
@@ -50,9 +49,12 @@ internal sealed class Cursor
 		nextStep = value;
 	}
 
+	/// <summary>
+	/// The NPCs of the scene on the game screen.
+	/// </summary>
 	public List<SceneNpc> GetNpcs()
 	{
-		return npcs;
+		return ScreenManager.GetGameScreen().GetNpcs();
 	}
 
 	/// <summary>

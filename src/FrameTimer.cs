@@ -1,15 +1,23 @@
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 
 /// <summary>
 /// Stand-in for the connection to the game's server, which is not part of this program: each
-/// request the client makes is kept, in order, in Requests.
+/// request and packet the client sends is kept, in order, and appended to server.log in the run
+/// folder. The start of a session is answered with the packets of the run folder's server.txt,
+/// one a line, fields separated by '|', the header first.
 /// </summary>
 internal static class FrameTimer
 {
 	public static readonly List<string> Requests = new List<string>();
 
 	public static readonly List<PMU.Sockets.TcpPacket> Packets = new List<PMU.Sockets.TcpPacket>();
+
+	/// <summary>
+	/// The packets the server sent, each split into its fields, until the client handles them.
+	/// </summary>
+	public static readonly ConcurrentQueue<string[]> Received = new ConcurrentQueue<string[]>();
 
 	/// <summary>
 	/// Passes on a text the player copied.
@@ -39,6 +47,7 @@ internal static class FrameTimer
 		lock (Requests)
 		{
 			Packets.Add(packet);
+			Log("packet " + packet.Header);
 		}
 	}
 
@@ -77,6 +86,17 @@ internal static class FrameTimer
 	{
 		GameType = type;
 		Request("SetGameType " + type);
+		string answer = AppPaths.StartPath + "server.txt";
+		if (File.Exists(answer))
+		{
+			foreach (string line in File.ReadAllLines(answer))
+			{
+				if (line.Length > 0)
+				{
+					Received.Enqueue(line.Split('|'));
+				}
+			}
+		}
 	}
 
 	/// <summary>
@@ -107,6 +127,12 @@ internal static class FrameTimer
 		lock (Requests)
 		{
 			Requests.Add(request);
+			Log(request);
 		}
+	}
+
+	private static void Log(string line)
+	{
+		File.AppendAllText(AppPaths.StartPath + "server.log", line + System.Environment.NewLine);
 	}
 }

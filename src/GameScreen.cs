@@ -1,10 +1,17 @@
+using System.Collections.Generic;
 using System.Drawing;
+using Client.Logic.Graphics;
+using Client.Logic.Maps;
+using SdlDotNet.Core;
+using SdlDotNet.Graphics;
 using SdlDotNet.Input;
 using SdlDotNet.Widgets;
 
 /// <summary>
 /// The window that fills the screen under every other: it holds the party's slots, the info bar,
-/// the message panel, and the navigator panel, which gets its keys while shown.
+/// the message panel, and the navigator panel, which gets its keys while shown. While a session
+/// runs it draws the player's tags and bars and the scene's NPCs, each at its tile, unless the
+/// players are hidden. Its tick hands on the packets the server sent.
 /// </summary>
 internal sealed class GameScreen : Window
 {
@@ -15,6 +22,10 @@ internal sealed class GameScreen : Window
 	private readonly CharacterSlotPanel slotPanel;
 
 	private readonly InfoBar infoBar;
+
+	private readonly List<SceneNpc> npcs = new List<SceneNpc>();
+
+	private readonly Map map = new Map();
 
 	private bool playersVisible = true;
 
@@ -63,6 +74,11 @@ internal sealed class GameScreen : Window
 		return infoBar;
 	}
 
+	public List<SceneNpc> GetNpcs()
+	{
+		return npcs;
+	}
+
 	public bool ArePlayersVisible()
 	{
 		return playersVisible;
@@ -71,6 +87,31 @@ internal sealed class GameScreen : Window
 	public void SetPlayersVisible(bool value)
 	{
 		playersVisible = value;
+	}
+
+	public override void OnTick(TickEventArgs e)
+	{
+		base.OnTick(e);
+		PacketHandler.HandleReceived();
+	}
+
+	protected override void DrawContent(Surface buffer)
+	{
+		if (Session.Running && playersVisible)
+		{
+			MyPlayer player = Player.GetMyPlayer();
+			DrawTarget tiles = new DrawTarget(buffer, new Point(0, 110), Size);
+			NameTagRenderer.DrawPlayerTag(tiles, player, map, RenderLayer.Overlay);
+			NameTagRenderer.DrawPlayerName(tiles, map, RenderLayer.Overlay, player);
+			NameTagRenderer.DrawGuildTag(tiles, map, RenderLayer.Overlay, player);
+			NameTagRenderer.DrawPlayerHealth(tiles);
+			NameTagRenderer.DrawStatusBars(new DrawTarget(buffer, new Point(0, 70), Size));
+			foreach (SceneNpc npc in npcs.ToArray())
+			{
+				SpriteRenderer.DrawOverlay(tiles, map, RenderLayer.Overlay, npc, Color.White, npc.GetName());
+			}
+		}
+		base.DrawContent(buffer);
 	}
 
 	public override void OnKeyboardDown(KeyboardEventArgs e)

@@ -25,6 +25,7 @@ public class HudTests : TestSetup
 		me.SetX(2);
 		me.SetY(2);
 		me.Status = null;
+		me.Access = AccessLevel.Player;
 		Globals.StatusHidden = false;
 		foreach (TeamMember member in Player.GetInstance().GetMyPlayers())
 			member.In = false;

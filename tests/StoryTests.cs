@@ -8,27 +8,6 @@ public class StoryTests : TestSetup
 {
 	private readonly RecordingPlayer player = Ui.Start();
 
-	/// <summary>
-	/// Puts NPCs into the running scene, as a map would.
-	/// </summary>
-	private sealed class AddNpcs : SceneStep
-	{
-		public StoryAction Action => StoryAction.HidePlayers;
-
-		public string Parameters => "";
-
-		public bool IsBlocking => false;
-
-		public void LoadParameters(string value) { }
-
-		public void Execute(Cursor storyboard)
-		{
-			storyboard.GetNpcs().Add(new SceneNpc("Bob"));
-			storyboard.GetNpcs().Add(new SceneNpc("Ann"));
-			storyboard.GetNpcs().Add(new SceneNpc("Bob"));
-		}
-	}
-
 	private static T Step<T>(string parameters) where T : SceneStep, new()
 	{
 		T step = new T();
@@ -45,13 +24,30 @@ public class StoryTests : TestSetup
 		return block;
 	}
 
+	/// <summary>
+	/// A drawables packet with a name for each block.
+	/// </summary>
+	private static string[] Drawables()
+	{
+		string[] packet = new string[Config.cng + 2];
+		packet[0] = "drawables";
+		for (int i = 0; i <= Config.cng; i++)
+			packet[i + 1] = "block" + i;
+		return packet;
+	}
+
 	[Fact]
-	public void ABlockRunsItsStepsInOrderAndWaitsAfterTheWarp()
+	public void AStoryPacketRunsItsStepsInOrderAndWaitsAfterTheWarp()
 	{
 		ScreenManager.GetGameScreen().SetPlayersVisible(true);
-		StoryBlock block = Block(new AddNpcs(), Step<HidePlayersAction>(""), Step<MoveNpcAction>("Bob, 3, 4, 0, false"),
-			Step<MovePlayerAction>("5,6,3,false"), Step<StopMusicAction>(""), Step<WarpAction>("town,1,2"));
-		SequenceRunner.Start(block, 0);
+		WindowManager.AddWindow(new Logger());
+		PacketHandler.Handle(new[] { "npc", "Bob", "0", "0" });
+		PacketHandler.Handle(new[] { "npc", "Ann", "0", "0" });
+		PacketHandler.Handle(new[] { "npc", "Bob", "1", "1" });
+		PacketHandler.Handle(Drawables());
+		PacketHandler.Handle(new[] { "story", "7", "HidePlayers", "", "MoveFNPC", "Bob, 3, 4, 0, false", "MovePlayer", "5,6,3,false", "StopMusic", "", "Warp", "town,1,2" });
+		StoryBlock block = DrawableLoader.Current();
+		Assert.Same(DrawableLoader.Drawables().GetDrawable(7), block);
 		Ui.WaitFor(() => block.GetCursor() != null && block.GetCursor().IsWaiting());
 		Assert.False(ScreenManager.GetGameScreen().ArePlayersVisible());
 		Assert.Equal(new[] { 3, 0, 3 }, block.GetCursor().GetNpcs().ConvertAll(n => n.GetX()).ToArray());
@@ -65,7 +61,8 @@ public class StoryTests : TestSetup
 		Ui.Click(new System.Drawing.Point(400, 300));
 		Ui.WaitFor(() => SequenceRunner.Current() == null);
 		Assert.Null(SequenceRunner.Current());
-		Assert.Equal(new[] { "bth 0", "bth 1", "bth 2", "bth 3", "bth 4", "bth 5", "bth" }, FrameTimer.Requests);
+		Assert.Equal(new[] { "bth 0", "bth 1", "bth 2", "bth 3", "bth 4", "bth", }, FrameTimer.Requests);
+		Assert.EndsWith("bth 4\npacket 1220764917\nbth\n", File.ReadAllText(Path.Combine(Root, "server.log")).Replace("\r", ""));
 	}
 
 	[Fact]
@@ -95,32 +92,60 @@ public class StoryTests : TestSetup
 	}
 
 	[Fact]
-	public void LoadersFillTheirTablesAndReportAShortPacket()
+	public void LoaderPacketsFillTheTablesAndAShortOneIsReported()
 	{
 		WindowManager.AddWindow(new Logger());
-		string[] blocks = new string[Config.cng + 2];
 		string[] slots = new string[Config.cmw * 3 + 1];
-		for (int i = 0; i <= Config.cng; i++)
-			blocks[i + 1] = "block" + i;
+		slots[0] = "slots";
 		for (int i = 0; i < Config.cmw; i++)
 		{
 			slots[i * 3 + 2] = "slot" + i;
 			slots[i * 3 + 3] = i.ToString();
 		}
-		DrawableLoader.InitDrawables();
-		DrawableLoader.Load(blocks);
-		SlotLoader.InitSlots();
-		SlotLoader.Load(slots);
+		PacketHandler.Handle(Drawables());
+		PacketHandler.Handle(slots);
 		Assert.Equal(100, DrawableLoader.Progress());
 		Assert.Equal("block7", DrawableLoader.Drawables().GetDrawable(7).GetName());
 		Assert.Equal(100, SlotLoader.Progress());
 		Assert.Equal(42, SlotLoader.Slots().GetSlot(42).Count());
 		Assert.EndsWith("99%", ((Logger)WindowManager.FindWindow("1220747912")).GetMessage());
 
-		SlotLoader.InitSlots();
-		SlotLoader.Load(new string[10]);
-		Assert.True(SlotLoader.Progress() < 100);
-		Assert.Null(SlotLoader.Slots().GetSlot(5));
+		PacketHandler.Handle(new[] { "drawables", "a", "b" });
+		Assert.True(DrawableLoader.Progress() < 100);
+		Assert.Null(DrawableLoader.Drawables().GetDrawable(5));
 		Assert.Contains("IndexOutOfRangeException", File.ReadAllText(Path.Combine(Root, "errors.log")));
+	}
+
+	[Fact]
+	public void TheSessionStartIsAnsweredFromServerTxtAndTheGameScreenDrawsThePlayer()
+	{
+		File.WriteAllText(Path.Combine(Root, "server.txt"), string.Join("\n",
+			"player|Pat|ok|Knights|Admin|3|2|40|80",
+			"member|0|true|2|9|Male|Poisoned|0|30|60|30",
+			"message|Welcome",
+			"info|1|2|3|4|5",
+			"npc|Bob|8|2"));
+		GameScreen screen = ScreenManager.GetGameScreen();
+		screen.SetPlayersVisible(true);
+		Player.GetInstance().GetMyPlayers()[0].MaxHP = 0;
+		Player.GetMyPlayer().MaxBelly = 0;
+		GameHost2.StartSession(new SessionInfo());
+		Ui.Tick();
+		FrameTimer.SetGameType(1);
+		screen.GetMessagePanel().Visible = false;
+		Ui.Tick();
+		Assert.Equal("Pat", Player.GetMyPlayer().Name);
+		Assert.Equal(AccessLevel.Admin, Player.GetMyPlayer().Access);
+		Assert.Equal(PlayerStatus.Poisoned, Player.GetInstance().GetMyPlayers()[0].GetStatus());
+		Assert.Equal("Bob", screen.GetNpcs()[0].GetName());
+		Assert.True(screen.GetMessagePanel().Visible);
+		Assert.Contains("SetGameType 1", File.ReadAllText(Path.Combine(Root, "server.log")));
+		Ui.Tick();
+		Assert.Equal(System.Drawing.Color.LimeGreen.ToArgb(), SdlDotNet.Graphics.Video.Screen.GetPixel(new System.Drawing.Point(3 * 32 + 2, 110 + 2 * 32 + 33)).ToArgb());
+
+		screen.SetPlayersVisible(false);
+		Ui.Tick();
+		Assert.Equal(System.Drawing.Color.Black.ToArgb(), SdlDotNet.Graphics.Video.Screen.GetPixel(new System.Drawing.Point(3 * 32 + 2, 110 + 2 * 32 + 33)).ToArgb());
+		Session.End();
 	}
 }

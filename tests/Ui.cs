@@ -24,6 +24,7 @@ internal static class Ui
 		GameScreen screen = ScreenManager.GetGameScreen();
 		screen.GetNavigator().ClearChildren();
 		screen.GetNavigator().Visible = false;
+		screen.GetNpcs().Clear();
 		WindowManager.AddWindow(screen);
 		FrameTimer.Requests.Clear();
 		MessageBox.Answer = null;
