@@ -39,6 +39,20 @@ public class MapEditorTests : TestSetup
 		return list.Items.Select(item => item.TextIdentifier).ToArray();
 	}
 
+	/// <summary>
+	/// Tile sheet GFX/Tiles/N.png, blank but for one filled area.
+	/// </summary>
+	private static void Sheet(int number, int size, Brush brush, Rectangle area)
+	{
+		Directory.CreateDirectory(AppPaths.GfxPath + "Tiles");
+		using (Bitmap sheet = new Bitmap(size, size))
+		{
+			using (Graphics g = Graphics.FromImage(sheet))
+				g.FillRectangle(brush, area);
+			sheet.Save(AppPaths.GfxPath + "Tiles/" + number + ".png", ImageFormat.Png);
+		}
+	}
+
 	[Fact]
 	public void EachPageOpensFromItsButtonAndOkReturnsToTheButtons()
 	{
@@ -75,13 +89,7 @@ public class MapEditorTests : TestSetup
 	[Fact]
 	public void SlotsAndKeyPagesPickATileThroughThePicker()
 	{
-		Directory.CreateDirectory(AppPaths.GfxPath + "Tiles");
-		using (Bitmap sheet = new Bitmap(256, 256))
-		{
-			using (Graphics g = Graphics.FromImage(sheet))
-				g.FillRectangle(Brushes.Red, 32, 32, 32, 32);
-			sheet.Save(AppPaths.GfxPath + "Tiles/7.png", ImageFormat.Png);
-		}
+		Sheet(7, 256, Brushes.Red, new Rectangle(32, 32, 32, 32));
 		Open("BUT02");
 		PictureBox[] icons = Field<PictureBox[]>("slotIcons");
 		Ui.Press(icons[3]);
@@ -226,13 +234,7 @@ public class MapEditorTests : TestSetup
 	[Fact]
 	public void TheTilePreviewFollowsTheSheetNumber()
 	{
-		Directory.CreateDirectory(AppPaths.GfxPath + "Tiles");
-		using (Bitmap sheet = new Bitmap(64, 64))
-		{
-			using (Graphics g = Graphics.FromImage(sheet))
-				g.Clear(Color.Blue);
-			sheet.Save(AppPaths.GfxPath + "Tiles/41.png", ImageFormat.Png);
-		}
+		Sheet(41, 64, Brushes.Blue, new Rectangle(0, 0, 64, 64));
 		Open("BIT11");
 		Field<NumericUpDown>("tileSheetInput").Value = 41;
 		Assert.Equal(new Size(64, 64), Field<MapViewPanel>("tilePreview").GetTiles().Size);
@@ -241,13 +243,7 @@ public class MapEditorTests : TestSetup
 	[Fact]
 	public void SaveAndLoadPatternRoundTripTheValuesAndRedrawThePictures()
 	{
-		Directory.CreateDirectory(AppPaths.GfxPath + "Tiles");
-		using (Bitmap sheet = new Bitmap(64, 64))
-		{
-			using (Graphics g = Graphics.FromImage(sheet))
-				g.FillRectangle(Brushes.Red, 32, 0, 32, 32);
-			sheet.Save(AppPaths.GfxPath + "Tiles/5.png", ImageFormat.Png);
-		}
+		Sheet(5, 64, Brushes.Red, new Rectangle(32, 0, 32, 32));
 		Field<int[,]>("secondSlotCounts")[0, 22] = 5;
 		Field<int[,]>("secondSlotCounts")[1, 22] = 1;
 		Field<NumericUpDown>("firstCountInput").Value = 1234;
