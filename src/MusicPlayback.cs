@@ -9,8 +9,8 @@ using System.IO;
 internal sealed class MusicPlayback
 {
     /// <summary>
-    /// Static, so it is shared by every caller. Play(string, int) stores the name relative to
-    /// AppPaths.MusicPath, while PlayFile stores the full path.
+    /// Static, so it is shared by every caller. Play(string, int) and PlayFile both store the full
+    /// path.
     /// </summary>
     private static string currentTrack;
 
@@ -98,7 +98,7 @@ internal sealed class MusicPlayback
     {
         file = ResolveFileName(AppPaths.MusicPath, file);
 
-        if (file != currentTrack)
+        if (AppPaths.MusicPath + file != currentTrack || !MusicPlayer.IsPlaying)
         {
             StopMusic();
             // The current music stops even when the new file turns out to be missing.
@@ -106,7 +106,7 @@ internal sealed class MusicPlayback
             {
                 MusicPlayer.Load(new Music(AppPaths.MusicPath + file));
                 MusicPlayer.Play(repeatCount);
-                currentTrack = file;
+                currentTrack = AppPaths.MusicPath + file;
             }
         }
     }
@@ -136,7 +136,7 @@ internal sealed class MusicPlayback
         // Rebuilds the path from its folder and the name resolved within that folder.
         file = Path.GetDirectoryName(file) + StringTable.GetString(1220748008) + ResolveFileName(Path.GetDirectoryName(file) + StringTable.GetString(1220748008), Path.GetFileName(file));
 
-        if (doCheck && currentTrack == file)
+        if (doCheck && currentTrack == file && MusicPlayer.IsPlaying)
             return;
 
         if (StorageHelper.FileExists(file))

@@ -97,7 +97,7 @@ public sealed class Notifier : PlayerBase, IDisposable
     /// <summary>
     /// Gets the current playing state
     /// </summary>
-    public bool IsPlaying => NativeAudio.big(streamHandle, 0) == 1;
+    public bool IsPlaying => NativeAudio.IsActive(streamHandle) == 1;
 
     /// <summary>
     /// Pause all playing sounds.
@@ -108,6 +108,7 @@ public sealed class Notifier : PlayerBase, IDisposable
         {
             NativeAudio.bih(streamHandle);
             pauseEvent.Reset();
+            paused = true;
             pauseEvent.WaitOne();
         }
     }
@@ -176,7 +177,7 @@ public sealed class Notifier : PlayerBase, IDisposable
         object[] datum = data as object[];
         string file = datum[0] as string;
         int loopCount = (int)datum[1];
-        bool force = false;
+        bool force = (bool)datum[2];
         bool checkPositionEquality = (bool)datum[3];
         // The extension may be rewritten here, before any comparison below.
         CheckSoundType(ref file);
@@ -212,7 +213,9 @@ public sealed class Notifier : PlayerBase, IDisposable
 
         currentFile = AppPaths.MusicPath + file;
 
-        // Blocks this thread until the pass ends or a stop is requested.
+        // Blocks this thread until the pass ends or a stop is requested. playCount counts the passes
+        // played, this first one included.
+        playCount = 1;
         Playback(loopCount);
     }
 
@@ -297,7 +300,7 @@ public sealed class Notifier : PlayerBase, IDisposable
         }
 
         // The stream and the thread field are cleared before the repeat decision, so a restarted
-        // thread finds no open stream.
+        // thread finds no open stream; a further counted pass opens the track again on this thread.
         NativeAudio.bik(streamHandle);
         NativeAudio.big(streamHandle);
 
@@ -316,7 +319,14 @@ public sealed class Notifier : PlayerBase, IDisposable
             if (playCount < repeatCount)
             {
                 playCount++;
+                PlaySoundCore(Path.GetFileName(currentFile));
+                playbackThread = Thread.CurrentThread;
                 Playback(repeatCount);
+            }
+            else
+            {
+                // The last pass is over, so the same track can be asked for again.
+                currentFile = null;
             }
         }
 
@@ -353,7 +363,7 @@ public sealed class Notifier : PlayerBase, IDisposable
 
             // Releases the thread blocked in PauseAllSounds.
             pauseEvent.Set();
-            paused = true;
+            paused = false;
         }
     }
 
@@ -382,7 +392,7 @@ public sealed class Notifier : PlayerBase, IDisposable
         Random randomNumber = new Random();
         List<string> outputList = new List<string>();
         int r = 0;
-        for (int i = 1; i <= inputList.Count; i++)
+        for (int i = inputList.Count; i > 0; i--)
         {
             r = randomNumber.Next(0, inputList.Count);
             outputList.Add(inputList[r]); //add it to the new, random list
@@ -404,7 +414,7 @@ public sealed class Notifier : PlayerBase, IDisposable
 
     public void Seek(int value)
     {
-        NativeAudio.big(streamHandle, 2, 0, (uint)value);
+        NativeAudio.SetPosition(streamHandle, value);
     }
 
     /// <summary>

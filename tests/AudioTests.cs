@@ -32,7 +32,7 @@ public class AudioTests : TestSetup
 		Assert.True(MusicPlayer.IsPlaying);
 		Assert.Equal(AppPaths.MusicPath + "a.tok7", MusicPlayer.CurrentMusic.FileName);
 		Assert.Equal(2, MusicPlayer.RepeatCount);
-		Assert.Equal("a.tok7", MusicPlayback.CurrentTrack);
+		Assert.Equal(AppPaths.MusicPath + "a.tok7", MusicPlayback.CurrentTrack);
 
 		MusicPlayback.Play("missing.tok7", 1);
 		Assert.False(MusicPlayer.IsPlaying);
@@ -64,6 +64,15 @@ public class AudioTests : TestSetup
 		MusicPlayback.FadeOut(1);
 		System.Threading.Thread.Sleep(30);
 		Assert.True(MusicPlayer.IsFading);
+		Assert.True(MusicPlayer.IsPlaying);
+
+		// Music that ends on its own plays again when it is asked for again.
+		MusicPlayer.Fadeout(0);
+		MusicPlayback.Play("c.tok7", 0);
+		Assert.True(MusicPlayer.IsPlaying);
+		MusicPlayback.PlayFile(AppPaths.MusicPath + "c.tok7", 0, false, false);
+		MusicPlayer.Fadeout(0);
+		MusicPlayback.PlayFile(AppPaths.MusicPath + "c.tok7", 0, false, true);
 		Assert.True(MusicPlayer.IsPlaying);
 	}
 
@@ -107,6 +116,10 @@ public class AudioTests : TestSetup
 			Ui.WaitFor(() => Streams("once.tok7").Length == 1 && Streams("once.tok7")[0].Freed);
 			System.Threading.Thread.Sleep(700);
 			Assert.Single(Streams("once.tok7"));
+			notifier.Play("once", 2);
+			Ui.WaitFor(() => Streams("once.tok7").Length == 3 && Streams("once.tok7")[2].Freed);
+			System.Threading.Thread.Sleep(700);
+			Assert.Equal(3, Streams("once.tok7").Length);
 
 			notifier.Play("loop");
 			Ui.WaitFor(() => Streams("loop.tok7").Length >= 2);
@@ -118,6 +131,43 @@ public class AudioTests : TestSetup
 			Assert.True(Streams("loop.tok7").All(s => s.Freed));
 			System.Threading.Thread.Sleep(700);
 			Assert.Equal(count, Streams("loop.tok7").Length);
+
+			File.WriteAllText(Path.Combine(Root, "settings.xml"), "<Options><Music>False</Music></Options>");
+			notifier.Play("loop");
+			notifier.PlayInBackground("once", -1, true, true);
+			Ui.WaitFor(() => Streams("once.tok7").Length == 4);
+			Assert.Equal(4, Streams("once.tok7").Length);
+			Assert.Equal(count, Streams("loop.tok7").Length);
+			notifier.Stop();
+		}
+	}
+
+	[Fact]
+	public void NotifierReportsPlayingPausesResumesAndSeeks()
+	{
+		Music("long.tok7", 60000);
+		using (Notifier notifier = new Notifier())
+		{
+			notifier.Play("long");
+			Ui.WaitFor(() => notifier.IsPlaying);
+			Assert.True(notifier.IsPlaying);
+			NativeAudio.Stream stream = Streams("long.tok7")[0];
+			notifier.Seek(NativeAudio.BytesPerSecond * 30);
+			Assert.True(stream.Position >= NativeAudio.BytesPerSecond * 30);
+			Assert.Equal(1f, stream.Volume);
+
+			for (int i = 0; i < 2; i++)
+			{
+				System.Threading.Thread pausing = new System.Threading.Thread(notifier.PauseAllSounds) { IsBackground = true };
+				pausing.Start();
+				Ui.WaitFor(() => !stream.Playing);
+				Assert.False(notifier.IsPlaying);
+				notifier.Resume();
+				Assert.True(pausing.Join(2000));
+				Assert.True(stream.Playing);
+			}
+			notifier.Stop();
+			Assert.False(notifier.IsPlaying);
 		}
 	}
 

@@ -175,6 +175,29 @@ public static class NativeAudio
     }
 
     /// <summary>
+    /// Moves a stream to a position in bytes; it goes on playing from there if it played.
+    /// </summary>
+    public static bool SetPosition(IntPtr handle, long position)
+    {
+        Stream stream = Find(handle);
+        if (stream == null)
+            return false;
+        stream.playedBefore = Math.Min(stream.Length, position);
+        if (stream.playingSince != null)
+            stream.playingSince = Environment.TickCount;
+        return true;
+    }
+
+    /// <summary>
+    /// 1 while a stream plays and has not reached its end, else 0.
+    /// </summary>
+    public static int IsActive(IntPtr handle)
+    {
+        Stream stream = Find(handle);
+        return stream != null && stream.Playing && stream.Position < stream.Length ? 1 : 0;
+    }
+
+    /// <summary>
     /// Opens a stream on a file; zero when the file cannot be read.
     /// </summary>
     public static IntPtr bih(bool memory, string file, long offset, long length, int flags, int unused1, int unused2)
