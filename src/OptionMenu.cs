@@ -161,11 +161,11 @@ internal sealed class OptionMenu : ContainerBase, IHostedWidget
 		int option = index;
 		switch (option) {
 			case 0: 
-				ScreenNavigator.ShowOptions();
+				ScreenNavigator.HideIfIdle();
 				MusicPlayback.PlaySound("validation");
 				return ;
 			case 1: 
-				ScreenNavigator.ShowItemView(1);
+				ScreenNavigator.ShowOptions();
 				MusicPlayback.PlaySound("validation");
 				return ;
 			case 2: 

@@ -88,8 +88,7 @@ public class NavigationTests : TestSetup
 
 		System.IO.File.WriteAllText(System.IO.Path.Combine(Root, "settings.xml"), "<Options><Sound>False</Sound></Options>");
 		Ui.Key(Key.Return);
-		Assert.IsType<ky>(Navigator.GetChildren()[0]);
-		Assert.Equal(1, ((ky)Navigator.GetChildren()[0]).ItemId);
+		Assert.IsType<mh>(Navigator.GetChildren()[0]);
 		Assert.Equal(AppPaths.SoundPath + "selectionMenu", SdlDotNet.Audio.Sound.LastPlayed);
 		Ui.Tick();
 		Assert.NotEqual(Color.Black.ToArgb(), SdlDotNet.Graphics.Video.Screen.GetPixel(new Point(400, 300)).ToArgb());
@@ -97,6 +96,11 @@ public class NavigationTests : TestSetup
 		ScreenNavigator.ShowHome();
 		Ui.Click(Ui.Find<Label>((OptionMenu)Navigator.FindChild("1220751514"), "Quitter"));
 		Assert.IsType<nd>(Navigator.GetChildren()[0]);
+
+		ScreenNavigator.ShowHome();
+		Ui.Click(Ui.Find<Label>((OptionMenu)Navigator.FindChild("1220751514"), "Resume"));
+		Assert.False(Navigator.Visible);
+		Assert.Empty(Navigator.GetChildren());
 	}
 
 	[Fact]
