@@ -177,9 +177,8 @@ internal sealed class ThemePickerWindow : BaseScreen
         string ComboAssist2;
         foreach (string General in ComboAssist1)
         {
-            // Each subfolder becomes one entry. Text after the last dot is dropped, so a folder
-            // named "a.b" lists as "a". Empty names are skipped.
-            ComboAssist2 = System.IO.Path.GetFileNameWithoutExtension(General);
+            // Each subfolder becomes one entry under its whole name. Empty names are skipped.
+            ComboAssist2 = System.IO.Path.GetFileName(General);
             if (!string.IsNullOrEmpty(ComboAssist2))
             {
                 ComboBox1.Items.Add(new SdlDotNet.Widgets.ListBoxTextItem(FontLoader.LoadFont(StringTable.GetString(1220747331), 12), ComboAssist2));

@@ -186,11 +186,12 @@ public class WindowTests : TestSetup
 		Assert.Equal(new[] { "1220750571" }, asked);
 
 		SaveImage(Path.Combine(Root, "Red", "tok14"), Color.Red);
-		ZipFile.CreateFromDirectory(Path.Combine(Root, "Red"), Path.Combine(Root, "Red.zip"));
-		OpenFileDialog.Answer = dialog => { dialog.FileName = Path.Combine(Root, "Red.zip"); return DialogResult.OK; };
+		ZipFile.CreateFromDirectory(Path.Combine(Root, "Red"), Path.Combine(Root, "Red.v2.zip"));
+		OpenFileDialog.Answer = dialog => { dialog.FileName = Path.Combine(Root, "Red.v2.zip"); return DialogResult.OK; };
 		Ui.Press(Ui.Find<Button>(window, "1220803645"));
 		Ui.WaitFor(() => list.Items.Count == 3);
-		Assert.True(File.Exists(themes + "Red/tok14"));
+		Assert.True(File.Exists(themes + "Red.v2/tok14"));
+		Assert.Contains("Red.v2", list.Items.ConvertAll(i => i.TextIdentifier));
 
 		list.SelectItem("Blue");
 		Ui.Press(Ui.Find<Button>(window, "1220741962"));
