@@ -181,11 +181,12 @@ class CharacterSlotPanel : Panel
 	/// </summary>
 	void Action_OnClick(object sender, MouseButtonEventArgs e)
 	{
-		if (PartyMemberClick != null)
+		EventHandler<ProgressEventArgs> handler = PartyMemberClick;
+		if (handler != null)
 		{
 			// The index is the clicked portrait's position in imgMember, which matches the slot
 			// index used everywhere else.
-			PartyMemberClick(this, new ProgressEventArgs(Array.IndexOf(this.imgMember, sender)));
+			handler(this, new ProgressEventArgs(Array.IndexOf(this.imgMember, sender)));
 		}
 	}
 

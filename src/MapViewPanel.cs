@@ -139,8 +139,8 @@ class MapViewPanel : ContainerWidget
 		Point location = this.Location;
 		Point relative = new Point(e.Position.X - location.X, e.Position.Y - location.Y);
 
-		// Clicks on either scroll bar do not change the selection.
-		if (!DrawingSupport.PointInBounds(relative, vScroll.Bounds) && !DrawingSupport.PointInBounds(relative, hScroll.Bounds))
+		// Clicks on either scroll bar, or before a sheet is set, do not change the selection.
+		if (tiles != null && !DrawingSupport.PointInBounds(relative, vScroll.Bounds) && !DrawingSupport.PointInBounds(relative, hScroll.Bounds))
 		{
 			if (relative.X + hScroll.Value * 32 > tiles.Size.Width)
 			{
@@ -201,6 +201,7 @@ class MapViewPanel : ContainerWidget
 					Surface tile = new Surface(32, 32);
 					tile.Blit(tiles, new Point(0, 0), new Rectangle(x * 32, y * 32, 32, 32));
 					this.Buffer.Blit(tile, new Point((x - startX) * 32, (y - startY) * 32));
+					tile.Dispose();
 				}
 			}
 		}

@@ -323,6 +323,7 @@ internal sealed class OptionsWindow : BaseScreen
             if (MaxPlayers < 11)
             {
                 MaxPlayers++;
+                MaxPlayersBoost = 0;
                 RefreshOptionLabel(3);
             }
             if (MaxPlayers == 11)

@@ -24,8 +24,9 @@ internal sealed class SequenceRunner {
 	public static void Start(StoryBlock block, int startIndex) {
 		finished = false;
 
-		// While a block is running, new starts are ignored, though finished is still reset.
-		if (current == null) {
+		// While a block is running or its worker is still starting, new starts are ignored, though
+		// finished is still reset.
+		if (current == null && (worker == null || !worker.IsAlive)) {
 			worker = new Thread(Run);
 			worker.Start(new object[] { block, startIndex });
 		}
