@@ -14,7 +14,7 @@ internal sealed class ScreenNavigator
 			// added.
 			EnsureVisible();
 			GameHost2.GetInstance().GetNavigator().ClearChildren();
-			GameHost2.GetInstance().GetNavigator().AddChild(new ma(StringTable.GetString(1220751497)));
+			GameHost2.GetInstance().GetNavigator().AddChild(new HomePanel(StringTable.GetString(1220751497)));
 			GameHost2.GetInstance().GetNavigator().AddChild(new OptionMenu(StringTable.GetString(1220751514)));
 			GameHost2.GetInstance().GetNavigator().AddChild(new PlayerInfoPanel2(StringTable.GetString(1220751524)));
 			// Focus goes to the option menu, so keys reach it even though it is not the first
@@ -31,18 +31,18 @@ internal sealed class ScreenNavigator
 			GameHost2.GetInstance().GetNavigator().ClearChildren();
 			// The same name is used in ShowItemEditor and ShowItemAfterClearingPending, so
 			// FindChild and focus treat those views as one slot that differ only by mode.
-			GameHost2.GetInstance().GetNavigator().AddChild(new ky(StringTable.GetString(1220751536), oe.View, itemId));
+			GameHost2.GetInstance().GetNavigator().AddChild(new ItemPanel(StringTable.GetString(1220751536), ItemPanelMode.View, itemId));
 			GameHost2.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751536));
 		}
 	}
 
-	public static void ShowTargetView(int firstValue, int secondValue, oe mode)
+	public static void ShowTargetView(int firstValue, int secondValue, ItemPanelMode mode)
 	{
 		if (CanShowPanel())
 		{
 			EnsureVisible();
 			GameHost2.GetInstance().GetNavigator().ClearChildren();
-			GameHost2.GetInstance().GetNavigator().AddChild(new le(StringTable.GetString(1220751555), firstValue, secondValue, mode));
+			GameHost2.GetInstance().GetNavigator().AddChild(new TargetPanel(StringTable.GetString(1220751555), firstValue, secondValue, mode));
 			GameHost2.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751555));
 		}
 	}
@@ -53,7 +53,7 @@ internal sealed class ScreenNavigator
 		{
 			EnsureVisible();
 			GameHost2.GetInstance().GetNavigator().ClearChildren();
-			GameHost2.GetInstance().GetNavigator().AddChild(new mh(StringTable.GetString(1220751592)));
+			GameHost2.GetInstance().GetNavigator().AddChild(new OptionsPanel(StringTable.GetString(1220751592)));
 			GameHost2.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751592));
 		}
 	}
@@ -64,7 +64,7 @@ internal sealed class ScreenNavigator
 		{
 			EnsureVisible();
 			GameHost2.GetInstance().GetNavigator().ClearChildren();
-			GameHost2.GetInstance().GetNavigator().AddChild(new az(StringTable.GetString(1220751615)));
+			GameHost2.GetInstance().GetNavigator().AddChild(new AboutPanel(StringTable.GetString(1220751615)));
 			GameHost2.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751615));
 		}
 	}
@@ -75,7 +75,7 @@ internal sealed class ScreenNavigator
 		{
 			EnsureVisible();
 			GameHost2.GetInstance().GetNavigator().ClearChildren();
-			GameHost2.GetInstance().GetNavigator().AddChild(new jt(StringTable.GetString(1220751373)));
+			GameHost2.GetInstance().GetNavigator().AddChild(new LoginPanel(StringTable.GetString(1220751373)));
 			GameHost2.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751373));
 		}
 	}
@@ -86,18 +86,18 @@ internal sealed class ScreenNavigator
 		{
 			EnsureVisible();
 			GameHost2.GetInstance().GetNavigator().ClearChildren();
-			GameHost2.GetInstance().GetNavigator().AddChild(new lg(StringTable.GetString(1220751388)));
+			GameHost2.GetInstance().GetNavigator().AddChild(new RegisterPanel(StringTable.GetString(1220751388)));
 			GameHost2.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751388));
 		}
 	}
 
-	public static void ShowProfile(du profile)
+	public static void ShowProfile(ProfileData profile)
 	{
 		if (CanShowPanel())
 		{
 			EnsureVisible();
 			GameHost2.GetInstance().GetNavigator().ClearChildren();
-			GameHost2.GetInstance().GetNavigator().AddChild(new lb(StringTable.GetString(1220751405), profile, false));
+			GameHost2.GetInstance().GetNavigator().AddChild(new ProfilePanel(StringTable.GetString(1220751405), profile, false));
 			GameHost2.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751405));
 		}
 	}
@@ -108,7 +108,7 @@ internal sealed class ScreenNavigator
 		{
 			EnsureVisible();
 			GameHost2.GetInstance().GetNavigator().ClearChildren();
-			GameHost2.GetInstance().GetNavigator().AddChild(new nd(StringTable.GetString(1220751413)));
+			GameHost2.GetInstance().GetNavigator().AddChild(new HelpPanel(StringTable.GetString(1220751413)));
 			GameHost2.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751413));
 		}
 	}
@@ -119,40 +119,40 @@ internal sealed class ScreenNavigator
 		{
 			EnsureVisible();
 			GameHost2.GetInstance().GetNavigator().ClearChildren();
-			GameHost2.GetInstance().GetNavigator().AddChild(new dq(StringTable.GetString(1220751429)));
+			GameHost2.GetInstance().GetNavigator().AddChild(new ChatPanel(StringTable.GetString(1220751429)));
 			GameHost2.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751429));
 		}
 	}
 
-	public static void ShowItemList(fz[] items, ov listMode)
+	public static void ShowItemList(ItemListEntry[] items, ItemListMode listMode)
 	{
 		if (CanShowPanel())
 		{
 			EnsureVisible();
 			GameHost2.GetInstance().GetNavigator().ClearChildren();
-			GameHost2.GetInstance().GetNavigator().AddChild(new bg(StringTable.GetString(1220751441), items, listMode));
+			GameHost2.GetInstance().GetNavigator().AddChild(new ItemListPanel(StringTable.GetString(1220751441), items, listMode));
 			GameHost2.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751441));
 		}
 	}
 
-	public static void ShowDetail(gc detail)
+	public static void ShowDetail(DetailData detail)
 	{
 		if (CanShowPanel())
 		{
 			EnsureVisible();
 			GameHost2.GetInstance().GetNavigator().ClearChildren();
-			GameHost2.GetInstance().GetNavigator().AddChild(new bp(StringTable.GetString(1220751476), detail));
+			GameHost2.GetInstance().GetNavigator().AddChild(new DetailPanel(StringTable.GetString(1220751476), detail));
 			GameHost2.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751476));
 		}
 	}
 
-	public static void ShowEditDetail(gc detail)
+	public static void ShowEditDetail(DetailData detail)
 	{
 		if (CanShowPanel())
 		{
 			EnsureVisible();
 			GameHost2.GetInstance().GetNavigator().ClearChildren();
-			GameHost2.GetInstance().GetNavigator().AddChild(new bs(StringTable.GetString(1220751771), detail));
+			GameHost2.GetInstance().GetNavigator().AddChild(new DetailEditPanel(StringTable.GetString(1220751771), detail));
 			GameHost2.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751771));
 		}
 	}
@@ -163,7 +163,7 @@ internal sealed class ScreenNavigator
 		{
 			EnsureVisible();
 			GameHost2.GetInstance().GetNavigator().ClearChildren();
-			GameHost2.GetInstance().GetNavigator().AddChild(new mb(StringTable.GetString(1220751802), entries));
+			GameHost2.GetInstance().GetNavigator().AddChild(new NameListPanel(StringTable.GetString(1220751802), entries));
 			GameHost2.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751802));
 		}
 	}
@@ -174,7 +174,7 @@ internal sealed class ScreenNavigator
 		{
 			EnsureVisible();
 			GameHost2.GetInstance().GetNavigator().ClearChildren();
-			GameHost2.GetInstance().GetNavigator().AddChild(new il(StringTable.GetString(1220751808), entries));
+			GameHost2.GetInstance().GetNavigator().AddChild(new GroupListPanel(StringTable.GetString(1220751808), entries));
 			GameHost2.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751808));
 		}
 	}
@@ -185,7 +185,7 @@ internal sealed class ScreenNavigator
 		{
 			EnsureVisible();
 			GameHost2.GetInstance().GetNavigator().ClearChildren();
-			GameHost2.GetInstance().GetNavigator().AddChild(new js(StringTable.GetString(1220751826), entries));
+			GameHost2.GetInstance().GetNavigator().AddChild(new MessageListPanel(StringTable.GetString(1220751826), entries));
 			GameHost2.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751826));
 		}
 	}
@@ -196,7 +196,7 @@ internal sealed class ScreenNavigator
 		{
 			EnsureVisible();
 			GameHost2.GetInstance().GetNavigator().ClearChildren();
-			GameHost2.GetInstance().GetNavigator().AddChild(new jv(StringTable.GetString(1220751871), entries));
+			GameHost2.GetInstance().GetNavigator().AddChild(new AlertListPanel(StringTable.GetString(1220751871), entries));
 			GameHost2.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751871));
 		}
 	}
@@ -218,7 +218,7 @@ internal sealed class ScreenNavigator
 		{
 			EnsureVisible();
 			GameHost2.GetInstance().GetNavigator().ClearChildren();
-			GameHost2.GetInstance().GetNavigator().AddChild(new ky(StringTable.GetString(1220751536), oe.Edit, itemId));
+			GameHost2.GetInstance().GetNavigator().AddChild(new ItemPanel(StringTable.GetString(1220751536), ItemPanelMode.Edit, itemId));
 			GameHost2.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751536));
 		}
 	}
@@ -229,7 +229,7 @@ internal sealed class ScreenNavigator
 		{
 			EnsureVisible();
 			GameHost2.GetInstance().GetNavigator().ClearChildren();
-			GameHost2.GetInstance().GetNavigator().AddChild(new ir(StringTable.GetString(1220751633), itemId));
+			GameHost2.GetInstance().GetNavigator().AddChild(new ReportPanel(StringTable.GetString(1220751633), itemId));
 			GameHost2.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751633));
 			// Called after the report view is added and focused.
 			FrameTimer.buc();
@@ -242,7 +242,7 @@ internal sealed class ScreenNavigator
 		{
 			EnsureVisible();
 			GameHost2.GetInstance().GetNavigator().ClearChildren();
-			GameHost2.GetInstance().GetNavigator().AddChild(new nl(StringTable.GetString(1220751655)));
+			GameHost2.GetInstance().GetNavigator().AddChild(new PendingPanel(StringTable.GetString(1220751655)));
 			GameHost2.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751655));
 		}
 	}
@@ -252,13 +252,13 @@ internal sealed class ScreenNavigator
 		if (CanShowPanel())
 		{
 			EnsureVisible();
-			// The cast assumes any child under this name is an nl; another type there would throw.
-			nl pending = (nl)GameHost2.GetInstance().GetNavigator().FindChild(StringTable.GetString(1220751655));
+			// The cast assumes any child under this name is a PendingPanel; another type there would throw.
+			PendingPanel pending = (PendingPanel)GameHost2.GetInstance().GetNavigator().FindChild(StringTable.GetString(1220751655));
 			if (pending != null)
 			{
-				// gck(false) is called on the pending child before its widgets are removed from
+				// SetGroupedWidgetVisible(false) is called on the pending child before its widgets are removed from
 				// the panel.
-				pending.gck(false);
+				pending.SetGroupedWidgetVisible(false);
 				GameHost2.GetInstance().GetNavigator().RemoveWidget(StringTable.GetString(1220751655));
 				GameHost2.GetInstance().GetNavigator().RemoveWidget(pending.GroupedWidget.Name);
 				// Removed straight from the live list, so RemoveChild's bookkeeping is skipped
@@ -266,7 +266,7 @@ internal sealed class ScreenNavigator
 				GameHost2.GetInstance().GetNavigator().GetChildren().RemoveAt(GameHost2.GetInstance().GetNavigator().GetChildren().IndexOf(pending));
 			}
 			GameHost2.GetInstance().GetNavigator().ClearChildren();
-			GameHost2.GetInstance().GetNavigator().AddChild(new ng(StringTable.GetString(1220751692), noticeId));
+			GameHost2.GetInstance().GetNavigator().AddChild(new NoticePanel(StringTable.GetString(1220751692), noticeId));
 			GameHost2.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751692));
 			// Runs only when the panel is not blocked, together with opening the notice.
 			FrameTimer.bua();
@@ -278,16 +278,16 @@ internal sealed class ScreenNavigator
 		if (CanShowPanel())
 		{
 			EnsureVisible();
-			nl pending = (nl)GameHost2.GetInstance().GetNavigator().FindChild(StringTable.GetString(1220751655));
+			PendingPanel pending = (PendingPanel)GameHost2.GetInstance().GetNavigator().FindChild(StringTable.GetString(1220751655));
 			if (pending != null)
 			{
-				pending.gck(false);
+				pending.SetGroupedWidgetVisible(false);
 				GameHost2.GetInstance().GetNavigator().RemoveWidget(StringTable.GetString(1220751655));
 				// Unlike ReplacePendingWithNotice, the grouped widget is not removed by name here.
 				GameHost2.GetInstance().GetNavigator().GetChildren().RemoveAt(GameHost2.GetInstance().GetNavigator().GetChildren().IndexOf(pending));
 			}
 			GameHost2.GetInstance().GetNavigator().ClearChildren();
-			GameHost2.GetInstance().GetNavigator().AddChild(new ky(StringTable.GetString(1220751536), oe.Confirm, itemId));
+			GameHost2.GetInstance().GetNavigator().AddChild(new ItemPanel(StringTable.GetString(1220751536), ItemPanelMode.Confirm, itemId));
 			GameHost2.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751536));
 		}
 	}
@@ -298,19 +298,19 @@ internal sealed class ScreenNavigator
 		{
 			EnsureVisible();
 			GameHost2.GetInstance().GetNavigator().ClearChildren();
-			GameHost2.GetInstance().GetNavigator().AddChild(new md(StringTable.GetString(1220751682)));
+			GameHost2.GetInstance().GetNavigator().AddChild(new TradePanel(StringTable.GetString(1220751682)));
 			GameHost2.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751682));
 		}
 	}
 
 	public static void ShowIntro()
 	{
-		ShowWidget(new kw(StringTable.GetString(1220751726)));
+		ShowWidget(new IntroPanel(StringTable.GetString(1220751726)));
 	}
 
 	public static void ShowCountdown(string text, int seconds)
 	{
-		ShowWidget(new jy(StringTable.GetString(1220751738), text, seconds));
+		ShowWidget(new CountdownPanel(StringTable.GetString(1220751738), text, seconds));
 	}
 
 	/// <summary>

@@ -88,14 +88,14 @@ public class NavigationTests : TestSetup
 
 		System.IO.File.WriteAllText(System.IO.Path.Combine(Root, "settings.xml"), "<Options><Sound>False</Sound></Options>");
 		Ui.Key(Key.Return);
-		Assert.IsType<mh>(Navigator.GetChildren()[0]);
+		Assert.IsType<OptionsPanel>(Navigator.GetChildren()[0]);
 		Assert.Equal(AppPaths.SoundPath + "selectionMenu", SdlDotNet.Audio.Sound.LastPlayed);
 		Ui.Tick();
 		Assert.NotEqual(Color.Black.ToArgb(), SdlDotNet.Graphics.Video.Screen.GetPixel(new Point(400, 300)).ToArgb());
 
 		ScreenNavigator.ShowHome();
 		Ui.Click(Ui.Find<Label>((OptionMenu)Navigator.FindChild("1220751514"), "Quitter"));
-		Assert.IsType<nd>(Navigator.GetChildren()[0]);
+		Assert.IsType<HelpPanel>(Navigator.GetChildren()[0]);
 
 		ScreenNavigator.ShowHome();
 		Ui.Click(Ui.Find<Label>((OptionMenu)Navigator.FindChild("1220751514"), "Resume"));

@@ -1,6 +1,6 @@
 /// <summary>
 /// How the navigator's item list panel lists its items.
 /// </summary>
-internal enum ov
+internal enum ItemListMode
 {
 }

@@ -1,13 +1,13 @@
 /// <summary>
 /// The navigator's item panel: one item, viewed, edited or confirmed.
 /// </summary>
-internal sealed class ky : HostedPanel
+internal sealed class ItemPanel : HostedPanel
 {
-	public readonly oe Mode;
+	public readonly ItemPanelMode Mode;
 
 	public readonly int ItemId;
 
-	public ky(string name, oe mode, int itemId) : base(name)
+	public ItemPanel(string name, ItemPanelMode mode, int itemId) : base(name)
 	{
 		Mode = mode;
 		ItemId = itemId;

@@ -1,9 +1,9 @@
 /// <summary>
 /// The navigator's home panel, beside the option menu and the player panel.
 /// </summary>
-internal sealed class ma : HostedPanel
+internal sealed class HomePanel : HostedPanel
 {
-	public ma(string name) : base(name)
+	public HomePanel(string name) : base(name)
 	{
 	}
 }

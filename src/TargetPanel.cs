@@ -1,15 +1,15 @@
 /// <summary>
 /// The navigator's target panel: two values in a mode.
 /// </summary>
-internal sealed class le : HostedPanel
+internal sealed class TargetPanel : HostedPanel
 {
 	public readonly int FirstValue;
 
 	public readonly int SecondValue;
 
-	public readonly oe Mode;
+	public readonly ItemPanelMode Mode;
 
-	public le(string name, int firstValue, int secondValue, oe mode) : base(name)
+	public TargetPanel(string name, int firstValue, int secondValue, ItemPanelMode mode) : base(name)
 	{
 		FirstValue = firstValue;
 		SecondValue = secondValue;

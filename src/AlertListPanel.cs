@@ -1,11 +1,11 @@
 /// <summary>
 /// The navigator's alert list panel.
 /// </summary>
-internal sealed class jv : HostedPanel
+internal sealed class AlertListPanel : HostedPanel
 {
 	public readonly string[] Entries;
 
-	public jv(string name, string[] entries) : base(name)
+	public AlertListPanel(string name, string[] entries) : base(name)
 	{
 		Entries = entries;
 	}

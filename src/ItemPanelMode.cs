@@ -1,7 +1,7 @@
 /// <summary>
 /// How the navigator's item panel shows its item.
 /// </summary>
-internal enum oe
+internal enum ItemPanelMode
 {
 	View,
 	Edit,

@@ -3,9 +3,9 @@ using SdlDotNet.Widgets;
 /// <summary>
 /// The navigator's pending panel, with the widget grouped with it on the navigator.
 /// </summary>
-internal sealed class nl : HostedPanel
+internal sealed class PendingPanel : HostedPanel
 {
-	public nl(string name) : base(name)
+	public PendingPanel(string name) : base(name)
 	{
 		GroupedWidget = new Panel(name + "/group");
 	}
@@ -15,7 +15,7 @@ internal sealed class nl : HostedPanel
 	/// <summary>
 	/// Shows or hides the grouped widget.
 	/// </summary>
-	public void gck(bool value)
+	public void SetGroupedWidgetVisible(bool value)
 	{
 		GroupedWidget.Visible = value;
 	}

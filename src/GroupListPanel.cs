@@ -1,11 +1,11 @@
 /// <summary>
 /// The navigator's group list panel.
 /// </summary>
-internal sealed class il : HostedPanel
+internal sealed class GroupListPanel : HostedPanel
 {
 	public readonly string[] Entries;
 
-	public il(string name, string[] entries) : base(name)
+	public GroupListPanel(string name, string[] entries) : base(name)
 	{
 		Entries = entries;
 	}

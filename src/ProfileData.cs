@@ -1,6 +1,6 @@
 /// <summary>
 /// What the navigator hands to one of its panels; it carries nothing yet.
 /// </summary>
-internal sealed class fz
+internal sealed class ProfileData
 {
 }

@@ -1,11 +1,11 @@
 /// <summary>
 /// The navigator's name list panel.
 /// </summary>
-internal sealed class mb : HostedPanel
+internal sealed class NameListPanel : HostedPanel
 {
 	public readonly string[] Entries;
 
-	public mb(string name, string[] entries) : base(name)
+	public NameListPanel(string name, string[] entries) : base(name)
 	{
 		Entries = entries;
 	}

@@ -1,11 +1,11 @@
 /// <summary>
 /// The navigator's notice panel.
 /// </summary>
-internal sealed class ng : HostedPanel
+internal sealed class NoticePanel : HostedPanel
 {
 	public readonly int NoticeId;
 
-	public ng(string name, int noticeId) : base(name)
+	public NoticePanel(string name, int noticeId) : base(name)
 	{
 		NoticeId = noticeId;
 	}

@@ -1,11 +1,11 @@
 /// <summary>
 /// The navigator's report panel for one item.
 /// </summary>
-internal sealed class ir : HostedPanel
+internal sealed class ReportPanel : HostedPanel
 {
 	public readonly int ItemId;
 
-	public ir(string name, int itemId) : base(name)
+	public ReportPanel(string name, int itemId) : base(name)
 	{
 		ItemId = itemId;
 	}

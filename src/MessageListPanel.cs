@@ -1,11 +1,11 @@
 /// <summary>
 /// The navigator's message list panel.
 /// </summary>
-internal sealed class js : HostedPanel
+internal sealed class MessageListPanel : HostedPanel
 {
 	public readonly string[] Entries;
 
-	public js(string name, string[] entries) : base(name)
+	public MessageListPanel(string name, string[] entries) : base(name)
 	{
 		Entries = entries;
 	}

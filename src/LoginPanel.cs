@@ -1,0 +1,9 @@
+/// <summary>
+/// The navigator's login panel.
+/// </summary>
+internal sealed class LoginPanel : HostedPanel
+{
+	public LoginPanel(string name) : base(name)
+	{
+	}
+}

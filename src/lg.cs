@@ -1,9 +1,0 @@
-/// <summary>
-/// The navigator's register panel.
-/// </summary>
-internal sealed class lg : HostedPanel
-{
-	public lg(string name) : base(name)
-	{
-	}
-}

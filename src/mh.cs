@@ -1,9 +1,0 @@
-/// <summary>
-/// The navigator's options panel.
-/// </summary>
-internal sealed class mh : HostedPanel
-{
-	public mh(string name) : base(name)
-	{
-	}
-}
