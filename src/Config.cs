@@ -6,12 +6,12 @@ internal static class Config
 	/// <summary>
 	/// The highest story block index that DrawableLoader reads.
 	/// </summary>
-	public const int cng = 100;
+	public const int MaxDrawables = 100;
 
 	/// <summary>
 	/// The number of slots that SlotLoader reads.
 	/// </summary>
-	public const int cmw = 100;
+	public const int MaxSlots = 100;
 
 	public const int MaxMapEvents = 1000;
 

@@ -28,12 +28,12 @@ internal class ContainerBase : Panel
 		return this;
 	}
 
-	public bool rr()
+	public bool GetShiftLocation()
 	{
 		return shiftLocation;
 	}
 
-	public void rr(bool value)
+	public void SetShiftLocation(bool value)
 	{
 		shiftLocation = value;
 	}

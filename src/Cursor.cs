@@ -31,12 +31,12 @@ internal sealed class Cursor
 	/// <summary>
 	/// The index of the step that runs.
 	/// </summary>
-	public int gux()
+	public int GetIndex()
 	{
 		return index;
 	}
 
-	public void bql(int value)
+	public void SetIndex(int value)
 	{
 		index = value;
 	}
@@ -44,7 +44,7 @@ internal sealed class Cursor
 	/// <summary>
 	/// Takes the step after the one that runs, or null after the last.
 	/// </summary>
-	public void bql(SceneStep value)
+	public void SetNextStep(SceneStep value)
 	{
 		nextStep = value;
 	}
@@ -83,7 +83,7 @@ internal sealed class Cursor
 	/// <summary>
 	/// Ends the run: nothing waits any more.
 	/// </summary>
-	public void bqn()
+	public void End()
 	{
 		ended = true;
 		signal.Set();

@@ -27,10 +27,10 @@ internal sealed class DrawableLoader {
 	}
 
 	/// <summary>
-	/// Holds Config.cng + 1 entries because the load loop runs up to and including Config.cng.
+	/// Holds Config.MaxDrawables + 1 entries because the load loop runs up to and including Config.MaxDrawables.
 	/// </summary>
 	public static void InitDrawables() {
-		drawables = new DrawableTable(Config.cng + 1);
+		drawables = new DrawableTable(Config.MaxDrawables + 1);
 	}
 
 	/// <summary>
@@ -40,9 +40,9 @@ internal sealed class DrawableLoader {
 		try {
 			int position = 1;
 
-			for (int i = 0; i <= Config.cng; i++) {
+			for (int i = 0; i <= Config.MaxDrawables; i++) {
 				// Held at 99 during the loop; it reaches 100 only when every block has loaded.
-				progress = Math.Min(99, MathHelper.Percent(i, Config.cng));
+				progress = Math.Min(99, MathHelper.Percent(i, Config.MaxDrawables));
 				drawables.SetDrawable(i, new StoryBlock());
 				drawables.GetDrawable(i).SetName(data[position]);
 				position++;
@@ -52,7 +52,7 @@ internal sealed class DrawableLoader {
 			progress = 100;
 		} catch (Exception ex) {
 			// After a failure progress stays below 100 and the rest of the blocks stay null.
-			ErrorReporter.bwt(ex);
+			ErrorReporter.Report(ex);
 		}
 	}
 }

@@ -7,7 +7,7 @@ using System.IO;
 /// </summary>
 internal static class ErrorReporter
 {
-	public static void bwt(Exception ex)
+	public static void Report(Exception ex)
 	{
 		lock (typeof(ErrorReporter))
 		{

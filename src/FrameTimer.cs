@@ -22,9 +22,9 @@ internal static class FrameTimer
 	/// <summary>
 	/// Passes on a text the player copied.
 	/// </summary>
-	public static void btj(string text)
+	public static void SendCopiedText(string text)
 	{
-		Request("btj " + text);
+		Request("SendCopiedText " + text);
 	}
 
 	public static void PlayItem(int id)
@@ -54,27 +54,27 @@ internal static class FrameTimer
 	/// <summary>
 	/// Tells which step of a story runs.
 	/// </summary>
-	public static void bth(int step)
+	public static void SendStoryStep(int step)
 	{
-		Request("bth " + step);
+		Request("SendStoryStep " + step);
 	}
 
 	/// <summary>
 	/// Tells that a story has ended.
 	/// </summary>
-	public static void bth()
+	public static void SendStoryEnd()
 	{
-		Request("bth");
+		Request("SendStoryEnd");
 	}
 
-	public static void bua()
+	public static void NotifyNoticeOpened()
 	{
-		Request("bua");
+		Request("NotifyNoticeOpened");
 	}
 
-	public static void buc()
+	public static void NotifyReportOpened()
 	{
-		Request("buc");
+		Request("NotifyReportOpened");
 	}
 
 	/// <summary>

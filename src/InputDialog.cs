@@ -58,7 +58,7 @@ internal sealed class InputDialog : ContainerBase, IHostedWidget
 		// The text box sits 10 pixels below the prompt, at y = 15 + 40 + 10 = 65.
 		this.txtInput.Location = new Point(this.lblPrompt.X, this.lblPrompt.Y + this.lblPrompt.Height + 10);
 		this.txtInput.Size = new Size(base.Width - this.lblPrompt.X * 2, 16);
-		ThemeManager.gdg(this.txtInput);
+		ThemeManager.SetThemeImage(this.txtInput);
 		// The buttons share one row at y = 65 + 16 + 10 = 91. Each is placed at the previous
 		// button's right edge, giving x = 25, 75 and 155.
 		this.btnCopyText.Location = new Point(this.lblPrompt.X, this.txtInput.Y + this.txtInput.Height + 10);
@@ -67,19 +67,19 @@ internal sealed class InputDialog : ContainerBase, IHostedWidget
 		// All three buttons use the same font id, so only the first lookup decodes it and the rest
 		// are served from the cache.
 		this.btnCopyText.Font = FontLoader.LoadFont(StringTable.GetString(1220747331), 10);
-		ThemeManager.gdg(this.btnCopyText);
+		ThemeManager.SetThemeImage(this.btnCopyText);
 		this.btnCopyText.Click += new EventHandler<SdlDotNet.Widgets.MouseButtonEventArgs>(this.CopyText_Click);
 		this.btnCopyPlayer.Location = new Point(this.btnCopyText.X + this.btnCopyText.Width, this.txtInput.Y + this.txtInput.Height + 10);
 		this.btnCopyPlayer.Size = new Size(80, 30);
 		this.btnCopyPlayer.Text = StringTable.GetString(1220742741);
 		this.btnCopyPlayer.Font = FontLoader.LoadFont(StringTable.GetString(1220747331), 10);
-		ThemeManager.gdg(this.btnCopyPlayer);
+		ThemeManager.SetThemeImage(this.btnCopyPlayer);
 		this.btnCopyPlayer.Click += new EventHandler<SdlDotNet.Widgets.MouseButtonEventArgs>(this.CopyPlayer_Click);
 		this.btnClose.Location = new Point(this.btnCopyPlayer.X + this.btnCopyPlayer.Width, this.txtInput.Y + this.txtInput.Height + 10);
 		this.btnClose.Size = new Size(50, 30);
 		this.btnClose.Text = StringTable.GetString(1220752878);
 		this.btnClose.Font = FontLoader.LoadFont(StringTable.GetString(1220747331), 10);
-		ThemeManager.gdg(this.btnClose);
+		ThemeManager.SetThemeImage(this.btnClose);
 		this.btnClose.Click += new EventHandler<SdlDotNet.Widgets.MouseButtonEventArgs>(this.Close_Click);
 		base.AddWidget(this.lblPrompt);
 		base.AddWidget(this.txtInput);
@@ -94,7 +94,7 @@ internal sealed class InputDialog : ContainerBase, IHostedWidget
 	/// </summary>
 	private void CopyPlayer_Click(object A_0, SdlDotNet.Widgets.MouseButtonEventArgs A_1)
 	{
-		FrameTimer.btj(Player.GetMyPlayer().Name);
+		FrameTimer.SendCopiedText(Player.GetMyPlayer().Name);
 		ScreenNavigator.HideIfIdle();
 		MusicPlayback.PlaySound(StringTable.GetString(1220749319));
 	}
@@ -102,7 +102,7 @@ internal sealed class InputDialog : ContainerBase, IHostedWidget
 	private void CopyText_Click(object A_0, SdlDotNet.Widgets.MouseButtonEventArgs A_1)
 	{
 		// The text is passed as typed, even when empty.
-		FrameTimer.btj(this.txtInput.Text);
+		FrameTimer.SendCopiedText(this.txtInput.Text);
 		ScreenNavigator.HideIfIdle();
 		MusicPlayback.PlaySound(StringTable.GetString(1220749319));
 	}

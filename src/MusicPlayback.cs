@@ -123,8 +123,8 @@ internal sealed class MusicPlayback
 
     public static void PlayFile(string file, int repeatCount, bool force, bool doCheck)
     {
-        // Unless forced, the current music stops when OptionStore.byh() is false.
-        if (!force && !OptionStore.byh())
+        // Unless forced, the current music stops when OptionStore.IsMusicOn() is false.
+        if (!force && !OptionStore.IsMusicOn())
         {
             StopMusic();
             return;
@@ -154,9 +154,9 @@ internal sealed class MusicPlayback
 
     public static void PlaySound(string file)
     {
-        // Effects play only when OptionStore.byo() is true. A missing file is ignored without
+        // Effects play only when OptionStore.IsSoundOn() is true. A missing file is ignored without
         // error.
-        if (OptionStore.byo())
+        if (OptionStore.IsSoundOn())
         {
             file = ResolveFileName(AppPaths.SoundPath, file);
             if (StorageHelper.FileExists(AppPaths.SoundPath + file))

@@ -182,8 +182,8 @@ public sealed class Notifier : PlayerBase, IDisposable
         // The extension may be rewritten here, before any comparison below.
         CheckSoundType(ref file);
 
-        // Unless forced, any current track stops when OptionStore.byh() is false.
-        if (!force && !OptionStore.byh())
+        // Unless forced, any current track stops when OptionStore.IsMusicOn() is false.
+        if (!force && !OptionStore.IsMusicOn())
         {
             Stop();
             return;
@@ -427,9 +427,9 @@ public sealed class Notifier : PlayerBase, IDisposable
 
     public void Preload(string file)
     {
-        // Runs only when OptionStore.byo() is true, on a named background thread, so the caller is
+        // Runs only when OptionStore.IsSoundOn() is true, on a named background thread, so the caller is
         // not blocked.
-        if (OptionStore.byo())
+        if (OptionStore.IsSoundOn())
         {
             Thread t = new Thread(PlayOGGSoundThread);
             t.IsBackground = true;

@@ -49,12 +49,12 @@ internal static class OptionStore
 	/// <summary>
 	/// Whether music plays.
 	/// </summary>
-	public static bool byh() { return ReadBool("Music", true); }
+	public static bool IsMusicOn() { return ReadBool("Music", true); }
 
 	/// <summary>
 	/// Whether sound effects play.
 	/// </summary>
-	public static bool byo() { return ReadBool("Sound", true); }
+	public static bool IsSoundOn() { return ReadBool("Sound", true); }
 
 	private static bool ReadBool(string name, bool defaultValue)
 	{

@@ -232,7 +232,7 @@ internal sealed class ScreenNavigator
 			GameHost2.GetInstance().GetNavigator().AddChild(new ReportPanel(StringTable.GetString(1220751633), itemId));
 			GameHost2.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751633));
 			// Called after the report view is added and focused.
-			FrameTimer.buc();
+			FrameTimer.NotifyReportOpened();
 		}
 	}
 
@@ -269,7 +269,7 @@ internal sealed class ScreenNavigator
 			GameHost2.GetInstance().GetNavigator().AddChild(new NoticePanel(StringTable.GetString(1220751692), noticeId));
 			GameHost2.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751692));
 			// Runs only when the panel is not blocked, together with opening the notice.
-			FrameTimer.bua();
+			FrameTimer.NotifyNoticeOpened();
 		}
 	}
 

@@ -90,7 +90,7 @@ internal sealed class ScreenPanel : Panel
 		}
 		// Marks the child so the next BlitToScreen shifts its location by this panel's position,
 		// once.
-		child.GetWidget().rr(true);
+		child.GetWidget().SetShiftLocation(true);
 	}
 
 	public void RemoveChild(IHostedWidget child)
@@ -272,10 +272,10 @@ internal sealed class ScreenPanel : Panel
 		{
 			// The first draw after adding converts the child's panel-relative location to screen
 			// space; the flag is then cleared so the offset is not added again each frame.
-			if (children[i].GetWidget().rr())
+			if (children[i].GetWidget().GetShiftLocation())
 			{
 				children[i].GetWidget().Location = new Point(base.X + children[i].GetWidget().X, base.Y + children[i].GetWidget().Y);
-				children[i].GetWidget().rr(false);
+				children[i].GetWidget().SetShiftLocation(false);
 			}
 			if (surface != null)
 			{

@@ -34,9 +34,9 @@ internal sealed class SequenceRunner {
 
 	public static void Stop() {
 		if (current != null) {
-			// Replacing the steps and calling bqn ends the running loop early.
+			// Replacing the steps and calling End ends the running loop early.
 			current.SetCommands(new List<SceneStep>());
-			current.GetCursor().bqn();
+			current.GetCursor().End();
 		}
 	}
 
@@ -52,20 +52,20 @@ internal sealed class SequenceRunner {
 			ScreenManager.GetGameScreen().Click += OnAdvanceClick;
 			block.SetCursor(new Cursor(advanceSignal));
 			block.GetCursor().SetWaiting(false);
-			block.GetCursor().bql(startIndex);
+			block.GetCursor().SetIndex(startIndex);
 
 			if (!String.IsNullOrEmpty(block.GetName()) || block.IsCompleted()) {
 				try {
 					do {
 						if (!block.IsCompleted()) {
-							FrameTimer.bth(block.GetCursor().gux());
+							FrameTimer.SendStoryStep(block.GetCursor().GetIndex());
 						}
 
-						SceneStep step = block.GetCommands()[block.GetCursor().gux()];
-						SceneStep next = NextStep(block, block.GetCursor().gux());
+						SceneStep step = block.GetCommands()[block.GetCursor().GetIndex()];
+						SceneStep next = NextStep(block, block.GetCursor().GetIndex());
 						// The cursor gets the next step before the current one runs, so steps can
 						// look ahead.
-						block.GetCursor().bql(next);
+						block.GetCursor().SetNextStep(next);
 
 						if (step != null) {
 							step.Execute(block.GetCursor());
@@ -74,15 +74,15 @@ internal sealed class SequenceRunner {
 						Cursor cursor = block.GetCursor();
 						// Advancing after each step lets a step move the cursor itself; the loop
 						// stops at the end of the list.
-						cursor.bql(cursor.gux() + 1);
-					} while (block.GetCursor().gux() < block.GetCommands().Count);
+						cursor.SetIndex(cursor.GetIndex() + 1);
+					} while (block.GetCursor().GetIndex() < block.GetCommands().Count);
 				} catch (Exception ex) {
 					MessageBox.Show(ex.ToString(), @"Ошибка скриптов");
 				}
 			}
 
 			if (!block.IsCompleted()) {
-				FrameTimer.bth();
+				FrameTimer.SendStoryEnd();
 			}
 
 			ScreenManager.GetGameScreen().Click -= OnAdvanceClick;

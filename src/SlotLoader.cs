@@ -18,7 +18,7 @@ internal sealed class SlotLoader {
 	}
 
 	public static void InitSlots() {
-		slots = new SlotTable(Config.cmw);
+		slots = new SlotTable(Config.MaxSlots);
 	}
 
 	/// <summary>
@@ -29,9 +29,9 @@ internal sealed class SlotLoader {
 		try {
 			int position = 1;
 
-			for (int i = 0; i < Config.cmw; i++) {
+			for (int i = 0; i < Config.MaxSlots; i++) {
 				// Capped at 99 so that 100 is reported only after every slot has loaded.
-				progress = Math.Min(MathHelper.Percent(i, Config.cmw), 99);
+				progress = Math.Min(MathHelper.Percent(i, Config.MaxSlots), 99);
 				slots.SetSlot(i, new SlotItem());
 				slots.GetSlot(i).Name(data[position + 1]);
 				slots.GetSlot(i).SetCount(data[position + 2].ToInt());
@@ -42,7 +42,7 @@ internal sealed class SlotLoader {
 			// On an exception progress stays below 100 and later slots stay null.
 			progress = 100;
 		} catch (Exception ex) {
-			ErrorReporter.bwt(ex);
+			ErrorReporter.Report(ex);
 		}
 	}
 }

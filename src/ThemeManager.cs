@@ -88,7 +88,7 @@ internal static class ThemeManager
 	/// <summary>
 	/// Gives a widget the theme's image for its kind, where the theme has one.
 	/// </summary>
-	public static void gdg(Widget widget)
+	public static void SetThemeImage(Widget widget)
 	{
 		Surface image = FindImage(widget.GetType().Name);
 		if (image != null)

@@ -43,7 +43,7 @@ public class FoundationTests : TestSetup
 	[Fact]
 	public void OptionStoreValuesAreReadBackFromTheSettingsFile()
 	{
-		Assert.True(OptionStore.byh());
+		Assert.True(OptionStore.IsMusicOn());
 		OptionStore.SendOrderView(true);
 		OptionStore.SendMaxConnections(7);
 		Assert.True(File.Exists(Path.Combine(Root, "settings.xml")));

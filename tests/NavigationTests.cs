@@ -109,7 +109,7 @@ public class NavigationTests : TestSetup
 		Player.GetMyPlayer().Name = "Pat";
 		string[] buttons = { "1220742695", "1220742695", "1220742724", "1220753530" };
 		string[] typed = { "hello", "", "", "" };
-		string[] sent = { "btj hello", "btj ", "btj Pat", null };
+		string[] sent = { "SendCopiedText hello", "SendCopiedText ", "SendCopiedText Pat", null };
 		System.IO.File.WriteAllText(AppPaths.SoundPath + "1220749319", "x");
 		System.IO.File.WriteAllText(AppPaths.SoundPath + "1220753250", "x");
 		GameHost2.ShowMainMenu();

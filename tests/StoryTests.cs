@@ -29,9 +29,9 @@ public class StoryTests : TestSetup
 	/// </summary>
 	private static string[] Drawables()
 	{
-		string[] packet = new string[Config.cng + 2];
+		string[] packet = new string[Config.MaxDrawables + 2];
 		packet[0] = "drawables";
-		for (int i = 0; i <= Config.cng; i++)
+		for (int i = 0; i <= Config.MaxDrawables; i++)
 			packet[i + 1] = "block" + i;
 		return packet;
 	}
@@ -61,8 +61,8 @@ public class StoryTests : TestSetup
 		Ui.Click(new System.Drawing.Point(400, 300));
 		Ui.WaitFor(() => SequenceRunner.Current() == null);
 		Assert.Null(SequenceRunner.Current());
-		Assert.Equal(new[] { "bth 0", "bth 1", "bth 2", "bth 3", "bth 4", "bth", }, FrameTimer.Requests);
-		Assert.EndsWith("bth 4\npacket 1220764917\nbth\n", File.ReadAllText(Path.Combine(Root, "server.log")).Replace("\r", ""));
+		Assert.Equal(new[] { "SendStoryStep 0", "SendStoryStep 1", "SendStoryStep 2", "SendStoryStep 3", "SendStoryStep 4", "SendStoryEnd", }, FrameTimer.Requests);
+		Assert.EndsWith("SendStoryStep 4\npacket 1220764917\nSendStoryEnd\n", File.ReadAllText(Path.Combine(Root, "server.log")).Replace("\r", ""));
 	}
 
 	[Fact]
@@ -95,9 +95,9 @@ public class StoryTests : TestSetup
 	public void LoaderPacketsFillTheTablesAndAShortOneIsReported()
 	{
 		WindowManager.AddWindow(new Logger());
-		string[] slots = new string[Config.cmw * 3 + 1];
+		string[] slots = new string[Config.MaxSlots * 3 + 1];
 		slots[0] = "slots";
-		for (int i = 0; i < Config.cmw; i++)
+		for (int i = 0; i < Config.MaxSlots; i++)
 		{
 			slots[i * 3 + 2] = "slot" + i;
 			slots[i * 3 + 3] = i.ToString();
