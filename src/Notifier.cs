@@ -52,8 +52,8 @@ public sealed class Notifier : PlayerBase, IDisposable
     /// </summary>
     public Notifier()
     {
-        NativeAudio.big(-1, 44100, 2, IntPtr.Zero, 0);
-        NativeAudio.big(StringTable.GetString(1220742939));
+        NativeAudio.Init(-1, 44100, 2, IntPtr.Zero, 0);
+        NativeAudio.LoadPlugin(StringTable.GetString(1220742939));
 
         pauseEvent = new ManualResetEvent(false);
         finishedEvent = new ManualResetEvent(false);
@@ -91,7 +91,7 @@ public sealed class Notifier : PlayerBase, IDisposable
         // Stop runs first so the open stream is released before the final native call.
         Stop();
 
-        NativeAudio.big();
+        NativeAudio.Free();
     }
 
     /// <summary>
@@ -106,7 +106,7 @@ public sealed class Notifier : PlayerBase, IDisposable
     {
         if (!paused)
         {
-            NativeAudio.bih(streamHandle);
+            NativeAudio.Pause(streamHandle);
             pauseEvent.Reset();
             paused = true;
             pauseEvent.WaitOne();
@@ -125,7 +125,7 @@ public sealed class Notifier : PlayerBase, IDisposable
         if (currentFile != null && currentFile.EndsWith(file)) return;
         // A cue that is already pending is not repeated.
         if (file == RequestedName) return;
-        NativeAudio.big(streamHandle, 2, 0, (uint)fadeLength);
+        NativeAudio.SlideAttribute(streamHandle, 2, 0, (uint)fadeLength);
         RequestedName = file;
         SeekPosition = Globals.GetTick() + fadeLength;
     }
@@ -230,16 +230,16 @@ public sealed class Notifier : PlayerBase, IDisposable
             {
                 currentFile = null;
 
-                // Entries sharing this stream get IntPtr.Zero through ags. OnWrite copies the
-                // finished cache file only when gpw() is non-zero.
+                // Entries sharing this stream get IntPtr.Zero through SetStream. OnWrite copies the
+                // finished cache file only when GetStream() is non-zero.
                 lock (handles)
                     for (int i = 0; i < handles.Count; i++)
                     {
-                        if ((IntPtr)handles.ValueByIndex(i).gpw() == streamHandle)
-                            handles.ValueByIndex(i).ags(IntPtr.Zero);
+                        if (handles.ValueByIndex(i).GetStream() == streamHandle)
+                            handles.ValueByIndex(i).SetStream(IntPtr.Zero);
                     }
-                NativeAudio.bik(streamHandle);
-                NativeAudio.big(streamHandle);
+                NativeAudio.Stop(streamHandle);
+                NativeAudio.FreeStream(streamHandle);
                 streamHandle = IntPtr.Zero;
             }
             
@@ -265,11 +265,11 @@ public sealed class Notifier : PlayerBase, IDisposable
     {
         if (File.Exists(file))
         {
-            streamHandle = NativeAudio.bih(false, file, 0, 0, 0, 0, 0);
+            streamHandle = NativeAudio.CreateFileStream(false, file, 0, 0, 0, 0, 0);
         }
         else if (DoesFileExist(file))
         {
-            streamHandle = NativeAudio.bih(false, AppPaths.MusicPath + file, 0, 0, 0, 0, 0);
+            streamHandle = NativeAudio.CreateFileStream(false, AppPaths.MusicPath + file, 0, 0, 0, 0, 0);
         }
         else
         {
@@ -278,19 +278,19 @@ public sealed class Notifier : PlayerBase, IDisposable
     }
 
     /// <summary>
-    /// Waits in 500 ms steps until the bih value reaches the value read at the start, or until
+    /// Waits in 500 ms steps until the GetPosition value reaches the value read at the start, or until
     /// stopRequested is set.
     /// </summary>
     private void Playback()
     {
         long num = 0L;
 
-        num = NativeAudio.big(streamHandle, 0);
+        num = NativeAudio.GetLength(streamHandle, 0);
         if (streamHandle != IntPtr.Zero)
         {
-            NativeAudio.big(streamHandle, false);
+            NativeAudio.Play(streamHandle, false);
 
-            while (NativeAudio.bih(streamHandle, 0) < num && !stopRequested)
+            while (NativeAudio.GetPosition(streamHandle, 0) < num && !stopRequested)
             {
                 Thread.Sleep(500);
 
@@ -301,8 +301,8 @@ public sealed class Notifier : PlayerBase, IDisposable
 
         // The stream and the thread field are cleared before the repeat decision, so a restarted
         // thread finds no open stream; a further counted pass opens the track again on this thread.
-        NativeAudio.bik(streamHandle);
-        NativeAudio.big(streamHandle);
+        NativeAudio.Stop(streamHandle);
+        NativeAudio.FreeStream(streamHandle);
 
         streamHandle = IntPtr.Zero;
         playbackThread = null;
@@ -358,7 +358,7 @@ public sealed class Notifier : PlayerBase, IDisposable
     {
         if (paused)
         {
-            NativeAudio.big(streamHandle, false);
+            NativeAudio.Play(streamHandle, false);
             GC.KeepAlive(this);
 
             // Releases the thread blocked in PauseAllSounds.
@@ -448,7 +448,7 @@ public sealed class Notifier : PlayerBase, IDisposable
         IntPtr fhdl = IntPtr.Zero;
         if (DoesSoundFileExist(file))
         {
-            fhdl = NativeAudio.bih(false, AppPaths.SoundPath + file, 0, 0, 0, 0, 0);
+            fhdl = NativeAudio.CreateFileStream(false, AppPaths.SoundPath + file, 0, 0, 0, 0, 0);
         }
         else
         {
@@ -467,17 +467,17 @@ public sealed class Notifier : PlayerBase, IDisposable
 
         if (handle != IntPtr.Zero)
         { 
-            num = NativeAudio.big(handle, 0);
+            num = NativeAudio.GetLength(handle, 0);
 
-            NativeAudio.big(handle, false);
+            NativeAudio.Play(handle, false);
 
-            while (NativeAudio.bih(handle, 0) < num)
+            while (NativeAudio.GetPosition(handle, 0) < num)
             {
                 Thread.Sleep(500);
             }
 
-            NativeAudio.bik(handle);
-            NativeAudio.big(handle);
+            NativeAudio.Stop(handle);
+            NativeAudio.FreeStream(handle);
         }
 
         //Prevent the garbage collector from destroying this object
@@ -497,17 +497,17 @@ public sealed class Notifier : PlayerBase, IDisposable
             {
                 if (handles.ContainsKey(file))
                 {
-                    return handles[file].gpw();
+                    return handles[file].GetStream();
                 }
             }
 
             PlaybackHandle SndData = new PlaybackHandle();
-            SndData.ags(path + Path.GetFileName(file));
+            SndData.SetPath(path + Path.GetFileName(file));
 
-            SndData.ags(new FileStream(SndData.ags() + StringTable.GetString(1220742341), FileMode.Create, FileAccess.Write));
+            SndData.SetFile(new FileStream(SndData.GetPath() + StringTable.GetString(1220742341), FileMode.Create, FileAccess.Write));
             // The callback instance stays referenced from handles for as long as native code may
             // call it.
-            SndData.ags(new WriteCallback(OnWrite));
+            SndData.SetCallback(new WriteCallback(OnWrite));
             // The key goes to native code as an unmanaged UTF-16 copy. OnWrite reads it back with
             // PtrToStringUni and frees it on the final call.
             IntPtr handlePtr = Marshal.StringToHGlobalUni(file);
@@ -521,7 +521,7 @@ public sealed class Notifier : PlayerBase, IDisposable
                 }
                 else
                 {
-                    SndData.ags((WriteCallback)null);
+                    SndData.SetCallback(null);
                     if (handlePtr != IntPtr.Zero)
                     {
                         Marshal.FreeHGlobal(handlePtr);
@@ -530,10 +530,10 @@ public sealed class Notifier : PlayerBase, IDisposable
                 }
             }
 
-            SndData.ags(NativeAudio.big(file, 0, 0, SndData.gpv(), handlePtr));
+            SndData.SetStream(NativeAudio.CreateUrlStream(file, 0, 0, SndData.GetCallback(), handlePtr));
             // On a failed open, the entry and the key memory are released, and the temporary file
             // is closed and deleted.
-            if (SndData.gpw() == IntPtr.Zero)
+            if (SndData.GetStream() == IntPtr.Zero)
             {
                 lock (handles)
                 {
@@ -548,13 +548,13 @@ public sealed class Notifier : PlayerBase, IDisposable
                         handlePtr = IntPtr.Zero;
                     }
                 }
-                SndData.gpu().Close();
-                File.Delete(SndData.ags() + StringTable.GetString(1220742341));
-                SndData.ags((string)null);
+                SndData.GetFile().Close();
+                File.Delete(SndData.GetPath() + StringTable.GetString(1220742341));
+                SndData.SetPath(null);
             }
 
             // IntPtr.Zero when the open failed.
-            return SndData.gpw();
+            return SndData.GetStream();
         }
     }
 
@@ -591,13 +591,13 @@ public sealed class Notifier : PlayerBase, IDisposable
                     byte[] data = new byte[length];
                     Marshal.Copy(buffer, data, 0, length);
 
-                    SndData.gpu().Write(data, 0, length);
+                    SndData.GetFile().Write(data, 0, length);
                 }
                 else if (length == 0)
                 {
                     Marshal.FreeHGlobal(handle);
 
-                    SndData.gpu().Close();
+                    SndData.GetFile().Close();
 
                     lock (handles)
                     {
@@ -607,13 +607,13 @@ public sealed class Notifier : PlayerBase, IDisposable
                         }
                     }
 
-                    if (SndData.gpw() != IntPtr.Zero)
+                    if (SndData.GetStream() != IntPtr.Zero)
                     {
                         File.Copy(
-                            SndData.ags() + StringTable.GetString(1220742341),
-                            SndData.ags(), true);
+                            SndData.GetPath() + StringTable.GetString(1220742341),
+                            SndData.GetPath(), true);
                     }
-                    File.Delete(SndData.ags() + StringTable.GetString(1220742341));
+                    File.Delete(SndData.GetPath() + StringTable.GetString(1220742341));
                 }
             }
         }

@@ -12,42 +12,42 @@ public sealed class PlaybackHandle
 	private Notifier.WriteCallback callback;
 	private IntPtr stream;
 
-	public string ags()
+	public string GetPath()
 	{
 		return path;
 	}
 
-	public void ags(string value)
+	public void SetPath(string value)
 	{
 		path = value;
 	}
 
-	public FileStream gpu()
+	public FileStream GetFile()
 	{
 		return file;
 	}
 
-	public void ags(FileStream value)
+	public void SetFile(FileStream value)
 	{
 		file = value;
 	}
 
-	public Notifier.WriteCallback gpv()
+	public Notifier.WriteCallback GetCallback()
 	{
 		return callback;
 	}
 
-	public void ags(Notifier.WriteCallback value)
+	public void SetCallback(Notifier.WriteCallback value)
 	{
 		callback = value;
 	}
 
-	public IntPtr gpw()
+	public IntPtr GetStream()
 	{
 		return stream;
 	}
 
-	public void ags(IntPtr value)
+	public void SetStream(IntPtr value)
 	{
 		stream = value;
 	}

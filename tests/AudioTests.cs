@@ -206,7 +206,7 @@ public class AudioTests : TestSetup
 		{
 			System.IntPtr handle = notifier.OpenHandle(source + "song.tok7", AppPaths.MusicPath);
 			Assert.True(handle != System.IntPtr.Zero);
-			NativeAudio.big(handle, false);
+			NativeAudio.Play(handle, false);
 			Ui.WaitFor(() => File.Exists(AppPaths.MusicPath + "song.tok7") && !File.Exists(AppPaths.MusicPath + "song.tok7tok11"));
 			Assert.Equal(data, File.ReadAllBytes(AppPaths.MusicPath + "song.tok7"));
 			Assert.False(File.Exists(AppPaths.MusicPath + "song.tok7tok11"));

@@ -73,7 +73,7 @@ public static class NativeAudio
     /// <summary>
     /// Opens the output device.
     /// </summary>
-    public static bool big(int device, int frequency, int flags, IntPtr window, int classId)
+    public static bool Init(int device, int frequency, int flags, IntPtr window, int classId)
     {
         return true;
     }
@@ -81,7 +81,7 @@ public static class NativeAudio
     /// <summary>
     /// Loads a decoder plug-in; it is accepted when its file exists.
     /// </summary>
-    public static int big(string plugin)
+    public static int LoadPlugin(string plugin)
     {
         return File.Exists(plugin) ? 1 : 0;
     }
@@ -89,7 +89,7 @@ public static class NativeAudio
     /// <summary>
     /// Closes the device and frees every stream.
     /// </summary>
-    public static void big()
+    public static void Free()
     {
         lock (streams)
         {
@@ -102,7 +102,7 @@ public static class NativeAudio
     /// <summary>
     /// A stream's length in bytes.
     /// </summary>
-    public static long big(IntPtr handle, int mode)
+    public static long GetLength(IntPtr handle, int mode)
     {
         Stream stream = Find(handle);
         return stream == null ? -1 : stream.Length;
@@ -111,7 +111,7 @@ public static class NativeAudio
     /// <summary>
     /// Starts or continues playing.
     /// </summary>
-    public static bool big(IntPtr handle, bool restart)
+    public static bool Play(IntPtr handle, bool restart)
     {
         Stream stream = Find(handle);
         if (stream == null)
@@ -128,7 +128,7 @@ public static class NativeAudio
     /// <summary>
     /// Slides an attribute; attribute 2, the volume, goes to the value over the time in ms.
     /// </summary>
-    public static bool big(IntPtr handle, int attribute, int value, uint time)
+    public static bool SlideAttribute(IntPtr handle, int attribute, int value, uint time)
     {
         Stream stream = Find(handle);
         if (stream == null || attribute != 2)
@@ -142,7 +142,7 @@ public static class NativeAudio
     /// <summary>
     /// Frees a stream.
     /// </summary>
-    public static bool big(IntPtr handle)
+    public static bool FreeStream(IntPtr handle)
     {
         Stream stream = Find(handle);
         if (stream == null)
@@ -155,7 +155,7 @@ public static class NativeAudio
     /// <summary>
     /// Pauses a stream where it is.
     /// </summary>
-    public static bool bih(IntPtr handle)
+    public static bool Pause(IntPtr handle)
     {
         Stream stream = Find(handle);
         if (stream == null || stream.playingSince == null)
@@ -168,7 +168,7 @@ public static class NativeAudio
     /// <summary>
     /// A stream's position in bytes.
     /// </summary>
-    public static long bih(IntPtr handle, int mode)
+    public static long GetPosition(IntPtr handle, int mode)
     {
         Stream stream = Find(handle);
         return stream == null ? -1 : stream.Position;
@@ -200,7 +200,7 @@ public static class NativeAudio
     /// <summary>
     /// Opens a stream on a file; zero when the file cannot be read.
     /// </summary>
-    public static IntPtr bih(bool memory, string file, long offset, long length, int flags, int unused1, int unused2)
+    public static IntPtr CreateFileStream(bool memory, string file, long offset, long length, int flags, int unused1, int unused2)
     {
         if (!File.Exists(file))
             return IntPtr.Zero;
@@ -210,7 +210,7 @@ public static class NativeAudio
     /// <summary>
     /// Stops a stream and rewinds it.
     /// </summary>
-    public static bool bik(IntPtr handle)
+    public static bool Stop(IntPtr handle)
     {
         Stream stream = Find(handle);
         if (stream == null)
@@ -225,7 +225,7 @@ public static class NativeAudio
     /// thread hands the source's bytes to the callback as (buffer, length, user) in pieces, then
     /// once with length 0. Zero when the source cannot be opened.
     /// </summary>
-    public static IntPtr big(string url, int offset, int flags, Delegate download, IntPtr user)
+    public static IntPtr CreateUrlStream(string url, int offset, int flags, Delegate download, IntPtr user)
     {
         string path = url.StartsWith("file://", StringComparison.Ordinal) ? new Uri(url).LocalPath : url;
         if (!File.Exists(path))
