@@ -46,7 +46,7 @@ internal sealed class DrawableLoader {
 				drawables.SetDrawable(i, new StoryBlock());
 				drawables.GetDrawable(i).SetName(data[position]);
 				position++;
-				((Logger)GameHost2.FindWindow(StringTable.GetString(1220747912))).Write(@"Загрузка графических ресурсов... " + Progress().ToString() + @"%");
+				((Logger)ScreenHost.FindWindow(StringTable.GetString(1220747912))).Write(@"Загрузка графических ресурсов... " + Progress().ToString() + @"%");
 			}
 
 			progress = 100;

@@ -18,7 +18,7 @@ internal sealed class GameHost
 
     public static void CreatePlayer()
     {
-        GameHost.player = new Notifier();
+        GameHost.player = new NativeAudioPlayer();
     }
 
     public static void DisposePlayer()

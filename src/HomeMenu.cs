@@ -38,7 +38,7 @@ internal sealed class HomeMenu : BaseScreen
 	private static void ShowOnNavigator(Action show)
 	{
 		show();
-		GameHost2.GetInstance().GetNavigator().Focus();
+		ScreenHost.GetInstance().GetNavigator().Focus();
 	}
 
 	/// <summary>
@@ -82,9 +82,9 @@ internal sealed class HomeMenu : BaseScreen
 	private static void OpenProfiles()
 	{
 		ProfileSelectWindow window = new ProfileSelectWindow();
-		window.SetButtonText(window.FirstButton, FrameTimer.SaveFileName(1));
-		window.SetButtonText(window.SecondButton, FrameTimer.SaveFileName(2));
-		window.SetButtonText(window.ThirdButton, FrameTimer.SaveFileName(3));
+		window.SetButtonText(window.FirstButton, ServerConnection.SaveFileName(1));
+		window.SetButtonText(window.SecondButton, ServerConnection.SaveFileName(2));
+		window.SetButtonText(window.ThirdButton, ServerConnection.SaveFileName(3));
 		WindowManager.AddWindow(window);
 	}
 

@@ -94,7 +94,7 @@ internal sealed class InputDialog : ContainerBase, IHostedWidget
 	/// </summary>
 	private void CopyPlayer_Click(object A_0, SdlDotNet.Widgets.MouseButtonEventArgs A_1)
 	{
-		FrameTimer.SendCopiedText(Player.GetMyPlayer().Name);
+		ServerConnection.SendCopiedText(Player.GetMyPlayer().Name);
 		ScreenNavigator.HideIfIdle();
 		MusicPlayback.PlaySound(StringTable.GetString(1220749319));
 	}
@@ -102,7 +102,7 @@ internal sealed class InputDialog : ContainerBase, IHostedWidget
 	private void CopyText_Click(object A_0, SdlDotNet.Widgets.MouseButtonEventArgs A_1)
 	{
 		// The text is passed as typed, even when empty.
-		FrameTimer.SendCopiedText(this.txtInput.Text);
+		ServerConnection.SendCopiedText(this.txtInput.Text);
 		ScreenNavigator.HideIfIdle();
 		MusicPlayback.PlaySound(StringTable.GetString(1220749319));
 	}

@@ -302,7 +302,7 @@ internal sealed class OptionsWindow : BaseScreen
         if (args.Key == SdlDotNet.Input.Key.Backspace)
         {
             // Backspace refreshes the net panel but leaves this window open.
-            GameHost2.UpdateMessageNetPanel();
+            ScreenHost.UpdateMessageNetPanel();
         }
     }
 
@@ -388,7 +388,7 @@ internal sealed class OptionsWindow : BaseScreen
                 GameHost.Player.LoadMessageBox();
             }
             // The panel is refreshed before Close on every exit path of this window.
-            GameHost2.UpdateMessageNetPanel();
+            ScreenHost.UpdateMessageNetPanel();
             Close();
         }
     }

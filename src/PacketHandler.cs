@@ -6,7 +6,7 @@ using PMU.Core;
 
 /// <summary>
 /// The client's side of the server's packets: each goes, by its header, to the part of the client
-/// it is for. What the server sent waits in FrameTimer.Received until the game screen's tick hands
+/// it is for. What the server sent waits in ServerConnection.Received until the game screen's tick hands
 /// it on.
 /// </summary>
 internal static class PacketHandler
@@ -14,7 +14,7 @@ internal static class PacketHandler
 	public static void HandleReceived()
 	{
 		string[] packet;
-		while (FrameTimer.Received.TryDequeue(out packet))
+		while (ServerConnection.Received.TryDequeue(out packet))
 		{
 			Handle(packet);
 		}
@@ -59,7 +59,7 @@ internal static class PacketHandler
 				break;
 			case "message":
 				screen.GetMessagePanel().WriteMessage(packet[1], Color.WhiteSmoke);
-				GameHost2.UpdateMessageNetPanel();
+				ScreenHost.UpdateMessageNetPanel();
 				break;
 			case "info":
 				screen.GetInfoBar().SetAllValues(packet[1], packet[2], packet[3], packet[4], packet[5]);

@@ -9,7 +9,7 @@ public sealed class PlaybackHandle
 {
 	private string path;
 	private FileStream file;
-	private Notifier.WriteCallback callback;
+	private NativeAudioPlayer.WriteCallback callback;
 	private IntPtr stream;
 
 	public string GetPath()
@@ -32,12 +32,12 @@ public sealed class PlaybackHandle
 		file = value;
 	}
 
-	public Notifier.WriteCallback GetCallback()
+	public NativeAudioPlayer.WriteCallback GetCallback()
 	{
 		return callback;
 	}
 
-	public void SetCallback(Notifier.WriteCallback value)
+	public void SetCallback(NativeAudioPlayer.WriteCallback value)
 	{
 		callback = value;
 	}

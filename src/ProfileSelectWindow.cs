@@ -154,11 +154,11 @@ internal sealed class ProfileSelectWindow : BaseScreen
         this.Close();
         Session.End();
         Session.Reset();
-        GameHost2.ShowMainMenu();
+        ScreenHost.ShowMainMenu();
     }
 
     /// <summary>
-    /// The chosen slot goes to FrameTimer.SetGameType as 1, 2 or 3. If no button is selected, flag
+    /// The chosen slot goes to ServerConnection.SetGameType as 1, 2 or 3. If no button is selected, flag
     /// stays false, nothing starts and the window stays open.
     /// </summary>
     private void WindowNewOrLoadGame_Click_Intro(object o, MouseButtonEventArgs e)
@@ -166,20 +166,20 @@ internal sealed class ProfileSelectWindow : BaseScreen
         bool flag = false;
         if (FirstButton.Selected)
         {
-            GameHost2.StartSession(new SessionInfo());
-            FrameTimer.SetGameType(1);
+            ScreenHost.StartSession(new SessionInfo());
+            ServerConnection.SetGameType(1);
             flag = true;
         }
         else if (SecondButton.Selected)
         {
-            GameHost2.StartSession(new SessionInfo());
-            FrameTimer.SetGameType(2);
+            ScreenHost.StartSession(new SessionInfo());
+            ServerConnection.SetGameType(2);
             flag = true;
         }
         else if (ThirdButton.Selected)
         {
-            GameHost2.StartSession(new SessionInfo());
-            FrameTimer.SetGameType(3);
+            ScreenHost.StartSession(new SessionInfo());
+            ServerConnection.SetGameType(3);
             flag = true;
         }
         if (flag)
@@ -188,7 +188,7 @@ internal sealed class ProfileSelectWindow : BaseScreen
             // The Logger has to be added before the title lookup below. The cast assumes the
             // window under that title is a Logger, and a null result would throw on Write.
             WindowManager.AddWindow(new Logger());
-            ((Logger)(GameHost2.FindWindow(StringTable.GetString(1220747912)))).Write(StringTable.GetString(1220804569));
+            ((Logger)(ScreenHost.FindWindow(StringTable.GetString(1220747912)))).Write(StringTable.GetString(1220804569));
         }
     }
 
@@ -292,14 +292,14 @@ internal sealed class ProfileSelectWindow : BaseScreen
                     break;
             }
 
-            // The window closes and the Logger message is written before FrameTimer.SaveGame runs
+            // The window closes and the Logger message is written before ServerConnection.SaveGame runs
             // with the 1-based slot.
             if (dataIndex != -1)
             {
                 this.Close();
                 WindowManager.AddWindow(new Logger());
                 ((Logger)WindowManager.FindWindow(StringTable.GetString(1220747912))).Write(StringTable.GetString(1220803746));
-                FrameTimer.SaveGame(dataIndex);
+                ServerConnection.SaveGame(dataIndex);
             }
         }
     }

@@ -12,7 +12,7 @@ internal static class Program
 		GameHost.CreatePlayer();
 		Video.SetVideoMode(800, 600);
 		WindowManager.AddWindow(ScreenManager.GetGameScreen());
-		GameHost2.ShowMainMenu();
+		ScreenHost.ShowMainMenu();
 		Events.Quit += (sender, e) => GameHost.DisposePlayer();
 		Events.Run();
 	}

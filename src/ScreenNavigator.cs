@@ -13,13 +13,13 @@ internal sealed class ScreenNavigator
 			// Made visible and focused before the old children are cleared and the new one is
 			// added.
 			EnsureVisible();
-			GameHost2.GetInstance().GetNavigator().ClearChildren();
-			GameHost2.GetInstance().GetNavigator().AddChild(new HomePanel(StringTable.GetString(1220751497)));
-			GameHost2.GetInstance().GetNavigator().AddChild(new OptionMenu(StringTable.GetString(1220751514)));
-			GameHost2.GetInstance().GetNavigator().AddChild(new PlayerInfoPanel2(StringTable.GetString(1220751524)));
+			ScreenHost.GetInstance().GetNavigator().ClearChildren();
+			ScreenHost.GetInstance().GetNavigator().AddChild(new HomePanel(StringTable.GetString(1220751497)));
+			ScreenHost.GetInstance().GetNavigator().AddChild(new OptionMenu(StringTable.GetString(1220751514)));
+			ScreenHost.GetInstance().GetNavigator().AddChild(new PlayerInfoPanel(StringTable.GetString(1220751524)));
 			// Focus goes to the option menu, so keys reach it even though it is not the first
 			// child.
-			GameHost2.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751514));
+			ScreenHost.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751514));
 		}
 	}
 
@@ -28,11 +28,11 @@ internal sealed class ScreenNavigator
 		if (CanShowPanel())
 		{
 			EnsureVisible();
-			GameHost2.GetInstance().GetNavigator().ClearChildren();
+			ScreenHost.GetInstance().GetNavigator().ClearChildren();
 			// The same name is used in ShowItemEditor and ShowItemAfterClearingPending, so
 			// FindChild and focus treat those views as one slot that differ only by mode.
-			GameHost2.GetInstance().GetNavigator().AddChild(new ItemPanel(StringTable.GetString(1220751536), ItemPanelMode.View, itemId));
-			GameHost2.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751536));
+			ScreenHost.GetInstance().GetNavigator().AddChild(new ItemPanel(StringTable.GetString(1220751536), ItemPanelMode.View, itemId));
+			ScreenHost.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751536));
 		}
 	}
 
@@ -41,9 +41,9 @@ internal sealed class ScreenNavigator
 		if (CanShowPanel())
 		{
 			EnsureVisible();
-			GameHost2.GetInstance().GetNavigator().ClearChildren();
-			GameHost2.GetInstance().GetNavigator().AddChild(new TargetPanel(StringTable.GetString(1220751555), firstValue, secondValue, mode));
-			GameHost2.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751555));
+			ScreenHost.GetInstance().GetNavigator().ClearChildren();
+			ScreenHost.GetInstance().GetNavigator().AddChild(new TargetPanel(StringTable.GetString(1220751555), firstValue, secondValue, mode));
+			ScreenHost.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751555));
 		}
 	}
 
@@ -52,9 +52,9 @@ internal sealed class ScreenNavigator
 		if (CanShowPanel())
 		{
 			EnsureVisible();
-			GameHost2.GetInstance().GetNavigator().ClearChildren();
-			GameHost2.GetInstance().GetNavigator().AddChild(new OptionsPanel(StringTable.GetString(1220751592)));
-			GameHost2.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751592));
+			ScreenHost.GetInstance().GetNavigator().ClearChildren();
+			ScreenHost.GetInstance().GetNavigator().AddChild(new OptionsPanel(StringTable.GetString(1220751592)));
+			ScreenHost.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751592));
 		}
 	}
 
@@ -63,9 +63,9 @@ internal sealed class ScreenNavigator
 		if (CanShowPanel())
 		{
 			EnsureVisible();
-			GameHost2.GetInstance().GetNavigator().ClearChildren();
-			GameHost2.GetInstance().GetNavigator().AddChild(new AboutPanel(StringTable.GetString(1220751615)));
-			GameHost2.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751615));
+			ScreenHost.GetInstance().GetNavigator().ClearChildren();
+			ScreenHost.GetInstance().GetNavigator().AddChild(new AboutPanel(StringTable.GetString(1220751615)));
+			ScreenHost.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751615));
 		}
 	}
 
@@ -74,9 +74,9 @@ internal sealed class ScreenNavigator
 		if (CanShowPanel())
 		{
 			EnsureVisible();
-			GameHost2.GetInstance().GetNavigator().ClearChildren();
-			GameHost2.GetInstance().GetNavigator().AddChild(new LoginPanel(StringTable.GetString(1220751373)));
-			GameHost2.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751373));
+			ScreenHost.GetInstance().GetNavigator().ClearChildren();
+			ScreenHost.GetInstance().GetNavigator().AddChild(new LoginPanel(StringTable.GetString(1220751373)));
+			ScreenHost.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751373));
 		}
 	}
 
@@ -85,9 +85,9 @@ internal sealed class ScreenNavigator
 		if (CanShowPanel())
 		{
 			EnsureVisible();
-			GameHost2.GetInstance().GetNavigator().ClearChildren();
-			GameHost2.GetInstance().GetNavigator().AddChild(new RegisterPanel(StringTable.GetString(1220751388)));
-			GameHost2.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751388));
+			ScreenHost.GetInstance().GetNavigator().ClearChildren();
+			ScreenHost.GetInstance().GetNavigator().AddChild(new RegisterPanel(StringTable.GetString(1220751388)));
+			ScreenHost.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751388));
 		}
 	}
 
@@ -96,9 +96,9 @@ internal sealed class ScreenNavigator
 		if (CanShowPanel())
 		{
 			EnsureVisible();
-			GameHost2.GetInstance().GetNavigator().ClearChildren();
-			GameHost2.GetInstance().GetNavigator().AddChild(new ProfilePanel(StringTable.GetString(1220751405), profile, false));
-			GameHost2.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751405));
+			ScreenHost.GetInstance().GetNavigator().ClearChildren();
+			ScreenHost.GetInstance().GetNavigator().AddChild(new ProfilePanel(StringTable.GetString(1220751405), profile, false));
+			ScreenHost.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751405));
 		}
 	}
 
@@ -107,9 +107,9 @@ internal sealed class ScreenNavigator
 		if (CanShowPanel())
 		{
 			EnsureVisible();
-			GameHost2.GetInstance().GetNavigator().ClearChildren();
-			GameHost2.GetInstance().GetNavigator().AddChild(new HelpPanel(StringTable.GetString(1220751413)));
-			GameHost2.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751413));
+			ScreenHost.GetInstance().GetNavigator().ClearChildren();
+			ScreenHost.GetInstance().GetNavigator().AddChild(new HelpPanel(StringTable.GetString(1220751413)));
+			ScreenHost.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751413));
 		}
 	}
 
@@ -118,9 +118,9 @@ internal sealed class ScreenNavigator
 		if (CanShowPanel())
 		{
 			EnsureVisible();
-			GameHost2.GetInstance().GetNavigator().ClearChildren();
-			GameHost2.GetInstance().GetNavigator().AddChild(new ChatPanel(StringTable.GetString(1220751429)));
-			GameHost2.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751429));
+			ScreenHost.GetInstance().GetNavigator().ClearChildren();
+			ScreenHost.GetInstance().GetNavigator().AddChild(new ChatPanel(StringTable.GetString(1220751429)));
+			ScreenHost.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751429));
 		}
 	}
 
@@ -129,9 +129,9 @@ internal sealed class ScreenNavigator
 		if (CanShowPanel())
 		{
 			EnsureVisible();
-			GameHost2.GetInstance().GetNavigator().ClearChildren();
-			GameHost2.GetInstance().GetNavigator().AddChild(new ItemListPanel(StringTable.GetString(1220751441), items, listMode));
-			GameHost2.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751441));
+			ScreenHost.GetInstance().GetNavigator().ClearChildren();
+			ScreenHost.GetInstance().GetNavigator().AddChild(new ItemListPanel(StringTable.GetString(1220751441), items, listMode));
+			ScreenHost.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751441));
 		}
 	}
 
@@ -140,9 +140,9 @@ internal sealed class ScreenNavigator
 		if (CanShowPanel())
 		{
 			EnsureVisible();
-			GameHost2.GetInstance().GetNavigator().ClearChildren();
-			GameHost2.GetInstance().GetNavigator().AddChild(new DetailPanel(StringTable.GetString(1220751476), detail));
-			GameHost2.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751476));
+			ScreenHost.GetInstance().GetNavigator().ClearChildren();
+			ScreenHost.GetInstance().GetNavigator().AddChild(new DetailPanel(StringTable.GetString(1220751476), detail));
+			ScreenHost.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751476));
 		}
 	}
 
@@ -151,9 +151,9 @@ internal sealed class ScreenNavigator
 		if (CanShowPanel())
 		{
 			EnsureVisible();
-			GameHost2.GetInstance().GetNavigator().ClearChildren();
-			GameHost2.GetInstance().GetNavigator().AddChild(new DetailEditPanel(StringTable.GetString(1220751771), detail));
-			GameHost2.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751771));
+			ScreenHost.GetInstance().GetNavigator().ClearChildren();
+			ScreenHost.GetInstance().GetNavigator().AddChild(new DetailEditPanel(StringTable.GetString(1220751771), detail));
+			ScreenHost.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751771));
 		}
 	}
 
@@ -162,9 +162,9 @@ internal sealed class ScreenNavigator
 		if (CanShowPanel())
 		{
 			EnsureVisible();
-			GameHost2.GetInstance().GetNavigator().ClearChildren();
-			GameHost2.GetInstance().GetNavigator().AddChild(new NameListPanel(StringTable.GetString(1220751802), entries));
-			GameHost2.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751802));
+			ScreenHost.GetInstance().GetNavigator().ClearChildren();
+			ScreenHost.GetInstance().GetNavigator().AddChild(new NameListPanel(StringTable.GetString(1220751802), entries));
+			ScreenHost.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751802));
 		}
 	}
 
@@ -173,9 +173,9 @@ internal sealed class ScreenNavigator
 		if (CanShowPanel())
 		{
 			EnsureVisible();
-			GameHost2.GetInstance().GetNavigator().ClearChildren();
-			GameHost2.GetInstance().GetNavigator().AddChild(new GroupListPanel(StringTable.GetString(1220751808), entries));
-			GameHost2.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751808));
+			ScreenHost.GetInstance().GetNavigator().ClearChildren();
+			ScreenHost.GetInstance().GetNavigator().AddChild(new GroupListPanel(StringTable.GetString(1220751808), entries));
+			ScreenHost.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751808));
 		}
 	}
 
@@ -184,9 +184,9 @@ internal sealed class ScreenNavigator
 		if (CanShowPanel())
 		{
 			EnsureVisible();
-			GameHost2.GetInstance().GetNavigator().ClearChildren();
-			GameHost2.GetInstance().GetNavigator().AddChild(new MessageListPanel(StringTable.GetString(1220751826), entries));
-			GameHost2.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751826));
+			ScreenHost.GetInstance().GetNavigator().ClearChildren();
+			ScreenHost.GetInstance().GetNavigator().AddChild(new MessageListPanel(StringTable.GetString(1220751826), entries));
+			ScreenHost.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751826));
 		}
 	}
 
@@ -195,9 +195,9 @@ internal sealed class ScreenNavigator
 		if (CanShowPanel())
 		{
 			EnsureVisible();
-			GameHost2.GetInstance().GetNavigator().ClearChildren();
-			GameHost2.GetInstance().GetNavigator().AddChild(new AlertListPanel(StringTable.GetString(1220751871), entries));
-			GameHost2.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751871));
+			ScreenHost.GetInstance().GetNavigator().ClearChildren();
+			ScreenHost.GetInstance().GetNavigator().AddChild(new AlertListPanel(StringTable.GetString(1220751871), entries));
+			ScreenHost.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751871));
 		}
 	}
 
@@ -206,9 +206,9 @@ internal sealed class ScreenNavigator
 		if (CanShowPanel())
 		{
 			EnsureVisible();
-			GameHost2.GetInstance().GetNavigator().ClearChildren();
-			GameHost2.GetInstance().GetNavigator().AddChild(new SelectionPanel(StringTable.GetString(1220751620)));
-			GameHost2.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751620));
+			ScreenHost.GetInstance().GetNavigator().ClearChildren();
+			ScreenHost.GetInstance().GetNavigator().AddChild(new LeaderboardPanel(StringTable.GetString(1220751620)));
+			ScreenHost.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751620));
 		}
 	}
 
@@ -217,9 +217,9 @@ internal sealed class ScreenNavigator
 		if (CanShowPanel())
 		{
 			EnsureVisible();
-			GameHost2.GetInstance().GetNavigator().ClearChildren();
-			GameHost2.GetInstance().GetNavigator().AddChild(new ItemPanel(StringTable.GetString(1220751536), ItemPanelMode.Edit, itemId));
-			GameHost2.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751536));
+			ScreenHost.GetInstance().GetNavigator().ClearChildren();
+			ScreenHost.GetInstance().GetNavigator().AddChild(new ItemPanel(StringTable.GetString(1220751536), ItemPanelMode.Edit, itemId));
+			ScreenHost.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751536));
 		}
 	}
 
@@ -228,11 +228,11 @@ internal sealed class ScreenNavigator
 		if (CanShowPanel())
 		{
 			EnsureVisible();
-			GameHost2.GetInstance().GetNavigator().ClearChildren();
-			GameHost2.GetInstance().GetNavigator().AddChild(new ReportPanel(StringTable.GetString(1220751633), itemId));
-			GameHost2.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751633));
+			ScreenHost.GetInstance().GetNavigator().ClearChildren();
+			ScreenHost.GetInstance().GetNavigator().AddChild(new ReportPanel(StringTable.GetString(1220751633), itemId));
+			ScreenHost.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751633));
 			// Called after the report view is added and focused.
-			FrameTimer.NotifyReportOpened();
+			ServerConnection.NotifyReportOpened();
 		}
 	}
 
@@ -241,9 +241,9 @@ internal sealed class ScreenNavigator
 		if (CanShowPanel())
 		{
 			EnsureVisible();
-			GameHost2.GetInstance().GetNavigator().ClearChildren();
-			GameHost2.GetInstance().GetNavigator().AddChild(new PendingPanel(StringTable.GetString(1220751655)));
-			GameHost2.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751655));
+			ScreenHost.GetInstance().GetNavigator().ClearChildren();
+			ScreenHost.GetInstance().GetNavigator().AddChild(new PendingPanel(StringTable.GetString(1220751655)));
+			ScreenHost.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751655));
 		}
 	}
 
@@ -253,23 +253,23 @@ internal sealed class ScreenNavigator
 		{
 			EnsureVisible();
 			// The cast assumes any child under this name is a PendingPanel; another type there would throw.
-			PendingPanel pending = (PendingPanel)GameHost2.GetInstance().GetNavigator().FindChild(StringTable.GetString(1220751655));
+			PendingPanel pending = (PendingPanel)ScreenHost.GetInstance().GetNavigator().FindChild(StringTable.GetString(1220751655));
 			if (pending != null)
 			{
 				// SetGroupedWidgetVisible(false) is called on the pending child before its widgets are removed from
 				// the panel.
 				pending.SetGroupedWidgetVisible(false);
-				GameHost2.GetInstance().GetNavigator().RemoveWidget(StringTable.GetString(1220751655));
-				GameHost2.GetInstance().GetNavigator().RemoveWidget(pending.GroupedWidget.Name);
+				ScreenHost.GetInstance().GetNavigator().RemoveWidget(StringTable.GetString(1220751655));
+				ScreenHost.GetInstance().GetNavigator().RemoveWidget(pending.GroupedWidget.Name);
 				// Removed straight from the live list, so RemoveChild's bookkeeping is skipped
 				// here; the ClearChildren that follows resets focus and the active flag.
-				GameHost2.GetInstance().GetNavigator().GetChildren().RemoveAt(GameHost2.GetInstance().GetNavigator().GetChildren().IndexOf(pending));
+				ScreenHost.GetInstance().GetNavigator().GetChildren().RemoveAt(ScreenHost.GetInstance().GetNavigator().GetChildren().IndexOf(pending));
 			}
-			GameHost2.GetInstance().GetNavigator().ClearChildren();
-			GameHost2.GetInstance().GetNavigator().AddChild(new NoticePanel(StringTable.GetString(1220751692), noticeId));
-			GameHost2.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751692));
+			ScreenHost.GetInstance().GetNavigator().ClearChildren();
+			ScreenHost.GetInstance().GetNavigator().AddChild(new NoticePanel(StringTable.GetString(1220751692), noticeId));
+			ScreenHost.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751692));
 			// Runs only when the panel is not blocked, together with opening the notice.
-			FrameTimer.NotifyNoticeOpened();
+			ServerConnection.NotifyNoticeOpened();
 		}
 	}
 
@@ -278,17 +278,17 @@ internal sealed class ScreenNavigator
 		if (CanShowPanel())
 		{
 			EnsureVisible();
-			PendingPanel pending = (PendingPanel)GameHost2.GetInstance().GetNavigator().FindChild(StringTable.GetString(1220751655));
+			PendingPanel pending = (PendingPanel)ScreenHost.GetInstance().GetNavigator().FindChild(StringTable.GetString(1220751655));
 			if (pending != null)
 			{
 				pending.SetGroupedWidgetVisible(false);
-				GameHost2.GetInstance().GetNavigator().RemoveWidget(StringTable.GetString(1220751655));
+				ScreenHost.GetInstance().GetNavigator().RemoveWidget(StringTable.GetString(1220751655));
 				// Unlike ReplacePendingWithNotice, the grouped widget is not removed by name here.
-				GameHost2.GetInstance().GetNavigator().GetChildren().RemoveAt(GameHost2.GetInstance().GetNavigator().GetChildren().IndexOf(pending));
+				ScreenHost.GetInstance().GetNavigator().GetChildren().RemoveAt(ScreenHost.GetInstance().GetNavigator().GetChildren().IndexOf(pending));
 			}
-			GameHost2.GetInstance().GetNavigator().ClearChildren();
-			GameHost2.GetInstance().GetNavigator().AddChild(new ItemPanel(StringTable.GetString(1220751536), ItemPanelMode.Confirm, itemId));
-			GameHost2.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751536));
+			ScreenHost.GetInstance().GetNavigator().ClearChildren();
+			ScreenHost.GetInstance().GetNavigator().AddChild(new ItemPanel(StringTable.GetString(1220751536), ItemPanelMode.Confirm, itemId));
+			ScreenHost.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751536));
 		}
 	}
 
@@ -297,9 +297,9 @@ internal sealed class ScreenNavigator
 		if (CanShowPanel())
 		{
 			EnsureVisible();
-			GameHost2.GetInstance().GetNavigator().ClearChildren();
-			GameHost2.GetInstance().GetNavigator().AddChild(new TradePanel(StringTable.GetString(1220751682)));
-			GameHost2.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751682));
+			ScreenHost.GetInstance().GetNavigator().ClearChildren();
+			ScreenHost.GetInstance().GetNavigator().AddChild(new TradePanel(StringTable.GetString(1220751682)));
+			ScreenHost.GetInstance().GetNavigator().FocusChildByName(StringTable.GetString(1220751682));
 		}
 	}
 
@@ -321,9 +321,9 @@ internal sealed class ScreenNavigator
 		if (CanShowPanel())
 		{
 			EnsureVisible();
-			GameHost2.GetInstance().GetNavigator().ClearChildren();
-			GameHost2.GetInstance().GetNavigator().AddChild(widget);
-			GameHost2.GetInstance().GetNavigator().FocusChildByName(widget.GetWidget().Name);
+			ScreenHost.GetInstance().GetNavigator().ClearChildren();
+			ScreenHost.GetInstance().GetNavigator().AddChild(widget);
+			ScreenHost.GetInstance().GetNavigator().FocusChildByName(widget.GetWidget().Name);
 		}
 	}
 
@@ -333,11 +333,11 @@ internal sealed class ScreenNavigator
 	/// </summary>
 	public static void HideIfIdle()
 	{
-		if (GameHost2.GetInstance().GetNavigator().Visible && !GameHost2.GetInstance().GetNavigator().HasActiveChild())
+		if (ScreenHost.GetInstance().GetNavigator().Visible && !ScreenHost.GetInstance().GetNavigator().HasActiveChild())
 		{
 			ScreenManager.GetGameScreen().Focus();
-			GameHost2.GetInstance().GetNavigator().Visible = false;
-			GameHost2.GetInstance().GetNavigator().ClearChildren();
+			ScreenHost.GetInstance().GetNavigator().Visible = false;
+			ScreenHost.GetInstance().GetNavigator().ClearChildren();
 		}
 	}
 
@@ -347,10 +347,10 @@ internal sealed class ScreenNavigator
 	/// </summary>
 	public static void HideQuietly()
 	{
-		if (GameHost2.GetInstance().GetNavigator().Visible && !GameHost2.GetInstance().GetNavigator().HasActiveChild())
+		if (ScreenHost.GetInstance().GetNavigator().Visible && !ScreenHost.GetInstance().GetNavigator().HasActiveChild())
 		{
 			ScreenManager.GetGameScreen().Focus();
-			GameHost2.GetInstance().GetNavigator().Visible = false;
+			ScreenHost.GetInstance().GetNavigator().Visible = false;
 		}
 	}
 
@@ -358,16 +358,16 @@ internal sealed class ScreenNavigator
 	{
 		// Only focuses on the hidden-to-visible change, so repeated openers do not steal focus
 		// again.
-		if (!GameHost2.GetInstance().GetNavigator().Visible)
+		if (!ScreenHost.GetInstance().GetNavigator().Visible)
 		{
-			GameHost2.GetInstance().GetNavigator().Visible = true;
-			GameHost2.GetInstance().GetNavigator().Focus();
+			ScreenHost.GetInstance().GetNavigator().Visible = true;
+			ScreenHost.GetInstance().GetNavigator().Focus();
 		}
 	}
 
 	public static bool CanShowPanel()
 	{
-		if (GameHost2.GetInstance().GetNavigator().HasActiveChild())
+		if (ScreenHost.GetInstance().GetNavigator().HasActiveChild())
 		{
 			return false;
 		}
@@ -382,7 +382,7 @@ internal sealed class ScreenNavigator
 		if (CanShowPanel())
 		{
 			EnsureVisible();
-			GameHost2.GetInstance().GetNavigator().ClearChildren();
+			ScreenHost.GetInstance().GetNavigator().ClearChildren();
 		}
 	}
 }

@@ -58,7 +58,7 @@ internal sealed class SequenceRunner {
 				try {
 					do {
 						if (!block.IsCompleted()) {
-							FrameTimer.SendStoryStep(block.GetCursor().GetIndex());
+							ServerConnection.SendStoryStep(block.GetCursor().GetIndex());
 						}
 
 						SceneStep step = block.GetCommands()[block.GetCursor().GetIndex()];
@@ -82,7 +82,7 @@ internal sealed class SequenceRunner {
 			}
 
 			if (!block.IsCompleted()) {
-				FrameTimer.SendStoryEnd();
+				ServerConnection.SendStoryEnd();
 			}
 
 			ScreenManager.GetGameScreen().Click -= OnAdvanceClick;

@@ -147,13 +147,13 @@ internal sealed class ThemePickerWindow : BaseScreen
             ThemeManager.SelectTheme(ComboBox1.SelectedItem.TextIdentifier);
             ThemeManager.ApplyTheme();
         }
-        GameHost2.UpdateMessageNetPanel();
+        ScreenHost.UpdateMessageNetPanel();
         Close();
     }
 
     void Button_Cancel(object sender, MouseButtonEventArgs e)
     {
-        GameHost2.UpdateMessageNetPanel();
+        ScreenHost.UpdateMessageNetPanel();
         Close();
     }
 

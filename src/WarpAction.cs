@@ -82,7 +82,7 @@ internal sealed class WarpAction : SceneStep
 	{
 		// The warp packet carries none of the stored destination; the cursor then waits for the
 		// server before later steps run.
-		FrameTimer.SendPacket(PMU.Sockets.TcpPacket.CreatePacket(StringTable.GetString(1220764917)));
+		ServerConnection.SendPacket(PMU.Sockets.TcpPacket.CreatePacket(StringTable.GetString(1220764917)));
 		storyboard.SetWaiting(true);
 		storyboard.Next();
 	}

@@ -110,7 +110,7 @@ public class AudioTests : TestSetup
 	{
 		Music("once.tok7", 20);
 		Music("loop.tok7", 20);
-		using (Notifier notifier = new Notifier())
+		using (NativeAudioPlayer notifier = new NativeAudioPlayer())
 		{
 			notifier.Play("once", 1);
 			Ui.WaitFor(() => Streams("once.tok7").Length == 1 && Streams("once.tok7")[0].Freed);
@@ -146,7 +146,7 @@ public class AudioTests : TestSetup
 	public void NotifierReportsPlayingPausesResumesAndSeeks()
 	{
 		Music("long.tok7", 60000);
-		using (Notifier notifier = new Notifier())
+		using (NativeAudioPlayer notifier = new NativeAudioPlayer())
 		{
 			notifier.Play("long");
 			Ui.WaitFor(() => notifier.IsPlaying);
@@ -176,7 +176,7 @@ public class AudioTests : TestSetup
 	{
 		Music("first.tok7", 60000);
 		Music("second.tok7", 60000);
-		using (Notifier notifier = new Notifier())
+		using (NativeAudioPlayer notifier = new NativeAudioPlayer())
 		{
 			notifier.Play("first");
 			Ui.WaitFor(() => Streams("first.tok7").Any(s => s.Playing));
@@ -202,7 +202,7 @@ public class AudioTests : TestSetup
 		Directory.CreateDirectory(source);
 		byte[] data = Enumerable.Range(0, 10000).Select(i => (byte)i).ToArray();
 		File.WriteAllBytes(source + "song.tok7", data);
-		using (Notifier notifier = new Notifier())
+		using (NativeAudioPlayer notifier = new NativeAudioPlayer())
 		{
 			System.IntPtr handle = notifier.OpenHandle(source + "song.tok7", AppPaths.MusicPath);
 			Assert.True(handle != System.IntPtr.Zero);

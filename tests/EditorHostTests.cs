@@ -70,7 +70,7 @@ public class EditorHostTests : TestSetup
 		step.AddPair("k", "2");
 		Assert.Equal(2, step.Pairs().Count);
 
-		SlotCollection2 slots = new SlotCollection2(3);
+		InventorySlotCollection slots = new InventorySlotCollection(3);
 		slots.SetSlot(3, new InventorySlot());
 		Assert.Throws<IndexOutOfRangeException>(() => slots.GetSlot(4));
 

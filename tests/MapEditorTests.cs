@@ -14,7 +14,7 @@ public class MapEditorTests : TestSetup
 
 	public MapEditorTests()
 	{
-		GameHost2.ShowMainMenu();
+		ScreenHost.ShowMainMenu();
 		Ui.Click(Ui.Find<Button>(WindowManager.FindWindow(HomeMenu.WindowName), "homeMenu/Map editor"));
 		form = (MapEditorForm)WindowManager.ActiveWindow;
 	}
@@ -281,7 +281,7 @@ public class MapEditorTests : TestSetup
 		Press("GOMMPUMPAM");
 		Press("OKBUTTON");
 
-		GameHost2.ShowMainMenu();
+		ScreenHost.ShowMainMenu();
 		Ui.Click(Ui.Find<Button>(WindowManager.FindWindow(HomeMenu.WindowName), "homeMenu/Map editor"));
 		form = (MapEditorForm)WindowManager.ActiveWindow;
 		Assert.Equal(200, Field<NumericUpDown>("redInput").Value);

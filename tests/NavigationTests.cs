@@ -9,7 +9,7 @@ public class NavigationTests : TestSetup
 {
 	private readonly RecordingPlayer player = Ui.Start();
 
-	private ScreenPanel Navigator => GameHost2.GetInstance().GetNavigator();
+	private ScreenPanel Navigator => ScreenHost.GetInstance().GetNavigator();
 
 	private static Button HomeButton(string text)
 	{
@@ -19,7 +19,7 @@ public class NavigationTests : TestSetup
 	[Fact]
 	public void HomeMenuOpensEachWindowAndTheNavigatorHome()
 	{
-		GameHost2.ShowMainMenu();
+		ScreenHost.ShowMainMenu();
 		Ui.Click(HomeButton("Options"));
 		Assert.IsType<OptionsWindow>(WindowManager.ActiveWindow);
 		WindowManager.ActiveWindow.Close();
@@ -45,7 +45,7 @@ public class NavigationTests : TestSetup
 	[Fact]
 	public void ScriptEditorOpensThePickedFileOnItsTab()
 	{
-		GameHost2.ShowMainMenu();
+		ScreenHost.ShowMainMenu();
 		// The program makes the UI-thread control on its one thread; here that is the test's.
 		typeof(UiHost).GetField("handle", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
 		int open = System.Windows.Forms.Application.OpenForms.Count;
@@ -112,17 +112,17 @@ public class NavigationTests : TestSetup
 		string[] sent = { "SendCopiedText hello", "SendCopiedText ", "SendCopiedText Pat", null };
 		System.IO.File.WriteAllText(AppPaths.SoundPath + "1220749319", "x");
 		System.IO.File.WriteAllText(AppPaths.SoundPath + "1220753250", "x");
-		GameHost2.ShowMainMenu();
+		ScreenHost.ShowMainMenu();
 		for (int i = 0; i < buttons.Length; i++)
 		{
-			FrameTimer.Requests.Clear();
+			ServerConnection.Requests.Clear();
 			Ui.Click(HomeButton("Input dialog"));
 			InputDialog dialog = (InputDialog)Navigator.GetChildren()[0];
 			Ui.Click(Ui.Find<TextBox>(dialog, "1220742672"));
 			Ui.Type(typed[i]);
 			Ui.Click(Ui.Find<Button>(dialog, buttons[i]));
 			Assert.False(Navigator.Visible);
-			Assert.Equal(sent[i] == null ? new string[0] : new[] { sent[i] }, FrameTimer.Requests);
+			Assert.Equal(sent[i] == null ? new string[0] : new[] { sent[i] }, ServerConnection.Requests);
 			Assert.Equal(AppPaths.SoundPath + (i == 3 ? "1220753250" : "1220749319"), SdlDotNet.Audio.Sound.LastPlayed);
 		}
 	}
@@ -131,11 +131,11 @@ public class NavigationTests : TestSetup
 	public void ChoiceMenuActsOnItsItemByClickAndKeysAndBackspaceRemovesIt()
 	{
 		System.IO.File.WriteAllText(AppPaths.SoundPath + "1220753250", "x");
-		GameHost2.ShowMainMenu();
+		ScreenHost.ShowMainMenu();
 		Ui.Click(HomeButton("Item menu"));
 		ChoiceMenuWindow play = (ChoiceMenuWindow)Navigator.GetChildren()[0];
 		Ui.Click(Ui.Find<Label>(play, "1220740387"));
-		Assert.Equal(new[] { "PlayItem 1" }, FrameTimer.Requests);
+		Assert.Equal(new[] { "PlayItem 1" }, ServerConnection.Requests);
 		Assert.False(Navigator.Visible);
 
 		ChoiceMenuWindow edit = new ChoiceMenuWindow("choice", new ItemHandle(8), MenuKind.Edit);
@@ -143,13 +143,13 @@ public class NavigationTests : TestSetup
 		Ui.Key(Key.Return);
 		Ui.Key(Key.DownArrow);
 		Ui.Key(Key.Return);
-		Assert.Equal(new[] { "PlayItem 1", "EditItem 8" }, FrameTimer.Requests);
+		Assert.Equal(new[] { "PlayItem 1", "EditItem 8" }, ServerConnection.Requests);
 
 		ChoiceMenuWindow other = new ChoiceMenuWindow("choice", new ItemHandle(9), MenuKind.Edit);
 		ScreenNavigator.ShowWidget(other);
 		Ui.Key(Key.UpArrow);
 		Ui.Key(Key.Return);
-		Assert.Equal("DeleteItem 9", FrameTimer.Requests[2]);
+		Assert.Equal("DeleteItem 9", ServerConnection.Requests[2]);
 
 		ChoiceMenuWindow removed = new ChoiceMenuWindow("choice", new ItemHandle(10), MenuKind.Play);
 		ScreenNavigator.ShowWidget(removed);

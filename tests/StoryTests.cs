@@ -55,13 +55,13 @@ public class StoryTests : TestSetup
 		Assert.Equal(6, Player.GetMyPlayer().GetY());
 		Assert.Equal(MovementSpeed.Running, Player.GetMyPlayer().GetSpeed());
 		Assert.True(player.Stopped);
-		Assert.Equal("1220764917", FrameTimer.Packets[FrameTimer.Packets.Count - 1].Header);
+		Assert.Equal("1220764917", ServerConnection.Packets[ServerConnection.Packets.Count - 1].Header);
 		Assert.NotNull(SequenceRunner.Current());
 
 		Ui.Click(new System.Drawing.Point(400, 300));
 		Ui.WaitFor(() => SequenceRunner.Current() == null);
 		Assert.Null(SequenceRunner.Current());
-		Assert.Equal(new[] { "SendStoryStep 0", "SendStoryStep 1", "SendStoryStep 2", "SendStoryStep 3", "SendStoryStep 4", "SendStoryEnd", }, FrameTimer.Requests);
+		Assert.Equal(new[] { "SendStoryStep 0", "SendStoryStep 1", "SendStoryStep 2", "SendStoryStep 3", "SendStoryStep 4", "SendStoryEnd", }, ServerConnection.Requests);
 		Assert.EndsWith("SendStoryStep 4\npacket 1220764917\nSendStoryEnd\n", File.ReadAllText(Path.Combine(Root, "server.log")).Replace("\r", ""));
 	}
 
@@ -129,9 +129,9 @@ public class StoryTests : TestSetup
 		screen.SetPlayersVisible(true);
 		Player.GetInstance().GetMyPlayers()[0].MaxHP = 0;
 		Player.GetMyPlayer().MaxBelly = 0;
-		GameHost2.StartSession(new SessionInfo());
+		ScreenHost.StartSession(new SessionInfo());
 		Ui.Tick();
-		FrameTimer.SetGameType(1);
+		ServerConnection.SetGameType(1);
 		screen.GetMessagePanel().Visible = false;
 		Ui.Tick();
 		Assert.Equal("Pat", Player.GetMyPlayer().Name);

@@ -26,7 +26,7 @@ internal static class Ui
 		screen.GetNavigator().Visible = false;
 		screen.GetNpcs().Clear();
 		WindowManager.AddWindow(screen);
-		FrameTimer.Requests.Clear();
+		ServerConnection.Requests.Clear();
 		MessageBox.Answer = null;
 		OpenFileDialog.Answer = null;
 		RecordingPlayer player = new RecordingPlayer();

@@ -65,7 +65,7 @@ public class WindowTests : TestSetup
 
 	private ProfileSelectWindow OpenProfiles()
 	{
-		GameHost2.ShowMainMenu();
+		ScreenHost.ShowMainMenu();
 		Ui.Click(Ui.Find<Button>(WindowManager.FindWindow(HomeMenu.WindowName), "homeMenu/Profiles"));
 		return (ProfileSelectWindow)WindowManager.ActiveWindow;
 	}
@@ -78,8 +78,8 @@ public class WindowTests : TestSetup
 	[Fact]
 	public void ProfileSlotsShowTheirSavesAndStartASession()
 	{
-		FrameTimer.SetGameType(2);
-		FrameTimer.SaveGame(2);
+		ServerConnection.SetGameType(2);
+		ServerConnection.SaveGame(2);
 		ProfileSelectWindow window = OpenProfiles();
 		Assert.Equal("1220804532", window.FirstButton.Text);
 		Assert.Equal("slot2.sav", window.SecondButton.Text);
@@ -90,7 +90,7 @@ public class WindowTests : TestSetup
 
 		Ui.Press(Ui.Find<Label>(window, "1220804159"));
 		Assert.NotNull(Session.Current);
-		Assert.Equal(2, FrameTimer.GameType);
+		Assert.Equal(2, ServerConnection.GameType);
 		Assert.Equal("1220804569", Logger().GetMessage());
 		Assert.DoesNotContain(window, WindowManager.Windows);
 
@@ -105,7 +105,7 @@ public class WindowTests : TestSetup
 	[Fact]
 	public void ProfileLoadOpensABattleForAnEmptySlotOnly()
 	{
-		FrameTimer.SaveGame(2);
+		ServerConnection.SaveGame(2);
 		ProfileSelectWindow window = OpenProfiles();
 		Ui.Press(window.SecondButton);
 		Ui.Press(Ui.Find<Label>(window, "1220804481"));
@@ -121,8 +121,8 @@ public class WindowTests : TestSetup
 	[Fact]
 	public void ProfileDoneSavesOverAUsedSlotAndRefusesAnEmptyOne()
 	{
-		FrameTimer.SetGameType(3);
-		FrameTimer.SaveGame(3);
+		ServerConnection.SetGameType(3);
+		ServerConnection.SaveGame(3);
 		File.WriteAllText(Path.Combine(Root, "Saves", "slot3.sav"), "old");
 		ProfileSelectWindow window = OpenProfiles();
 		Label done = Ui.Find<Label>(window, "1220804177");
@@ -140,7 +140,7 @@ public class WindowTests : TestSetup
 	[Fact]
 	public void ProfileBackEndsTheSessionAndShowsTheHomeMenu()
 	{
-		GameHost2.StartSession(new SessionInfo());
+		ScreenHost.StartSession(new SessionInfo());
 		ProfileSelectWindow window = OpenProfiles();
 		WindowManager.RemoveWindow(WindowManager.FindWindow(HomeMenu.WindowName));
 		Ui.Press(Ui.Find<Label>(window, "1220804527"));
@@ -197,7 +197,7 @@ public class WindowTests : TestSetup
 		Ui.Press(Ui.Find<Button>(window, "1220741962"));
 		Assert.DoesNotContain(window, WindowManager.Windows);
 		Assert.Equal("Blue", ThemeManager.GetCurrentTheme().UseGameName());
-		GameHost2.ShowMainMenu();
+		ScreenHost.ShowMainMenu();
 		Ui.Tick();
 		Window home = WindowManager.FindWindow(HomeMenu.WindowName);
 		Ui.Tick();

@@ -9,12 +9,12 @@ using PMU.Core;
 using Client.Logic;
 using Client.Logic.Enums;
 
-internal sealed class SlotCollection2
+internal sealed class InventorySlotCollection
 {
 	private InventorySlot[] slots;
 
 	// Methods
-	internal SlotCollection2(int count)
+	internal InventorySlotCollection(int count)
 	{
 		// One extra element makes indices 1..count usable: a count of 3 gives length 4, so indices
 		// 0..3 are valid. Any other index throws IndexOutOfRangeException.
@@ -165,16 +165,16 @@ internal sealed partial class ChoiceMenuWindow : ContainerBase, IHostedWidget
 			case 0:
 				if (this._menuKind == MenuKind.Play)
 				{
-					FrameTimer.PlayItem(this._currMap.GetId());
+					ServerConnection.PlayItem(this._currMap.GetId());
 				}
 				else if (this._menuKind == MenuKind.Edit)
 				{
-					FrameTimer.EditItem(this._currMap.GetId());
+					ServerConnection.EditItem(this._currMap.GetId());
 				}
 				ScreenNavigator.HideIfIdle();
 				return;
 			case 1:
-				FrameTimer.DeleteItem(this._currMap.GetId());
+				ServerConnection.DeleteItem(this._currMap.GetId());
 				ScreenNavigator.HideIfIdle();
 				return;
 			default:
@@ -186,6 +186,6 @@ internal sealed partial class ChoiceMenuWindow : ContainerBase, IHostedWidget
 	/// </summary>
 	private void WindowMapSelect_Cancel()
 	{
-		GameHost2.GetInstance().GetNavigator().RemoveChild(this);
+		ScreenHost.GetInstance().GetNavigator().RemoveChild(this);
 	}
 }

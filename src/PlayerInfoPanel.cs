@@ -9,7 +9,7 @@ using Client.Logic.Enums;
 /// A 300x400 panel whose positions are chained off earlier widgets, so resizing or moving one
 /// shifts every widget placed after it.
 /// </summary>
-internal sealed class PlayerInfoPanel2 : ContainerBase, IHostedWidget
+internal sealed class PlayerInfoPanel : ContainerBase, IHostedWidget
 {
     private SdlDotNet.Widgets.Label _from;
     private SdlDotNet.Widgets.Label _to;
@@ -20,7 +20,7 @@ internal sealed class PlayerInfoPanel2 : ContainerBase, IHostedWidget
     private Label money;
     private bool _finished;
 
-    public PlayerInfoPanel2(string windowTitle) : base(windowTitle)
+    public PlayerInfoPanel(string windowTitle) : base(windowTitle)
     {
         base.Size = new System.Drawing.Size(300, 400);
         this._from = new Label(StringTable.GetString(1220740471));

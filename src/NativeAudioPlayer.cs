@@ -9,7 +9,7 @@ using PMU.Core;
 /// <summary>
 /// Handler for native audio playback.
 /// </summary>
-public sealed class Notifier : PlayerBase, IDisposable
+public sealed class NativeAudioPlayer : PlayerBase, IDisposable
 {
     /// <summary>
     /// Playback polls this flag every 500 ms to end its wait early, and Playback(int) clears it
@@ -48,9 +48,9 @@ public sealed class Notifier : PlayerBase, IDisposable
     private int seekPosition = 0;
 
     /// <summary>
-    /// Initializes a new instance of the <see cref="Notifier"/> class.
+    /// Initializes a new instance of the <see cref="NativeAudioPlayer"/> class.
     /// </summary>
-    public Notifier()
+    public NativeAudioPlayer()
     {
         NativeAudio.Init(-1, 44100, 2, IntPtr.Zero, 0);
         NativeAudio.LoadPlugin(StringTable.GetString(1220742939));

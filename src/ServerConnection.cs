@@ -8,7 +8,7 @@ using System.IO;
 /// folder. The start of a session is answered with the packets of the run folder's server.txt,
 /// one a line, fields separated by '|', the header first.
 /// </summary>
-internal static class FrameTimer
+internal static class ServerConnection
 {
 	public static readonly List<string> Requests = new List<string>();
 

@@ -5,11 +5,11 @@ using SdlDotNet.Widgets;
 /// The program's screens: the navigator on the game screen, the home menu, and the windows the
 /// window manager holds.
 /// </summary>
-internal sealed class GameHost2
+internal sealed class ScreenHost
 {
-	private static readonly GameHost2 instance = new GameHost2();
+	private static readonly ScreenHost instance = new ScreenHost();
 
-	public static GameHost2 GetInstance()
+	public static ScreenHost GetInstance()
 	{
 		return instance;
 	}

@@ -1,9 +1,0 @@
-/// <summary>
-/// The navigator's leaderboard panel.
-/// </summary>
-internal sealed class SelectionPanel : HostedPanel
-{
-	public SelectionPanel(string name) : base(name)
-	{
-	}
-}
