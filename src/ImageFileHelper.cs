@@ -195,8 +195,7 @@ internal sealed partial class ImageFileHelper
 	internal static byte[] DecryptBytes(byte[] data)
 	{
 		CryptoEngine engine = new CryptoEngine(encryptionKey);
-		byte[] array = engine.Decrypt(data);
-		return array;
+		return engine.Decrypt(data);
 	}
 	internal static byte[] ReadDecryptedFile(string filename)
 	{
@@ -212,8 +211,7 @@ internal sealed partial class ImageFileHelper
 	internal static byte[] EncryptBytes(byte[] data)
 	{
 		CryptoEngine engine = new CryptoEngine(encryptionKey);
-		byte[] array = engine.Encrypt(data);
-		return array;
+		return engine.Encrypt(data);
 	}
 	#endregion Methods 
 }

@@ -25,8 +25,7 @@ internal sealed class NameTagRenderer
 	{
 		if (!epIn.Hidden && !epIn.Dead && map.GetWeather() == Weather.None)
 		{
-			int num = Globals.GetTick() / 100 % 2;
-			if (num == 0)
+			if (Globals.GetTick() / 100 % 2 == 0)
 			{
 				SpriteRenderer.DrawOverlay(surface, map, weapon, (CharacterSprite)epIn);
 			}
@@ -125,30 +124,30 @@ internal sealed class NameTagRenderer
 	public static void DrawStatusIcons(DrawTarget surface, Map map, RenderLayer weapon, IPlayer epIn, List<int> typeList)
 	{
 		List<int> list = new List<int>();
-		foreach (int num in typeList)
+		foreach (int type in typeList)
 		{
-			if (num >= 0)
+			if (type >= 0)
 			{
-				list.Add(num);
+				list.Add(type);
 			}
 		}
 		if (list.Count == 0)
 		{
 			return;
 		}
-		int num2 = Globals.GetTick() / 600 % list.Count;
-		SpriteRenderer.DrawOverlay(surface, map, weapon, (CharacterSprite)epIn, list[num2], new System.Drawing.Point(16, -32));
+		int index = Globals.GetTick() / 600 % list.Count;
+		SpriteRenderer.DrawOverlay(surface, map, weapon, (CharacterSprite)epIn, list[index], new System.Drawing.Point(16, -32));
 	}
 	public static void DrawStatusBars(DrawTarget surface)
 	{
 		// The bars start at x 40 and x 205. Each bar is 100 pixels wide inside a 1-pixel black
 		// border, so its fill width equals the percentage.
-		int num = 40;
-		TextRenderer.DrawText(surface, StringTable.GetString(1220749837), Color.WhiteSmoke, Color.Black, new System.Drawing.Point(num - 30, 5));
-		Box box = new Box(new System.Drawing.Point(surface.GetPosition().X + num - 1, surface.GetPosition().Y + 17), new System.Drawing.Point((surface.GetPosition().X + num + 100) + 1, (surface.GetPosition().Y + 27)));
+		int barX = 40;
+		TextRenderer.DrawText(surface, StringTable.GetString(1220749837), Color.WhiteSmoke, Color.Black, new System.Drawing.Point(barX - 30, 5));
+		Box box = new Box(new System.Drawing.Point(surface.GetPosition().X + barX - 1, surface.GetPosition().Y + 17), new System.Drawing.Point((surface.GetPosition().X + barX + 100) + 1, (surface.GetPosition().Y + 27)));
 		surface.DrawPrimitive(box, Color.Black, false, false);
 		// Example: 30 of 120 HP is 25 percent, so the fill ends 25 pixels past the left edge.
-		box = new Box(new System.Drawing.Point(surface.GetPosition().X + num, surface.GetPosition().Y + 17 + 1), new System.Drawing.Point(Convert.ToInt32(surface.GetPosition().X + (double)num + (double)MathHelper.Percent(Player.GetMyPlayer().GetActiveTeamMember().GetHP(), Player.GetMyPlayer().GetActiveTeamMember().GetMaxHP()) * 0.01 * (double)100), surface.GetPosition().Y + 27 - 1));
+		box = new Box(new System.Drawing.Point(surface.GetPosition().X + barX, surface.GetPosition().Y + 17 + 1), new System.Drawing.Point(Convert.ToInt32(surface.GetPosition().X + barX + MathHelper.Percent(Player.GetMyPlayer().GetActiveTeamMember().GetHP(), Player.GetMyPlayer().GetActiveTeamMember().GetMaxHP()) * 0.01 * 100), surface.GetPosition().Y + 27 - 1));
 		Color color;
 		// Red when below a fifth of the maximum, yellow when below half, green otherwise. Integer
 		// division means a maximum of 4 gives 0, so red never shows.
@@ -165,11 +164,11 @@ internal sealed class NameTagRenderer
 			color = Color.Green;
 		}
 		surface.DrawPrimitive(box, color, false, true);
-		num = 205;
-		TextRenderer.DrawText(surface, StringTable.GetString(1220749831), Color.WhiteSmoke, Color.Black, new System.Drawing.Point(num - 45, 5));
-		box = new Box(new System.Drawing.Point(surface.GetPosition().X + num - 1, surface.GetPosition().Y + 17), new System.Drawing.Point((surface.GetPosition().X + num + 100) + 1, (surface.GetPosition().Y + 27)));
+		barX = 205;
+		TextRenderer.DrawText(surface, StringTable.GetString(1220749831), Color.WhiteSmoke, Color.Black, new System.Drawing.Point(barX - 45, 5));
+		box = new Box(new System.Drawing.Point(surface.GetPosition().X + barX - 1, surface.GetPosition().Y + 17), new System.Drawing.Point((surface.GetPosition().X + barX + 100) + 1, (surface.GetPosition().Y + 27)));
 		surface.DrawPrimitive(box, Color.Black, false, false);
-		box = new Box(new System.Drawing.Point(surface.GetPosition().X + num, surface.GetPosition().Y + 17 + 1), new System.Drawing.Point(Convert.ToInt32(surface.GetPosition().X + (double)num + (double)MathHelper.Percent(Player.GetMyPlayer().GetBelly(), Player.GetMyPlayer().GetMaxBelly()) * 0.01 * (double)100), surface.GetPosition().Y + 27 - 1));
+		box = new Box(new System.Drawing.Point(surface.GetPosition().X + barX, surface.GetPosition().Y + 17 + 1), new System.Drawing.Point(Convert.ToInt32(surface.GetPosition().X + barX + MathHelper.Percent(Player.GetMyPlayer().GetBelly(), Player.GetMyPlayer().GetMaxBelly()) * 0.01 * 100), surface.GetPosition().Y + 27 - 1));
 		Color color2;
 		if (Player.GetMyPlayer().GetBelly() < Player.GetMyPlayer().GetMaxBelly() / 5)
 		{

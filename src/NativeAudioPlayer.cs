@@ -278,19 +278,17 @@ public sealed class NativeAudioPlayer : PlayerBase, IDisposable
     }
 
     /// <summary>
-    /// Waits in 500 ms steps until the GetPosition value reaches the value read at the start, or until
+    /// Waits in 500 ms steps until the position reaches the length read at the start, or until
     /// stopRequested is set.
     /// </summary>
     private void Playback()
     {
-        long num = 0L;
-
-        num = NativeAudio.GetLength(streamHandle, 0);
+        long length = NativeAudio.GetLength(streamHandle, 0);
         if (streamHandle != IntPtr.Zero)
         {
             NativeAudio.Play(streamHandle, false);
 
-            while (NativeAudio.GetPosition(streamHandle, 0) < num && !stopRequested)
+            while (NativeAudio.GetPosition(streamHandle, 0) < length && !stopRequested)
             {
                 Thread.Sleep(500);
 
@@ -463,15 +461,15 @@ public sealed class NativeAudioPlayer : PlayerBase, IDisposable
     /// </summary>
     private void PlaySoundSubCore(IntPtr handle)
     {
-        long num = 0L;
+        long length = 0L;
 
         if (handle != IntPtr.Zero)
         { 
-            num = NativeAudio.GetLength(handle, 0);
+            length = NativeAudio.GetLength(handle, 0);
 
             NativeAudio.Play(handle, false);
 
-            while (NativeAudio.GetPosition(handle, 0) < num)
+            while (NativeAudio.GetPosition(handle, 0) < length)
             {
                 Thread.Sleep(500);
             }

@@ -158,31 +158,31 @@ internal sealed class ProfileSelectWindow : BaseScreen
     }
 
     /// <summary>
-    /// The chosen slot goes to ServerConnection.SetGameType as 1, 2 or 3. If no button is selected, flag
+    /// The chosen slot goes to ServerConnection.SetGameType as 1, 2 or 3. If no button is selected, started
     /// stays false, nothing starts and the window stays open.
     /// </summary>
     private void WindowNewOrLoadGame_Click_Intro(object o, MouseButtonEventArgs e)
     {
-        bool flag = false;
+        bool started = false;
         if (FirstButton.Selected)
         {
             ScreenHost.StartSession(new SessionInfo());
             ServerConnection.SetGameType(1);
-            flag = true;
+            started = true;
         }
         else if (SecondButton.Selected)
         {
             ScreenHost.StartSession(new SessionInfo());
             ServerConnection.SetGameType(2);
-            flag = true;
+            started = true;
         }
         else if (ThirdButton.Selected)
         {
             ScreenHost.StartSession(new SessionInfo());
             ServerConnection.SetGameType(3);
-            flag = true;
+            started = true;
         }
-        if (flag)
+        if (started)
         {
             this.Close();
             // The Logger has to be added before the title lookup below. The cast assumes the

@@ -97,20 +97,19 @@ internal sealed class ScreenPanel : Panel
 	{
 		// The second check runs after the removal so the active state is rebuilt from the list
 		// without the removed child.
-		int num = -1;
-		num = children.IndexOf(child);
-		if (num > -1)
+		int index = children.IndexOf(child);
+		if (index > -1)
 		{
-			children[num].GetWidget().FreeResources();
+			children[index].GetWidget().FreeResources();
 			// Focus is dropped with the child so key routing falls back to the first remaining
 			// child instead of a removed one.
 			if (focusedChild == child)
 			{
 				focusedChild = null;
 			}
-			children.RemoveAt(num);
+			children.RemoveAt(index);
 		}
-		if (num > -1)
+		if (index > -1)
 		{
 			UpdateActiveState();
 		}

@@ -59,37 +59,32 @@ internal sealed class SpriteCacheEntry : ICacheable
 	/// </summary>
 	public System.Drawing.Rectangle GetFrameBounds(FrameType type, Client.Logic.Enums.Direction dir, int index)
 	{
-		System.Drawing.Rectangle result;
-		result = default(System.Drawing.Rectangle);
-		result.X = 0;
-		result.Y = 0;
+		System.Drawing.Rectangle result = default(System.Drawing.Rectangle);
 		result.Width = frameLayout.GetFrameWidth();
 		result.Height = frameLayout.GetFrameHeight();
-		int num;
-		int num2;
-		FrameType[] array = (FrameType[])Enum.GetValues(typeof(FrameType));
-		for (int i = 0; i < array.Length; i++)
+		FrameType[] types = (FrameType[])Enum.GetValues(typeof(FrameType));
+		for (int i = 0; i < types.Length; i++)
 		{
-			FrameType frameType = array[i];
+			FrameType frameType = types[i];
 			if (type > frameType)
 			{
 				// A multi-direction type takes four strips, one per direction. Example: 3 frames
 				// of width 24 skip 3*24*4 = 288 pixels.
-				num = frameLayout.GetFrameCount(frameType) * frameLayout.GetFrameWidth();
+				int stripWidth = frameLayout.GetFrameCount(frameType) * frameLayout.GetFrameWidth();
 				if (!FrameTypeHelper.IsSingleDirection(frameType))
 				{
-					num *= 4;
+					stripWidth *= 4;
 				}
-				result.X += num;
+				result.X += stripWidth;
 			}
 			else
 			{
 				if (!FrameTypeHelper.IsSingleDirection(frameType))
 				{
-					num2 = frameLayout.GetFrameCount(frameType);
+					int frameCount = frameLayout.GetFrameCount(frameType);
 					// Within a multi-direction type, each direction's strip is count*width wide,
 					// so dir selects the strip and index the frame in it.
-					result.X += (num2 * frameLayout.GetFrameWidth() * (int)dir) + (index * frameLayout.GetFrameWidth());
+					result.X += (frameCount * frameLayout.GetFrameWidth() * (int)dir) + (index * frameLayout.GetFrameWidth());
 					break;
 				}
 				result.X += index * frameLayout.GetFrameWidth();
@@ -108,13 +103,11 @@ internal sealed class SpriteCacheEntry : ICacheable
 		// lost, so UpdateFrameLayoutFromSurface must run afterwards.
 		frameLayout = new FrameLayout();
 		int index = 0;
-		int num;
-		var array2 = (FrameType[])Enum.GetValues(typeof(FrameType));
-		foreach (FrameType type in array2)
+		foreach (FrameType type in (FrameType[])Enum.GetValues(typeof(FrameType)))
 		{
-			num = ByteEncoder.ByteArrayToInt(bytes, index);
+			int count = ByteEncoder.ByteArrayToInt(bytes, index);
 			index += 4;
-			frameLayout.SetFrameCount(type, num);
+			frameLayout.SetFrameCount(type, count);
 		}
 		return index;
 	}
