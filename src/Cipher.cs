@@ -5,28 +5,28 @@ internal static class Cipher
 	/// </summary>
 	public static byte[] Decrypt(byte[] key, byte[] data)
 	{
-		byte b = key[1];
-		int num = data.Length;
-		byte b2 = (byte)((ulong)num + 11uL ^ (ulong)((uint)b + 7u));
-		uint num2 = (uint)((int)key[0] | (int)key[2] << 8) + (uint)((uint)b2 << 3);
-		ushort num3 = 0;
+		byte keyByte = key[1];
+		int length = data.Length;
+		byte previous = (byte)((ulong)length + 11uL ^ (ulong)((uint)keyByte + 7u));
+		uint state = (uint)(key[0] | key[2] << 8) + ((uint)previous << 3);
+		ushort bits = 0;
 		int i = 0;
-		while (i < num)
+		while (i < length)
 		{
 			if ((i & 1) == 0)
 			{
 				// This is a linear congruential step. Each state supplies two bytes, first the low
 				// byte and then the high byte of its upper half.
-				num2 = num2 * 214013u + 2531011u;
-				num3 = (ushort)(num2 >> 16);
+				state = state * 214013u + 2531011u;
+				bits = (ushort)(state >> 16);
 			}
-			byte b3 = (byte)num3;
-			num3 = (ushort)(num3 >> 8);
-			byte b4 = data[i];
-			data[i] = (byte)((uint)b4 ^ (uint)b ^ (uint)(b2 + 3) ^ (uint)b3);
+			byte mask = (byte)bits;
+			bits = (ushort)(bits >> 8);
+			byte encrypted = data[i];
+			data[i] = (byte)(encrypted ^ keyByte ^ (previous + 3) ^ mask);
 			// Each byte's mask chains on the previous ciphertext byte. The first byte's mask is
 			// derived from the length instead.
-			b2 = b4;
+			previous = encrypted;
 			i++;
 		}
 		return data;
