@@ -10,41 +10,41 @@ internal static class OptionStore
 
 	public static readonly XmlWriterSettings GeneralSettings = new XmlWriterSettings { Indent = true };
 
-	public static bool SendAllowOthersToEditMaxConnections() { return ReadBool("AllowOthersToEditMaxConnections", false); }
-	public static void SendAllowOthersToEditMaxConnections(bool value) { Write("AllowOthersToEditMaxConnections", value.ToString()); }
+	public static bool GetAllowOthersToEditMaxConnections() { return ReadBool("AllowOthersToEditMaxConnections", false); }
+	public static void SetAllowOthersToEditMaxConnections(bool value) { Write("AllowOthersToEditMaxConnections", value.ToString()); }
 
-	public static bool SendAllowOthersToChangeName() { return ReadBool("AllowOthersToChangeName", false); }
-	public static void SendAllowOthersToChangeName(bool value) { Write("AllowOthersToChangeName", value.ToString()); }
+	public static bool GetAllowOthersToChangeName() { return ReadBool("AllowOthersToChangeName", false); }
+	public static void SetAllowOthersToChangeName(bool value) { Write("AllowOthersToChangeName", value.ToString()); }
 
-	public static bool SendAllowOthersToChangePass() { return ReadBool("AllowOthersToChangePass", false); }
-	public static void SendAllowOthersToChangePass(bool value) { Write("AllowOthersToChangePass", value.ToString()); }
+	public static bool GetAllowOthersToChangePass() { return ReadBool("AllowOthersToChangePass", false); }
+	public static void SetAllowOthersToChangePass(bool value) { Write("AllowOthersToChangePass", value.ToString()); }
 
 	public static int GetMaxConnections() { return int.Parse(Read("MaxConnections", "0")); }
-	public static void SendMaxConnections(int value) { Write("MaxConnections", value.ToString()); }
+	public static void SetMaxConnections(int value) { Write("MaxConnections", value.ToString()); }
 
-	public static bool SendAllowOthersToFlip() { return ReadBool("AllowOthersToFlip", false); }
-	public static void SendAllowOthersToFlip(bool value) { Write("AllowOthersToFlip", value.ToString()); }
+	public static bool GetAllowOthersToFlip() { return ReadBool("AllowOthersToFlip", false); }
+	public static void SetAllowOthersToFlip(bool value) { Write("AllowOthersToFlip", value.ToString()); }
 
-	public static bool SendAllowOthersToTimeout() { return ReadBool("AllowOthersToTimeout", false); }
-	public static void SendAllowOthersToTimeout(bool value) { Write("AllowOthersToTimeout", value.ToString()); }
+	public static bool GetAllowOthersToTimeout() { return ReadBool("AllowOthersToTimeout", false); }
+	public static void SetAllowOthersToTimeout(bool value) { Write("AllowOthersToTimeout", value.ToString()); }
 
-	public static bool SendAllowOthersChangepPReemtiveFlipSpeed() { return ReadBool("AllowOthersChangePreemptiveFlipSpeed", false); }
-	public static void SendAllowOthersChangepPReemtiveFlipSpeed(bool value) { Write("AllowOthersChangePreemptiveFlipSpeed", value.ToString()); }
+	public static bool GetAllowOthersChangePreemptiveFlipSpeed() { return ReadBool("AllowOthersChangePreemptiveFlipSpeed", false); }
+	public static void SetAllowOthersChangePreemptiveFlipSpeed(bool value) { Write("AllowOthersChangePreemptiveFlipSpeed", value.ToString()); }
 
-	public static bool SendOrderView() { return ReadBool("OrderView", false); }
-	public static void SendOrderView(bool value) { Write("OrderView", value.ToString()); }
+	public static bool GetOrderView() { return ReadBool("OrderView", false); }
+	public static void SetOrderView(bool value) { Write("OrderView", value.ToString()); }
 
-	public static bool SendOrderTurn() { return ReadBool("OrderTurn", false); }
-	public static void SendOrderTurn(bool value) { Write("OrderTurn", value.ToString()); }
+	public static bool GetOrderTurn() { return ReadBool("OrderTurn", false); }
+	public static void SetOrderTurn(bool value) { Write("OrderTurn", value.ToString()); }
 
-	public static bool SendRestricted() { return ReadBool("Restricted", false); }
-	public static void SendRestricted(bool value) { Write("Restricted", value.ToString()); }
+	public static bool GetRestricted() { return ReadBool("Restricted", false); }
+	public static void SetRestricted(bool value) { Write("Restricted", value.ToString()); }
 
-	public static bool SendSave() { return ReadBool("Save", false); }
-	public static void SendSave(bool value) { Write("Save", value.ToString()); }
+	public static bool GetSave() { return ReadBool("Save", false); }
+	public static void SetSave(bool value) { Write("Save", value.ToString()); }
 
-	public static bool SendMark() { return ReadBool("Mark", false); }
-	public static void SendMark(bool value) { Write("Mark", value.ToString()); }
+	public static bool GetMark() { return ReadBool("Mark", false); }
+	public static void SetMark(bool value) { Write("Mark", value.ToString()); }
 
 	/// <summary>
 	/// Whether music plays.

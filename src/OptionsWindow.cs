@@ -369,21 +369,21 @@ internal sealed class OptionsWindow : BaseScreen
         {
             // Index 12 writes every setting back, using the counter for the max-connection value
             // instead of PreferenceBools[3].
-            OptionStore.SendAllowOthersToEditMaxConnections(PreferenceBools[0]);
-            OptionStore.SendAllowOthersToChangeName(PreferenceBools[1]);
-            OptionStore.SendAllowOthersToChangePass(PreferenceBools[2]);
-            OptionStore.SendMaxConnections(MaxPlayers);
-            OptionStore.SendAllowOthersToFlip(PreferenceBools[4]);
-            OptionStore.SendAllowOthersToTimeout(PreferenceBools[5]);
-            OptionStore.SendAllowOthersChangepPReemtiveFlipSpeed(PreferenceBools[6]);
-            OptionStore.SendOrderView(PreferenceBools[7]);
-            OptionStore.SendOrderTurn(PreferenceBools[8]);
-            OptionStore.SendRestricted(PreferenceBools[9]);
-            OptionStore.SendSave(PreferenceBools[10]);
-            OptionStore.SendMark(PreferenceBools[11]);
+            OptionStore.SetAllowOthersToEditMaxConnections(PreferenceBools[0]);
+            OptionStore.SetAllowOthersToChangeName(PreferenceBools[1]);
+            OptionStore.SetAllowOthersToChangePass(PreferenceBools[2]);
+            OptionStore.SetMaxConnections(MaxPlayers);
+            OptionStore.SetAllowOthersToFlip(PreferenceBools[4]);
+            OptionStore.SetAllowOthersToTimeout(PreferenceBools[5]);
+            OptionStore.SetAllowOthersChangePreemptiveFlipSpeed(PreferenceBools[6]);
+            OptionStore.SetOrderView(PreferenceBools[7]);
+            OptionStore.SetOrderTurn(PreferenceBools[8]);
+            OptionStore.SetRestricted(PreferenceBools[9]);
+            OptionStore.SetSave(PreferenceBools[10]);
+            OptionStore.SetMark(PreferenceBools[11]);
             // The check reads the view setting after it has been stored, so it reflects the value
             // just saved.
-            if (!OptionStore.SendOrderView())
+            if (!OptionStore.GetOrderView())
             {
                 GameHost.Player.LoadMessageBox();
             }
@@ -402,40 +402,40 @@ internal sealed class OptionsWindow : BaseScreen
         switch (A)
         {
             case 0:
-                PreferenceBools[A] = OptionStore.SendAllowOthersToEditMaxConnections();
+                PreferenceBools[A] = OptionStore.GetAllowOthersToEditMaxConnections();
                 break;
             case 1:
-                PreferenceBools[A] = OptionStore.SendAllowOthersToChangeName();
+                PreferenceBools[A] = OptionStore.GetAllowOthersToChangeName();
                 break;
             case 2:
-                PreferenceBools[A] = OptionStore.SendAllowOthersToChangePass();
+                PreferenceBools[A] = OptionStore.GetAllowOthersToChangePass();
                 break;
             case 3:
                 MaxPlayers = OptionStore.GetMaxConnections();
                 break;
             case 4:
-                PreferenceBools[A] = OptionStore.SendAllowOthersToFlip();
+                PreferenceBools[A] = OptionStore.GetAllowOthersToFlip();
                 break;
             case 5:
-                PreferenceBools[A] = OptionStore.SendAllowOthersToTimeout();
+                PreferenceBools[A] = OptionStore.GetAllowOthersToTimeout();
                 break;
             case 6:
-                PreferenceBools[A] = OptionStore.SendAllowOthersChangepPReemtiveFlipSpeed();
+                PreferenceBools[A] = OptionStore.GetAllowOthersChangePreemptiveFlipSpeed();
                 break;
             case 7:
-                PreferenceBools[A] = OptionStore.SendOrderView();
+                PreferenceBools[A] = OptionStore.GetOrderView();
                 break;
             case 8:
-                PreferenceBools[A] = OptionStore.SendOrderTurn();
+                PreferenceBools[A] = OptionStore.GetOrderTurn();
                 break;
             case 9:
-                PreferenceBools[A] = OptionStore.SendRestricted();
+                PreferenceBools[A] = OptionStore.GetRestricted();
                 break;
             case 10:
-                PreferenceBools[A] = OptionStore.SendSave();
+                PreferenceBools[A] = OptionStore.GetSave();
                 break;
             case 11:
-                PreferenceBools[A] = OptionStore.SendMark();
+                PreferenceBools[A] = OptionStore.GetMark();
                 break;
             default:
                 break;

@@ -44,14 +44,14 @@ public class FoundationTests : TestSetup
 	public void OptionStoreValuesAreReadBackFromTheSettingsFile()
 	{
 		Assert.True(OptionStore.IsMusicOn());
-		OptionStore.SendOrderView(true);
-		OptionStore.SendMaxConnections(7);
+		OptionStore.SetOrderView(true);
+		OptionStore.SetMaxConnections(7);
 		Assert.True(File.Exists(Path.Combine(Root, "settings.xml")));
 
 		AppPaths.Initialize();
-		Assert.True(OptionStore.SendOrderView());
+		Assert.True(OptionStore.GetOrderView());
 		Assert.Equal(7, OptionStore.GetMaxConnections());
-		Assert.False(OptionStore.SendMark());
+		Assert.False(OptionStore.GetMark());
 	}
 
 	[Fact]

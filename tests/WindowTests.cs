@@ -55,7 +55,7 @@ public class WindowTests : TestSetup
 
 		Ui.Press(OptionLabel(window, "1220740724"));
 		Assert.DoesNotContain(window, WindowManager.Windows);
-		Assert.True(OptionStore.SendAllowOthersToEditMaxConnections() && OptionStore.SendMark() && OptionStore.SendOrderView());
+		Assert.True(OptionStore.GetAllowOthersToEditMaxConnections() && OptionStore.GetMark() && OptionStore.GetOrderView());
 		Assert.Equal(9, OptionStore.GetMaxConnections());
 
 		OptionsWindow reopened = new OptionsWindow();
