@@ -35,50 +35,50 @@ internal sealed class InventorySlotCollection
 internal sealed partial class ChoiceMenuWindow : ContainerBase, IHostedWidget
 {
 	private Label _play;
-	private Label _edit;
-	private ArrowWidget _sm;
+	private Label _delete;
+	private ArrowWidget _arrow;
 	private ItemHandle _currMap;
 	private MenuKind _menuKind;
 	private bool _isOpen;
 
-	public ChoiceMenuWindow(string windowTitle, ItemHandle selectedMap, MenuKind editMod) : base(windowTitle)
+	public ChoiceMenuWindow(string windowTitle, ItemHandle selectedMap, MenuKind menuKind) : base(windowTitle)
 	{
 		this._currMap = selectedMap;
-		this._menuKind = editMod;
+		this._menuKind = menuKind;
 		this.Size = new Size(185, 125);
 		this.SetAlignment(MenuAlignment.None);
 		this.Location = new Point(335, 40);
-		this._sm = new ArrowWidget(StringTable.GetString(1220752442));
-		this._sm.Location = new Point(18, 23);
+		this._arrow = new ArrowWidget(StringTable.GetString(1220752442));
+		this._arrow.Location = new Point(18, 23);
 		this._play = new Label(StringTable.GetString(1220740387));
 		this._play.Font = FontLoader.LoadFont(StringTable.GetString(1220747320), 32);
 		this._play.AutoSize = true;
 		// Text is assigned only for Play and Edit; other kinds get no text here.
-		if (editMod == MenuKind.Play)
+		if (menuKind == MenuKind.Play)
 		{
 			this._play.Text = StringTable.GetString(1220740401);
 		}
-		else if (editMod == MenuKind.Edit)
+		else if (menuKind == MenuKind.Edit)
 		{
 			this._play.Text = StringTable.GetString(1220740420);
 		}
 		this._play.Location = new Point(30, 8);
 		this._play.HoverColor = Color.Red;
 		this._play.ForeColor = Color.WhiteSmoke;
-		// The first row runs action 0, and the second row (_edit) runs action 1, which deletes the
+		// The first row runs action 0, and the second row (_delete) runs action 1, which deletes the
 		// item.
 		this._play.Click += new EventHandler<MouseButtonEventArgs>(this.WindowMapSelect_Click_Edit);
-		this._edit = new Label(StringTable.GetString(1220740443));
-		this._edit.Font = FontLoader.LoadFont(StringTable.GetString(1220747320), 32);
-		this._edit.AutoSize = true;
-		this._edit.Text = StringTable.GetString(1220740454);
-		this._edit.Location = new Point(30, 58);
-		this._edit.HoverColor = Color.Red;
-		this._edit.ForeColor = Color.WhiteSmoke;
-		this._edit.Click += new EventHandler<MouseButtonEventArgs>(this.WindowMapSelect_Click_Cancel);
-		base.AddWidget(this._sm);
+		this._delete = new Label(StringTable.GetString(1220740443));
+		this._delete.Font = FontLoader.LoadFont(StringTable.GetString(1220747320), 32);
+		this._delete.AutoSize = true;
+		this._delete.Text = StringTable.GetString(1220740454);
+		this._delete.Location = new Point(30, 58);
+		this._delete.HoverColor = Color.Red;
+		this._delete.ForeColor = Color.WhiteSmoke;
+		this._delete.Click += new EventHandler<MouseButtonEventArgs>(this.WindowMapSelect_Click_Delete);
+		base.AddWidget(this._arrow);
 		base.AddWidget(this._play);
-		base.AddWidget(this._edit);
+		base.AddWidget(this._delete);
 	}
 
 	#region IHostedWidget members
@@ -99,7 +99,7 @@ internal sealed partial class ChoiceMenuWindow : ContainerBase, IHostedWidget
 	#endregion
 
 	// Events
-	private void WindowMapSelect_Click_Cancel(object sender, MouseButtonEventArgs e)
+	private void WindowMapSelect_Click_Delete(object sender, MouseButtonEventArgs e)
 	{
 		this.WindowMapSelect_Click(1);
 	}
@@ -113,8 +113,8 @@ internal sealed partial class ChoiceMenuWindow : ContainerBase, IHostedWidget
 	{
 		// The arrow's direction doubles as the selected row. Row 0 sits at Y 23 and row 1 at Y 73,
 		// each 15 px below its label's top (8 and 58).
-		this._sm.Location = new Point(18, 23 + 50 * m);
-		this._sm.SetDirection(m);
+		this._arrow.Location = new Point(18, 23 + 50 * m);
+		this._arrow.SetDirection(m);
 	}
 	public override void OnKeyboardDown(KeyboardEventArgs e)
 	{
@@ -123,30 +123,30 @@ internal sealed partial class ChoiceMenuWindow : ContainerBase, IHostedWidget
 		{
 			// Up and Down wrap between the two rows, so the direction stays within 0..1.
 			case Key.DownArrow:
-				if (this._sm.GetDirection() == 1)
+				if (this._arrow.GetDirection() == 1)
 				{
 					this.MoveCursor(0);
 				}
 				else
 				{
-					this.MoveCursor(this._sm.GetDirection() + 1);
+					this.MoveCursor(this._arrow.GetDirection() + 1);
 				}
 				MusicPlayback.PlaySound(StringTable.GetString(1220752673));
 				return;
 			case Key.UpArrow:
-				if (this._sm.GetDirection() == 0)
+				if (this._arrow.GetDirection() == 0)
 				{
 					this.MoveCursor(1);
 				}
 				else
 				{
-					this.MoveCursor(this._sm.GetDirection() - 1);
+					this.MoveCursor(this._arrow.GetDirection() - 1);
 				}
 				MusicPlayback.PlaySound(StringTable.GetString(1220752673));
 				return;
 			// Enter runs the same action as clicking the row under the arrow.
 			case Key.Return:
-				this.WindowMapSelect_Click(this._sm.GetDirection());
+				this.WindowMapSelect_Click(this._arrow.GetDirection());
 				return;
 			case Key.Backspace:
 				this.WindowMapSelect_Cancel();
