@@ -226,9 +226,9 @@ internal sealed partial class MapEditorForm : BaseScreen
             for (int i = 0; i < 10; i++)
             {
                 tileLayerPictures[i] = new PictureBox("tileLayerPicture" + i);
-                tileLayerPictures[i].Size = new Size(32, 32);
+                tileLayerPictures[i].Size = new Size(TileSheet.TileSize, TileSheet.TileSize);
                 tileLayerPictures[i].Location = new Point(10 + 40 * (i % 5), 10 + 40 * (i / 5));
-                tileLayerPictures[i].Image = new SdlDotNet.Graphics.Surface(32, 32);
+                tileLayerPictures[i].Image = new SdlDotNet.Graphics.Surface(TileSheet.TileSize, TileSheet.TileSize);
                 tileLayerPictures[i].BorderStyle = BorderStyle.FixedSingle;
                 tileLayerPictures[i].Click += SelectAttributeFromPalette;
                 page.AddWidget(tileLayerPictures[i]);

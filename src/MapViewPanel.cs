@@ -128,7 +128,7 @@ class MapViewPanel : ContainerWidget
 			DrawTiles();
 
 			// Mark the selected tile
-			Box selection = new Box(new Point((selectedTile.X - hScroll.Value) * 32, (selectedTile.Y - vScroll.Value) * 32), new Size(32, 32));
+			Box selection = new Box(new Point((selectedTile.X - hScroll.Value) * TileSheet.TileSize, (selectedTile.Y - vScroll.Value) * TileSheet.TileSize), new Size(TileSheet.TileSize, TileSheet.TileSize));
 			this.Buffer.Draw(selection, Color.Red);
 			DrawBorder();
 		}
@@ -142,24 +142,24 @@ class MapViewPanel : ContainerWidget
 		// Clicks on either scroll bar, or before a sheet is set, do not change the selection.
 		if (tiles != null && !DrawingSupport.PointInBounds(relative, vScroll.Bounds) && !DrawingSupport.PointInBounds(relative, hScroll.Bounds))
 		{
-			if (relative.X + hScroll.Value * 32 > tiles.Size.Width)
+			if (relative.X + hScroll.Value * TileSheet.TileSize > tiles.Size.Width)
 			{
 				// A click past the right edge of the sheet selects the last column; a sheet 256
 				// pixels wide gives column 7.
-				selectedTile.X = tiles.Size.Width / 32 - 1;
+				selectedTile.X = tiles.Size.Width / TileSheet.TileSize - 1;
 			}
 			else
 			{
-				selectedTile.X = relative.X / 32 + hScroll.Value;
+				selectedTile.X = relative.X / TileSheet.TileSize + hScroll.Value;
 			}
 
-			if (relative.Y + vScroll.Value * 32 > tiles.Size.Height)
+			if (relative.Y + vScroll.Value * TileSheet.TileSize > tiles.Size.Height)
 			{
-				selectedTile.Y = tiles.Size.Height / 32 - 1;
+				selectedTile.Y = tiles.Size.Height / TileSheet.TileSize - 1;
 			}
 			else
 			{
-				selectedTile.Y = relative.Y / 32 + vScroll.Value;
+				selectedTile.Y = relative.Y / TileSheet.TileSize + vScroll.Value;
 			}
 		}
 
@@ -180,7 +180,7 @@ class MapViewPanel : ContainerWidget
 	public int ToTileIndex(int x, int y)
 	{
 		// Row-major index; with a sheet 8 tiles wide, column 3 of row 2 is 19.
-		return y * (tiles.Size.Width / 32) + x;
+		return y * (tiles.Size.Width / TileSheet.TileSize) + x;
 	}
 
 	void DrawTiles()
@@ -189,8 +189,8 @@ class MapViewPanel : ContainerWidget
 		{
 			// Only whole tiles that fit beside the vertical bar are drawn, and never more than the
 			// sheet holds.
-			int columns = Math.Min(tiles.Size.Width, this.Width - vScroll.Width) / 32;
-			int rows = Math.Min(tiles.Size.Height, this.Height - hScroll.Height) / 32;
+			int columns = Math.Min(tiles.Size.Width, this.Width - vScroll.Width) / TileSheet.TileSize;
+			int rows = Math.Min(tiles.Size.Height, this.Height - hScroll.Height) / TileSheet.TileSize;
 			int startX = hScroll.Value;
 			int startY = vScroll.Value;
 
@@ -198,9 +198,9 @@ class MapViewPanel : ContainerWidget
 			{
 				for (int x = startX; x < columns + startX; x++)
 				{
-					Surface tile = new Surface(32, 32);
-					tile.Blit(tiles, new Point(0, 0), new Rectangle(x * 32, y * 32, 32, 32));
-					this.Buffer.Blit(tile, new Point((x - startX) * 32, (y - startY) * 32));
+					Surface tile = new Surface(TileSheet.TileSize, TileSheet.TileSize);
+					tile.Blit(tiles, new Point(0, 0), new Rectangle(x * TileSheet.TileSize, y * TileSheet.TileSize, TileSheet.TileSize, TileSheet.TileSize));
+					this.Buffer.Blit(tile, new Point((x - startX) * TileSheet.TileSize, (y - startY) * TileSheet.TileSize));
 					tile.Dispose();
 				}
 			}
@@ -229,7 +229,7 @@ class MapViewPanel : ContainerWidget
 			}
 			// Maximum is the number of rows that do not fit in the panel height, never less than
 			// Minimum, so a short sheet cannot scroll.
-			vScroll.Maximum = Math.Max(vScroll.Minimum, tiles.Size.Height / 32 - this.Height / 32);
+			vScroll.Maximum = Math.Max(vScroll.Minimum, tiles.Size.Height / TileSheet.TileSize - this.Height / TileSheet.TileSize);
 		}
 
 		if (hScroll != null)
@@ -243,7 +243,7 @@ class MapViewPanel : ContainerWidget
 			{
 				hScroll.Visible = false;
 			}
-			hScroll.Maximum = Math.Max(hScroll.Minimum, tiles.Size.Width / 32 - this.Width / 32);
+			hScroll.Maximum = Math.Max(hScroll.Minimum, tiles.Size.Width / TileSheet.TileSize - this.Width / TileSheet.TileSize);
 		}
 
 		RequestRedraw();
