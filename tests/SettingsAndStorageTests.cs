@@ -4,7 +4,7 @@ using PMU.Core;
 using SdlDotNet.Input;
 using Xunit;
 
-public class FoundationTests : TestSetup
+public class SettingsAndStorageTests : TestSetup
 {
 	[Fact]
 	public void KeyBindingsWriteDefaultsThenReadAnEditedFile()
