@@ -51,12 +51,12 @@ internal static class AppPaths
 	/// <summary>
 	/// Each theme is a subfolder of this folder.
 	/// </summary>
-	public static string GameRootDirectory()
+	public static string ThemesDirectory()
 	{
 		return StartPath + "Themes" + Path.DirectorySeparatorChar;
 	}
 
-	public static string getBinFolder()
+	public static string GetBinFolder()
 	{
 		return WithSeparator(AppDomain.CurrentDomain.BaseDirectory);
 	}

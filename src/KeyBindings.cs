@@ -451,7 +451,7 @@ public sealed class StorageHelper
 		EnsureDirectory(AppPaths.GfxPath);
 		EnsureDirectory(AppPaths.SoundPath);
 		EnsureDirectory(AppPaths.ScreenshotsPath);
-		EnsureDirectory(AppPaths.GameRootDirectory() + ThemeManager.DefaultTheme);
+		EnsureDirectory(AppPaths.ThemesDirectory() + ThemeManager.DefaultTheme);
 	}
 
 	/// <summary>

@@ -24,9 +24,9 @@ internal sealed class SyntaxEditorHost
     {
         // Controls must be created on the UI thread that owns them, so calls from other threads
         // are marshalled synchronously and return afterwards.
-        if (UiHost.getHandle().InvokeRequired)
+        if (UiHost.GetHandle().InvokeRequired)
         {
-            UiHost.getHandle().Invoke(new ConstructControlCallback(ConstructControl));
+            UiHost.GetHandle().Invoke(new ConstructControlCallback(ConstructControl));
             return;
         }
         syntaxBox = new Alsing.Windows.Forms.SyntaxBoxControl();
@@ -49,14 +49,14 @@ internal sealed class SyntaxEditorHost
 
     public void SetDocumentText(string _s)
     {
-        if (UiHost.getHandle().InvokeRequired)
+        if (UiHost.GetHandle().InvokeRequired)
         {
-            UiHost.getHandle().Invoke(new SetDocumentTextCallback(SetDocumentText), _s);
+            UiHost.GetHandle().Invoke(new SetDocumentTextCallback(SetDocumentText), _s);
             return;
         }
         // The syntax file is assigned before the text so the text is highlighted with these rules,
         // and ReParse then applies them to the whole document.
-        syntaxBox.Document.SyntaxFile = AppPaths.getBinFolder() + StringTable.GetString(1220748183);
+        syntaxBox.Document.SyntaxFile = AppPaths.GetBinFolder() + StringTable.GetString(1220748183);
         syntaxBox.Document.Text = _s;
         syntaxBox.Document.ReParse();
     }

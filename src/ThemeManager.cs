@@ -6,7 +6,7 @@ using SdlDotNet.Graphics;
 using SdlDotNet.Widgets;
 
 /// <summary>
-/// Images of the current theme, a subfolder of AppPaths.GameRootDirectory(). An image the theme
+/// Images of the current theme, a subfolder of AppPaths.ThemesDirectory(). An image the theme
 /// does not have is a blank placeholder, so a screen opens without the real art.
 /// </summary>
 internal static class ThemeManager
@@ -23,7 +23,7 @@ internal static class ThemeManager
 
 	static ThemeManager()
 	{
-		currentTheme.LoadGame(DefaultTheme);
+		currentTheme.SetName(DefaultTheme);
 	}
 
 	public static ThemeSelection GetCurrentTheme()
@@ -50,7 +50,7 @@ internal static class ThemeManager
 		}
 		lock (images)
 		{
-			currentTheme.LoadGame(selectedTheme);
+			currentTheme.SetName(selectedTheme);
 			images.Clear();
 		}
 	}
@@ -102,11 +102,11 @@ internal static class ThemeManager
 	/// Imports a theme file, a zip archive, into a folder named after it. False when the file is
 	/// no archive that can be read.
 	/// </summary>
-	public static bool LoadGameArchitecture(string file)
+	public static bool ImportTheme(string file)
 	{
 		try
 		{
-			string folder = AppPaths.GameRootDirectory() + Path.GetFileNameWithoutExtension(file);
+			string folder = AppPaths.ThemesDirectory() + Path.GetFileNameWithoutExtension(file);
 			using (ZipArchive archive = ZipFile.OpenRead(file))
 			{
 				Directory.CreateDirectory(folder);
@@ -145,7 +145,7 @@ internal static class ThemeManager
 			Surface image;
 			if (!images.TryGetValue(name, out image))
 			{
-				string path = AppPaths.GameRootDirectory() + currentTheme.UseGameName() + "/" + name;
+				string path = AppPaths.ThemesDirectory() + currentTheme.GetName() + "/" + name;
 				image = ImageFileHelper.LoadImage(File.Exists(path) ? path : path + ".png");
 				images.Add(name, image);
 			}

@@ -21,7 +21,7 @@ internal sealed class ThemePickerWindow : BaseScreen
     /// The preview currently loaded. It is reset before being replaced, so that only one preview is
     /// live at a time.
     /// </summary>
-    ThemeSelection CurrentGame;
+    ThemeSelection CurrentTheme;
 
     /// <summary>
     /// Window used for selecting a theme
@@ -98,9 +98,9 @@ internal sealed class ThemePickerWindow : BaseScreen
         {
             // A successful import only refills the list. The preview changes only if the selection
             // changes.
-            bool A = ThemeManager.LoadGameArchitecture(InfoLoader.FileName);
+            bool imported = ThemeManager.ImportTheme(InfoLoader.FileName);
 
-            if (A == true)
+            if (imported)
             {
                 ComboBox_ItemSelected();
             }
@@ -116,23 +116,23 @@ internal sealed class ThemePickerWindow : BaseScreen
     /// </summary>
     void ComboBox_ItemSelected(object sender, System.EventArgs e)
     {
-        // Reset Game
-        if (CurrentGame != null)
+        // Reset the theme
+        if (CurrentTheme != null)
         {
             // The previous preview is reset before a new one is made.
-            CurrentGame.ResetGame();
+            CurrentTheme.Reset();
         }
         // A fresh selection object is made even when nothing is selected. The picture then keeps
         // its last image.
-        CurrentGame = new ThemeSelection();
+        CurrentTheme = new ThemeSelection();
         
         // If Item is Selected
         if (ComboBox1.SelectedItem != null)
         {
-            CurrentGame.LoadGame(ComboBox1.SelectedItem.TextIdentifier);
+            CurrentTheme.SetName(ComboBox1.SelectedItem.TextIdentifier);
             // The image path is the root directory plus the theme name plus a fixed suffix, so the
             // root is expected to end in a separator.
-            PictureBox1.Image = ImageFileHelper.LoadImage(AppPaths.GameRootDirectory() + CurrentGame.UseGameName() + StringTable.GetString(1220803683));
+            PictureBox1.Image = ImageFileHelper.LoadImage(AppPaths.ThemesDirectory() + CurrentTheme.GetName() + StringTable.GetString(1220803683));
         }
     }
 
@@ -173,7 +173,7 @@ internal sealed class ThemePickerWindow : BaseScreen
         // The list is cleared first so that a refill after an import does not duplicate entries.
         ComboBox1.Items.Clear();
         
-        string[] ComboAssist1 = System.IO.Directory.GetDirectories(AppPaths.GameRootDirectory());
+        string[] ComboAssist1 = System.IO.Directory.GetDirectories(AppPaths.ThemesDirectory());
         string ComboAssist2;
         foreach (string General in ComboAssist1)
         {
@@ -186,6 +186,6 @@ internal sealed class ThemePickerWindow : BaseScreen
         }
         
         // After the refill, the entry matching the current theme is picked.
-        ComboBox1.SelectItem(ThemeManager.GetCurrentTheme().UseGameName());
+        ComboBox1.SelectItem(ThemeManager.GetCurrentTheme().GetName());
     }
 }

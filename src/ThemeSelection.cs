@@ -3,20 +3,20 @@
 /// </summary>
 internal sealed class ThemeSelection
 {
-	private string gameName;
+	private string name;
 
-	public void LoadGame(string name)
+	public void SetName(string name)
 	{
-		gameName = name;
+		this.name = name;
 	}
 
-	public void ResetGame()
+	public void Reset()
 	{
-		gameName = null;
+		name = null;
 	}
 
-	public string UseGameName()
+	public string GetName()
 	{
-		return gameName;
+		return name;
 	}
 }

@@ -8,7 +8,7 @@ internal static class UiHost
 {
 	private static Control handle;
 
-	public static Control getHandle()
+	public static Control GetHandle()
 	{
 		if (handle == null)
 		{

@@ -22,7 +22,7 @@ public class EditorHostTests : TestSetup
 			tabs.TabPages.Add(page);
 			form.Controls.Add(tabs);
 			typeof(UiHost).GetField("handle", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
-			UiHost.getHandle();
+			UiHost.GetHandle();
 			form.Shown += (s, e) => ready.Set();
 			Application.Run(form);
 		});
@@ -37,7 +37,7 @@ public class EditorHostTests : TestSetup
 		Assert.Same(host, page.Tag);
 		Assert.True((bool)form.Invoke(new Func<bool>(() => page.Controls.Contains(box))));
 		Assert.Equal(new[] { "first line", "second line" }, box.Document.Lines);
-		Assert.Equal(AppPaths.getBinFolder() + "1220748183", box.Document.SyntaxFile);
+		Assert.Equal(AppPaths.GetBinFolder() + "1220748183", box.Document.SyntaxFile);
 		Assert.True(box.InvokeRequired);
 
 		form.Invoke(new Action(form.Close));

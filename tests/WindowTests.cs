@@ -164,7 +164,7 @@ public class WindowTests : TestSetup
 	public void ThemePickerPreviewsAppliesAndImportsThemes()
 	{
 		HiddenStrings.Seed(1220803683, "/tok14");
-		string themes = AppPaths.GameRootDirectory();
+		string themes = AppPaths.ThemesDirectory();
 		SaveImage(themes + "Blue/tok14", Color.Blue);
 		SaveImage(themes + "Blue/HomeMenu.png", Color.Blue);
 		ThemePickerWindow window = new ThemePickerWindow();
@@ -196,7 +196,7 @@ public class WindowTests : TestSetup
 		list.SelectItem("Blue");
 		Ui.Press(Ui.Find<Button>(window, "1220741962"));
 		Assert.DoesNotContain(window, WindowManager.Windows);
-		Assert.Equal("Blue", ThemeManager.GetCurrentTheme().UseGameName());
+		Assert.Equal("Blue", ThemeManager.GetCurrentTheme().GetName());
 		ScreenHost.ShowMainMenu();
 		Ui.Tick();
 		Window home = WindowManager.FindWindow(HomeMenu.WindowName);
