@@ -80,14 +80,14 @@ internal sealed class OptionsWindow : BaseScreen
         Label6.Font = FontLoader.LoadFont(StringTable.GetString(1220747320), 24);
         Label6.Text = StringTable.GetString(1220741762);
         Label6.HoverColor = System.Drawing.Color.Red;
-        Label6.Click += new EventHandler<MouseButtonEventArgs>(SMaxChangePlus);
+        Label6.Click += new EventHandler<MouseButtonEventArgs>(SMaxChangeMinus);
         Label7 = new SdlDotNet.Widgets.Label(StringTable.GetString(1220802928));
         Label7.Location = new Point(300, 32);
         Label7.AutoSize = true;
         Label7.Font = FontLoader.LoadFont(StringTable.GetString(1220747320), 24);
         Label7.Text = StringTable.GetString(1220741798);
         Label7.HoverColor = System.Drawing.Color.Red;
-        Label7.Click += new EventHandler<MouseButtonEventArgs>(SMaxChangeMinus);
+        Label7.Click += new EventHandler<MouseButtonEventArgs>(SMaxChangePlus);
         Label8 = new SdlDotNet.Widgets.Label(StringTable.GetString(1220739554));
         Label8.Location = new Point(0, 56);
         Label8.AutoSize = true;
@@ -207,80 +207,79 @@ internal sealed class OptionsWindow : BaseScreen
     #region Core Methods
 
     /// <summary>
-    /// Each handler only forwards a fixed index to SFalse, so the index, not the handler name,
+    /// Each handler only forwards a fixed index to ApplyOption, so the index, not the handler name,
     /// decides the action. 0 to 11 flip a setting, 3 steps the counter up, 13 steps it down and 12
     /// saves and closes.
     /// </summary>
     void SPortChange(object sender, MouseButtonEventArgs e)
     {
-        SFalse(0);
+        ApplyOption(0);
     }
 
     void SNameChange(object sender, MouseButtonEventArgs e)
     {
-        SFalse(1);
+        ApplyOption(1);
     }
 
     void SPassChange(object sender, MouseButtonEventArgs e)
     {
-        SFalse(2);
+        ApplyOption(2);
     }
 
     /// <summary>
-    /// Index 3 raises the counter, even though the handler name says Minus.
-    /// </summary>
-    void SMaxChangeMinus(object sender, MouseButtonEventArgs e)
-    {
-        SFalse(3);
-    }
-
-    /// <summary>
-    /// Index 13 lowers the counter, even though the handler name says Plus. This handler is wired
-    /// to Label6.
+    /// Index 3 raises the counter.
     /// </summary>
     void SMaxChangePlus(object sender, MouseButtonEventArgs e)
     {
-        SFalse(13);
+        ApplyOption(3);
+    }
+
+    /// <summary>
+    /// Index 13 lowers the counter. This handler is wired to Label6.
+    /// </summary>
+    void SMaxChangeMinus(object sender, MouseButtonEventArgs e)
+    {
+        ApplyOption(13);
     }
 
     void SFlipChange(object sender, MouseButtonEventArgs e)
     {
-        SFalse(4);
+        ApplyOption(4);
     }
 
     void STimeOutChange(object sender, MouseButtonEventArgs e)
     {
-        SFalse(5);
+        ApplyOption(5);
     }
 
     void SSpeedChange(object sender, MouseButtonEventArgs e)
     {
-        SFalse(6);
+        ApplyOption(6);
     }
 
     void SViewChange(object sender, MouseButtonEventArgs e)
     {
-        SFalse(7);
+        ApplyOption(7);
     }
 
     void SActorChange(object sender, MouseButtonEventArgs e)
     {
-        SFalse(8);
+        ApplyOption(8);
     }
 
     void SConnectChange(object sender, MouseButtonEventArgs e)
     {
-        SFalse(9);
+        ApplyOption(9);
     }
 
     void SPersistentChange(object sender, MouseButtonEventArgs e)
     {
-        SFalse(10);
+        ApplyOption(10);
     }
 
     void SDelayChange(object sender, MouseButtonEventArgs e)
     {
-        SFalse(11);
+        ApplyOption(11);
     }
 
     /// <summary>
@@ -289,7 +288,7 @@ internal sealed class OptionsWindow : BaseScreen
     /// </summary>
     void SCheckConfig(object sender, MouseButtonEventArgs e)
     {
-        SFalse(12);
+        ApplyOption(12);
     }
 
     /// <summary>
@@ -313,7 +312,7 @@ internal sealed class OptionsWindow : BaseScreen
     /// <summary>
     /// On Action, reverse Boolean
     /// </summary>
-    void SFalse(int A)
+    void ApplyOption(int A)
     {
         // Counting up runs 0 to 10. Stepping from 10 reaches 11, which the second check at once
         // turns into 0 with MaxPlayersBoost set to 1. So 11 is never shown or saved.
