@@ -42,7 +42,7 @@ class CharacterSlotPanel : Panel
 	{
 		// Set up party member control
 		this.BackColor = Color.Transparent;
-		this.BackgroundImage = ThemeManager.LoadTexture(@"Interface/Other/PartyUI2.png");
+		this.BackgroundImage = ThemeManager.GetImage(@"Interface/Other/PartyUI2.png");
 		this.selectedMember = -1;
 
 		// Selection Cursor

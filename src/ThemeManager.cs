@@ -65,22 +65,7 @@ internal static class ThemeManager
 		return FindImage(name) ?? (placeholder = placeholder ?? new Surface(392, 380));
 	}
 
-	public static Surface LoadImageObject(string name)
-	{
-		return GetImage(name);
-	}
-
-	public static Surface LoadTexture(string path)
-	{
-		return GetImage(path);
-	}
-
 	public static Surface GetThemeImage(string folder, string name)
-	{
-		return GetImage(folder + "/" + name);
-	}
-
-	public static Surface LoadImageFileName(string folder, string name)
 	{
 		return GetImage(folder + "/" + name);
 	}

@@ -33,11 +33,11 @@ internal sealed class ThemePickerWindow : BaseScreen
         Size = new Size(390, 300);
         Location = DrawingSupport.GetCenter(SdlDotNet.Graphics.Video.Screen.Size, Size);
         TitleBar.BackgroundImageSizeMode = SdlDotNet.Widgets.ImageSizeMode.StretchImage;
-        TitleBar.BackgroundImage = ThemeManager.LoadImageFileName(StringTable.GetString(1220803820), StringTable.GetString(1220802398));
+        TitleBar.BackgroundImage = ThemeManager.GetThemeImage(StringTable.GetString(1220803820), StringTable.GetString(1220802398));
         TitleBar.CloseButton.Visible = false;
         Text = StringTable.GetString(1220803820);
         BackgroundImageSizeMode = SdlDotNet.Widgets.ImageSizeMode.StretchImage;
-        BackgroundImage = ThemeManager.LoadImageObject(StringTable.GetString(1220803820));
+        BackgroundImage = ThemeManager.GetImage(StringTable.GetString(1220803820));
 
         PictureBox1 = new SdlDotNet.Widgets.PictureBox(StringTable.GetString(1220803832));
         PictureBox1.SizeMode = SdlDotNet.Widgets.ImageSizeMode.StretchImage;
