@@ -1,5 +1,6 @@
 using System;
 using PMU.Core;
+using SdlDotNet.Widgets;
 
 internal sealed class DrawableLoader {
 	static DrawableTable drawables;
@@ -46,7 +47,7 @@ internal sealed class DrawableLoader {
 				drawables.SetDrawable(i, new StoryBlock());
 				drawables.GetDrawable(i).SetName(data[position]);
 				position++;
-				((Logger)ScreenHost.FindWindow(StringTable.GetString(1220747912))).Write(@"Загрузка графических ресурсов... " + Progress().ToString() + @"%");
+				((Logger)WindowManager.FindWindow(StringTable.GetString(1220747912))).Write(@"Загрузка графических ресурсов... " + Progress().ToString() + @"%");
 			}
 
 			progress = 100;

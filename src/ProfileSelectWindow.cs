@@ -188,7 +188,7 @@ internal sealed class ProfileSelectWindow : BaseScreen
             // The Logger has to be added before the title lookup below. The cast assumes the
             // window under that title is a Logger, and a null result would throw on Write.
             WindowManager.AddWindow(new Logger());
-            ((Logger)(ScreenHost.FindWindow(StringTable.GetString(1220747912)))).Write(StringTable.GetString(1220804569));
+            ((Logger)WindowManager.FindWindow(StringTable.GetString(1220747912))).Write(StringTable.GetString(1220804569));
         }
     }
 

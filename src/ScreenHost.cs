@@ -19,17 +19,12 @@ internal sealed class ScreenHost
 		return ScreenManager.GetGameScreen().GetNavigator();
 	}
 
-	public static Window FindWindow(string name)
-	{
-		return WindowManager.FindWindow(name);
-	}
-
 	/// <summary>
 	/// Shows the home menu, opening it when it is not open.
 	/// </summary>
 	public static void ShowMainMenu()
 	{
-		Window menu = FindWindow(HomeMenu.WindowName);
+		Window menu = WindowManager.FindWindow(HomeMenu.WindowName);
 		if (menu == null)
 		{
 			WindowManager.AddWindow(new HomeMenu());

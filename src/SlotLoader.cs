@@ -1,5 +1,6 @@
 using System;
 using PMU.Core;
+using SdlDotNet.Widgets;
 
 internal sealed class SlotLoader {
 	static SlotTable slots;
@@ -36,7 +37,7 @@ internal sealed class SlotLoader {
 				slots.GetSlot(i).Name(data[position + 1]);
 				slots.GetSlot(i).SetCount(data[position + 2].ToInt());
 				position += 3;
-				((Logger)ScreenHost.FindWindow(StringTable.GetString(1220747912))).Write(@"Загрузка графических ресурсов... " + Progress().ToString() + @"%");
+				((Logger)WindowManager.FindWindow(StringTable.GetString(1220747912))).Write(@"Загрузка графических ресурсов... " + Progress().ToString() + @"%");
 			}
 
 			// On an exception progress stays below 100 and later slots stay null.
