@@ -9,7 +9,7 @@ internal sealed class OptionMenu : ContainerBase, IHostedWidget
 	public	OptionMenu(string name):base(name)
 	{
 		base.Size = new System.Drawing.Size(135, 178);
-		SetAlignment(OpenLevel.CLOSE);
+		SetAlignment(MenuAlignment.None);
 		base.Location = new System.Drawing.Point(10, 40);
 		
 		// The arrow's starting spot equals SelectOption(0), marking the first entry.
