@@ -106,68 +106,68 @@ public class AudioTests : TestSetup
 	}
 
 	[Fact]
-	public void NotifierPlaysOnceOrRepeatsAndStopEndsIt()
+	public void NativePlayerPlaysOnceOrRepeatsAndStopEndsIt()
 	{
 		Music("once.tok7", 20);
 		Music("loop.tok7", 20);
-		using (NativeAudioPlayer notifier = new NativeAudioPlayer())
+		using (NativeAudioPlayer player = new NativeAudioPlayer())
 		{
-			notifier.Play("once", 1);
+			player.Play("once", 1);
 			Ui.WaitFor(() => Streams("once.tok7").Length == 1 && Streams("once.tok7")[0].Freed);
 			System.Threading.Thread.Sleep(700);
 			Assert.Single(Streams("once.tok7"));
-			notifier.Play("once", 2);
+			player.Play("once", 2);
 			Ui.WaitFor(() => Streams("once.tok7").Length == 3 && Streams("once.tok7")[2].Freed);
 			System.Threading.Thread.Sleep(700);
 			Assert.Equal(3, Streams("once.tok7").Length);
 
-			notifier.Play("loop");
+			player.Play("loop");
 			Ui.WaitFor(() => Streams("loop.tok7").Length >= 2);
 			Assert.True(Streams("loop.tok7").Length >= 2);
-			Assert.Equal(AppPaths.MusicPath + "loop.tok7", notifier.CurrentFile);
+			Assert.Equal(AppPaths.MusicPath + "loop.tok7", player.CurrentFile);
 
-			notifier.Stop();
+			player.Stop();
 			int count = Streams("loop.tok7").Length;
 			Assert.True(Streams("loop.tok7").All(s => s.Freed));
 			System.Threading.Thread.Sleep(700);
 			Assert.Equal(count, Streams("loop.tok7").Length);
 
 			File.WriteAllText(Path.Combine(Root, "settings.xml"), "<Options><Music>False</Music></Options>");
-			notifier.Play("loop");
-			notifier.PlayInBackground("once", -1, true, true);
+			player.Play("loop");
+			player.PlayInBackground("once", -1, true, true);
 			Ui.WaitFor(() => Streams("once.tok7").Length == 4);
 			Assert.Equal(4, Streams("once.tok7").Length);
 			Assert.Equal(count, Streams("loop.tok7").Length);
-			notifier.Stop();
+			player.Stop();
 		}
 	}
 
 	[Fact]
-	public void NotifierReportsPlayingPausesResumesAndSeeks()
+	public void NativePlayerReportsPlayingPausesResumesAndSeeks()
 	{
 		Music("long.tok7", 60000);
-		using (NativeAudioPlayer notifier = new NativeAudioPlayer())
+		using (NativeAudioPlayer player = new NativeAudioPlayer())
 		{
-			notifier.Play("long");
-			Ui.WaitFor(() => notifier.IsPlaying);
-			Assert.True(notifier.IsPlaying);
+			player.Play("long");
+			Ui.WaitFor(() => player.IsPlaying);
+			Assert.True(player.IsPlaying);
 			NativeAudio.Stream stream = Streams("long.tok7")[0];
-			notifier.Seek(NativeAudio.BytesPerSecond * 30);
+			player.Seek(NativeAudio.BytesPerSecond * 30);
 			Assert.True(stream.Position >= NativeAudio.BytesPerSecond * 30);
 			Assert.Equal(1f, stream.Volume);
 
 			for (int i = 0; i < 2; i++)
 			{
-				System.Threading.Thread pausing = new System.Threading.Thread(notifier.PauseAllSounds) { IsBackground = true };
+				System.Threading.Thread pausing = new System.Threading.Thread(player.PauseAllSounds) { IsBackground = true };
 				pausing.Start();
 				Ui.WaitFor(() => !stream.Playing);
-				Assert.False(notifier.IsPlaying);
-				notifier.Resume();
+				Assert.False(player.IsPlaying);
+				player.Resume();
 				Assert.True(pausing.Join(2000));
 				Assert.True(stream.Playing);
 			}
-			notifier.Stop();
-			Assert.False(notifier.IsPlaying);
+			player.Stop();
+			Assert.False(player.IsPlaying);
 		}
 	}
 
@@ -176,22 +176,22 @@ public class AudioTests : TestSetup
 	{
 		Music("first.tok7", 60000);
 		Music("second.tok7", 60000);
-		using (NativeAudioPlayer notifier = new NativeAudioPlayer())
+		using (NativeAudioPlayer player = new NativeAudioPlayer())
 		{
-			notifier.Play("first");
+			player.Play("first");
 			Ui.WaitFor(() => Streams("first.tok7").Any(s => s.Playing));
-			notifier.Cue("second.tok7", 100);
-			Assert.Equal("second.tok7", notifier.RequestedName);
-			Assert.True(notifier.SeekPosition >= Globals.GetTick());
+			player.Cue("second.tok7", 100);
+			Assert.Equal("second.tok7", player.RequestedName);
+			Assert.True(player.SeekPosition >= Globals.GetTick());
 			System.Threading.Thread.Sleep(150);
 			Assert.Equal(0f, Streams("first.tok7")[0].Volume);
 
-			notifier.Reset();
+			player.Reset();
 			Ui.WaitFor(() => Streams("second.tok7").Any(s => s.Playing));
 			Assert.True(Streams("first.tok7")[0].Freed);
-			Assert.Null(notifier.RequestedName);
-			Assert.Equal(0, notifier.SeekPosition);
-			notifier.Stop();
+			Assert.Null(player.RequestedName);
+			Assert.Equal(0, player.SeekPosition);
+			player.Stop();
 		}
 	}
 
@@ -202,16 +202,16 @@ public class AudioTests : TestSetup
 		Directory.CreateDirectory(source);
 		byte[] data = Enumerable.Range(0, 10000).Select(i => (byte)i).ToArray();
 		File.WriteAllBytes(source + "song.tok7", data);
-		using (NativeAudioPlayer notifier = new NativeAudioPlayer())
+		using (NativeAudioPlayer player = new NativeAudioPlayer())
 		{
-			System.IntPtr handle = notifier.OpenHandle(source + "song.tok7", AppPaths.MusicPath);
+			System.IntPtr handle = player.OpenHandle(source + "song.tok7", AppPaths.MusicPath);
 			Assert.True(handle != System.IntPtr.Zero);
 			NativeAudio.Play(handle, false);
 			Ui.WaitFor(() => File.Exists(AppPaths.MusicPath + "song.tok7") && !File.Exists(AppPaths.MusicPath + "song.tok7tok11"));
 			Assert.Equal(data, File.ReadAllBytes(AppPaths.MusicPath + "song.tok7"));
 			Assert.False(File.Exists(AppPaths.MusicPath + "song.tok7tok11"));
 
-			Assert.True(notifier.OpenHandle(source + "none.tok7", AppPaths.MusicPath) == System.IntPtr.Zero);
+			Assert.True(player.OpenHandle(source + "none.tok7", AppPaths.MusicPath) == System.IntPtr.Zero);
 			Assert.Empty(Directory.GetFiles(AppPaths.MusicPath, "none*"));
 		}
 	}
