@@ -499,10 +499,10 @@ internal sealed class OptionsWindow : BaseScreen
     /// <summary>
     /// Convert Boolean Value Into Text
     /// </summary>
-    public string FormatState(bool A)
+    public string FormatState(bool value)
     {
         
-        if (A == true)
+        if (value)
         {
             return StringTable.GetString(1220741047);
         }
