@@ -198,12 +198,12 @@ internal sealed partial class MapEditorForm : BaseScreen
             this.percentThreeLabel.Text = StringTable.GetString(1220784294);
             this.percentThreeLabel.AutoSize = true;
             this.percentThreeLabel.Location = new Point(400, 160);
-            this.err = new NumericUpDown(StringTable.GetString(1220784335));
-            this.err.Minimum = 0;
-            this.err.Maximum = 100;
-            this.err.Size = new Size(80, 20);
-            this.err.Location = new Point(400, 174);
-            this.err.Font = FontLoader.LoadFont(StringTable.GetString(1220747331), 10);
+            this.percentThreeInput = new NumericUpDown(StringTable.GetString(1220784335));
+            this.percentThreeInput.Minimum = 0;
+            this.percentThreeInput.Maximum = 100;
+            this.percentThreeInput.Size = new Size(80, 20);
+            this.percentThreeInput.Location = new Point(400, 174);
+            this.percentThreeInput.Font = FontLoader.LoadFont(StringTable.GetString(1220747331), 10);
             this.enabledCheckBox = new CheckBox(StringTable.GetString(1220784336));
             this.enabledCheckBox.Size = new Size(100, 17);
             this.enabledCheckBox.Location = new Point(400, 204);
@@ -243,7 +243,7 @@ internal sealed partial class MapEditorForm : BaseScreen
             this.colorPanel.AddWidget(this.percentTwoLabel);
             this.colorPanel.AddWidget(this.percentTwoInput);
             this.colorPanel.AddWidget(this.percentThreeLabel);
-            this.colorPanel.AddWidget(this.err);
+            this.colorPanel.AddWidget(this.percentThreeInput);
             this.colorPanel.AddWidget(this.enabledCheckBox);
             // This must come before the flag is set, so a failure while building leaves the flag
             // false and the next call builds the panel again.

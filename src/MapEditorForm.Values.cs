@@ -32,7 +32,7 @@ internal sealed partial class MapEditorForm : BaseScreen
 
     private Label titleLabel2, redLabel, greenLabel, blueLabel, alphaLabel, countLabel, percentOneLabel, percentTwoLabel, percentThreeLabel;
     private Label limitOneLabel, limitTwoLabel, limitThreeLabel, limitFourLabel, limitFiveLabel, limitSixLabel, limitSevenLabel, limitEightLabel;
-    private NumericUpDown redInput, greenInput, blueInput, alphaInput, countInput, percentOneInput, percentTwoInput, err;
+    private NumericUpDown redInput, greenInput, blueInput, alphaInput, countInput, percentOneInput, percentTwoInput, percentThreeInput;
     private NumericUpDown limitOneInput, limitTwoInput, limitThreeInput, limitFourInput, limitFiveInput, limitSixInput, limitSevenInput, limitEightInput;
     private CheckBox enabledCheckBox;
 
