@@ -23,7 +23,7 @@ internal sealed partial class MapEditorForm : BaseScreen
 
     private Panel rootPanel, buttonPanel, colorPanel, slotsPanel, secondSlotsPanel, firstPage, secondPage, pickerPanel;
     private Panel pageFour, pageFive, pageSix, pageSeven, pageEight, pageNine, pageTen, pageEleven;
-    private bool eof, buttonPanelBuilt, colorPanelBuilt, slotsPanelBuilt, secondSlotsPanelBuilt, firstBuilt, secondBuilt;
+    private bool mainPanelBuilt, buttonPanelBuilt, colorPanelBuilt, slotsPanelBuilt, secondSlotsPanelBuilt, firstBuilt, secondBuilt;
 
     private Label titleLabel, firstLabel, secondLabel, hintLabel;
     private Button headerButton, confirmButton, cancelButton, resetButton;

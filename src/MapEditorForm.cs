@@ -3,7 +3,7 @@ using System;
 internal sealed partial class MapEditorForm : BaseScreen
 {
     /// <summary>
-    /// Builds the header controls once and adds them to the screen inside one root panel. The eof
+    /// Builds the header controls once and adds them to the screen inside one root panel. The mainPanelBuilt
     /// flag is set only after base.AddWidget succeeds, so repeated calls add nothing. If
     /// construction throws partway, the flag stays false and the next call rebuilds from scratch.
     /// </summary>
@@ -11,7 +11,7 @@ internal sealed partial class MapEditorForm : BaseScreen
     {
         // Without this guard, a second call would create a new root panel and add it to the screen
         // again. The old panel would stay as well.
-        if (!eof)
+        if (!mainPanelBuilt)
         {
             // The panel starts hidden, so none of these controls are drawn until Visible is set to
             // true.
@@ -167,7 +167,7 @@ internal sealed partial class MapEditorForm : BaseScreen
 
             // The root panel is added to the screen once, after all of its children are attached.
             base.AddWidget(rootPanel);
-            eof = true;
+            mainPanelBuilt = true;
         }
     }
 
@@ -178,7 +178,7 @@ internal sealed partial class MapEditorForm : BaseScreen
     /// </summary>
     private void BuildButtonPanel()
     {
-        // As with eof, the flag is set last, so a failed build is retried on the next call.
+        // As with mainPanelBuilt, the flag is set last, so a failed build is retried on the next call.
         if (!buttonPanelBuilt)
         {
 
