@@ -139,6 +139,10 @@ public class AudioTests : TestSetup
 			Assert.Equal(4, Streams("once.tok7").Length);
 			Assert.Equal(count, Streams("loop.tok7").Length);
 			player.Stop();
+			// A pass already under way ends by itself and its replay, unforced, finds the music off:
+			// both are over before this test's folder goes.
+			System.Threading.Thread.Sleep(1000);
+			Assert.Equal(4, Streams("once.tok7").Length);
 		}
 	}
 
